@@ -1,0 +1,8 @@
+using System;
+
+namespace KostraSOLNEREX.Data
+{
+    public class KOSTRACoordinateNotTransformableException : Exception
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using KostraSOLNEREX.Data;
+
+
+namespace KostraSOLNEREX.Io
+{
+    public class Export
+    {
+    }
+}

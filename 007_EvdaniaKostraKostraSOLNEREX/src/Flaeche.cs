@@ -1,0 +1,17 @@
+namespace Evdania.Kostra.KostraSOLNEREX
+{
+    /// <summary>
+    /// Enumeration einer Fläche
+    /// </summary>
+    public enum Flaeche
+    {
+        /// <summary>
+        /// Dachfläche
+        /// </summary>
+        Dach,
+        /// <summary>
+        /// Grundstücksfläche
+        /// </summary>
+        Grundstueck
+    }
+}
