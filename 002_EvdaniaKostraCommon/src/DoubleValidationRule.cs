@@ -43,9 +43,9 @@ namespace Evdania.Kostra.Common
 
             try
             {
-                // Null or non-string values become a null string, which converts to 0. Text is
+                // Numbers of any type (such as an int Dauer) convert directly and null gives 0. Text is
                 // parsed with the thread's current culture.
-                double doubleValue = value is double ? Convert.ToDouble(value) : Convert.ToDouble(value as string);
+                double doubleValue = value is string ? Convert.ToDouble(value as string) : Convert.ToDouble(value);
                 result = CheckRange(doubleValue, ref message);
             }
             catch (Exception ex)

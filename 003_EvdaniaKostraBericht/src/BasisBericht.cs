@@ -2,8 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows.Controls;
 using Evdania.Kostra.Common;
-using Evdania.Kostra.Data;
-using Evdania.Kostra.Common.Logger;
+using static Evdania.Kostra.Common.Logger;
 using KostraSOLNEREX.Data;
 using System.Data;
 using System.Windows;
@@ -128,14 +127,14 @@ namespace Evdania.Kostra.Bericht
                if (desc.ColumnType == typeof(double))
                {
                   double value = 0.0d;
-                  table.ReadValue(row, desc.ColumnName, out value);
+                  table.ReadValue(row, desc.ColumnName, ref value);
                   string dummy = value.ToString("N1", CultureInfo);
                   WriteCell(desc, dummy);
                }
                else if (desc.ColumnType == typeof(string))
                {
                   string value = String.Empty;
-                  table.ReadValue(row, desc.ColumnName, out value);
+                  table.ReadValue(row, desc.ColumnName, ref value);
                   WriteCell(desc, value, System.Windows.HorizontalAlignment.Left);
                }
                else
@@ -284,8 +283,8 @@ namespace Evdania.Kostra.Bericht
          EvdaniaHeaderDescripition headerDesc = CreateGrunddatenHeader(berechnung);
          this.StartTable("Grunddaten", headerDesc);
          this.WriteTableHeader(headerDesc);
-         WriteWiederkehrzeit(EWiederkehrzeit.ew1a, headerDesc, grunddaten, berechnung);
-         WriteWiederkehrzeit(EWiederkehrzeit.ew100a, headerDesc, grunddaten, berechnung);
+         WriteWiederkehrzeit(EWiederkehrzeit.Jaehrlich, headerDesc, grunddaten, berechnung);
+         WriteWiederkehrzeit(EWiederkehrzeit.AlleHundertJahre, headerDesc, grunddaten, berechnung);
          EndTable("Grunddaten");
       }
 

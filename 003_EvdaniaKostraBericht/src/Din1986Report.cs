@@ -273,7 +273,7 @@ namespace Evdania.Kostra.Bericht
             tab.Cells[4, 1].Text = tab.Cells[2, 1].Text = "Faktor [-]";
             tab.Cells[5, 1].Text = tab.Cells[3, 1].Text = "hN [mm]";
 
-            EWiederkehrzeit[] eNumbers1 = new EWiederkehrzeit[] { EWiederkehrzeit.w1, EWiederkehrzeit.w100 };
+            EWiederkehrzeit[] eNumbers1 = new EWiederkehrzeit[] { EWiederkehrzeit.Jaehrlich, EWiederkehrzeit.AlleHundertJahre };
 
             int[] numbers = new int[] { 15, 60 };
 

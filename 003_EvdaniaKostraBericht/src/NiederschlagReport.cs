@@ -253,9 +253,9 @@ namespace Evdania.Kostra.Bericht
             }
 
             rtLegend.Cells[0, 0].Text = "    ";
-            C1.C1Preview.TableCell tc = rtLegend.Cells[1, 0];
-            tc.Text = "Legende";
-            tc.Style.Font = FontStandardFett;
+            C1.C1Preview.TableCell tcLegende = rtLegend.Cells[1, 0];
+            tcLegende.Text = "Legende";
+            tcLegende.Style.Font = FontStandardFett;
             rtLegend.Cells[2, 0].Text = "T";
             rtLegend.Cells[2, 1].Text = "Wiederkehrintervall, Jährlichkeit in [a]: mittlere Zeitspanne, in der ein Ereignis einen Wert einmal erreicht oder überschreitet";
             rtLegend.Rows[2].Height = "8.0mm";
@@ -400,9 +400,9 @@ namespace Evdania.Kostra.Bericht
             }
 
             rtLegend.Cells[0, 0].Text = "    ";
-            C1.C1Preview.TableCell tc = rtLegend.Cells[1, 0];
-            tc.Text = "Legende";
-            tc.Style.Font = FontStandardFett;
+            C1.C1Preview.TableCell tcLegende = rtLegend.Cells[1, 0];
+            tcLegende.Text = "Legende";
+            tcLegende.Style.Font = FontStandardFett;
             rtLegend.Cells[2, 0].Text = "T";
             rtLegend.Cells[2, 1].Text = "Wiederkehrintervall, Jährlichkeit in [a]: mittlere Zeitspanne, in der ein Ereignis einen Wert einmal erreicht oder überschreitet";
             rtLegend.Rows[2].Height = "8.0mm";
@@ -576,9 +576,9 @@ namespace Evdania.Kostra.Bericht
             }
 
             rtLegend.Cells[0, 0].Text = "    ";
-            C1.C1Preview.TableCell tc = rtLegend.Cells[1, 0];
-            tc.Text = "Legende";
-            tc.Style.Font = FontStandardFett;
+            C1.C1Preview.TableCell tcLegende = rtLegend.Cells[1, 0];
+            tcLegende.Text = "Legende";
+            tcLegende.Style.Font = FontStandardFett;
             rtLegend.Cells[2, 0].Text = "T";
             rtLegend.Cells[2, 1].Text = "Wiederkehrintervall, Jährlichkeit in [a]: mittlere Zeitspanne, in der ein Ereignis einen Wert einmal erreicht oder überschreitet";
             rtLegend.Rows[2].Height = "8.0mm";
@@ -654,7 +654,7 @@ namespace Evdania.Kostra.Bericht
             rtBerichtVergl.Cells[2, 1].Text = rtBerichtVergl.Cells[4, 1].Text = "Faktor [-]";
             rtBerichtVergl.Cells[3, 1].Text = rtBerichtVergl.Cells[5, 1].Text = "[mm]";
 
-            EWiederkehrzeit[] vJ = {EWiederkehrzeit.T1, EWiederkehrzeit.T100};
+            EWiederkehrzeit[] vJ = {EWiederkehrzeit.Jaehrlich, EWiederkehrzeit.AlleHundertJahre};
             int[] vD = {15, 60, 1440, 4320};
 
             int cy = 2, cx = 2;

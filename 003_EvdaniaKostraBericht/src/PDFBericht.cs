@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Evdania.Kostra.Common;
-using Evdania.Kostra.Data;
 
 using C1.WPF.Pdf;
 
@@ -370,7 +369,7 @@ namespace Evdania.Kostra.Bericht
         /// <param name="height"></param>
         public override void WriteBitmap(string name, WriteableBitmap bmp, double width, double height)
         {
-            double remainingSpace = rectPage.Height - rect.Y;
+            double remainingSpace = rectPage.Bottom - rect.Y;
 
             const double MAX_HEIGTH = 360d;
 
@@ -858,7 +857,7 @@ namespace Evdania.Kostra.Bericht
                 pdfDocument.DrawLine(gentlePen, topTextArea.X, topTextArea.Bottom,
                     topTextArea.Right, topTextArea.Bottom);
 
-                const string footer = "    {0} {1} · {2} · {3} · Musterweg 1 · D-00000 Musterstadt · www.reports.example ";
+                const string footer = "    {0} {1} · {2} · {3} · Musterweg 1 · D-00000 Musterstadt · www.reports.example · Seite {4} von {5}";
                 pdfDocument.DrawString(
                     string.Format(
                         footer, 

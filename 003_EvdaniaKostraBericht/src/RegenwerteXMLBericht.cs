@@ -192,7 +192,7 @@ namespace Evdania.Kostra.Bericht
                     XmlWriter.WriteAttributeString("a", wkz.ToString("0.0", new System.Globalization.NumberFormatInfo() { NumberDecimalSeparator = "." }));
 
                     Gruppe type = EnumConversion.GetGruppe(codeGroup);
-                    if (type == Gruppe.REGENSPENDE)
+                    if (type == Gruppe.Spende)
                     {
                         string[] columnData = content.Split(' ');
                         if (columnData.Count() == 2)
@@ -207,7 +207,7 @@ namespace Evdania.Kostra.Bericht
                     }
                     else
                     {
-                        WriteHoeheSpendeCell(type == Gruppe.REGENHOEHE, content);
+                        WriteHoeheSpendeCell(type == Gruppe.Hoehe, content);
                     }
                 }
                 else

@@ -46,10 +46,10 @@ namespace KostraSOLNEREX.Data
         {
             switch (helptyp)
             {
-                case EHelptype.Lokal:
+                case EHelptype.CHM:
                     return "Lokale Hilfe";
                 
-                case EHelptype.Online:
+                case EHelptype.HTML5Online:
                     return "Online Hilfe";
 
                 default:
@@ -78,13 +78,13 @@ namespace KostraSOLNEREX.Data
             {
                 //Die XLS-Datei bezeichnet den Abschnitt mit "das ganze Jahr" während das SOLNEREX-Ingenieurhandbuch Heft 1
                 //als Bezeichnung "für das Jahr" verwendet
-				case EJahresabschnitt.Jahr:
+				case EJahresabschnitt.JanuarBisDezember:
                     return "Januar - Dezember";
 
-                case EJahresabschnitt.Sommer:
+                case EJahresabschnitt.MaiBisSeptember:
                     return "Mai - September";
 
-                case EJahresabschnitt.Winter:
+                case EJahresabschnitt.OktoberBisApril:
                     return "Oktober - April";
 
                 default:
@@ -99,7 +99,7 @@ namespace KostraSOLNEREX.Data
         /// <returns>Id.</returns>
         public static EHelptype GetHilfeTyp(string beschreibung)
         {
-            EHelptype ret = EHelptype.Lokal;
+            EHelptype ret = EHelptype.CHM;
             foreach (EHelptype type in Enum.GetValues(typeof (EHelptype)))
             {
                 if (type.ToString() == beschreibung)
@@ -141,13 +141,13 @@ namespace KostraSOLNEREX.Data
         {
             switch (gruppe)
             {
-                case Gruppe.hN:
+                case Gruppe.Hoehe:
                     return singular ? "hN" : "hN";
                 
-                case Gruppe.rN:
+                case Gruppe.Spende:
                     return singular ? "rN" : "rN";
 
-                case Gruppe.HNRN:
+                case Gruppe.Beschreibung:
                     return singular ? "Beschreibung" : "Beschreibungen";
 
                 default:

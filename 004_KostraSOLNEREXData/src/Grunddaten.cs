@@ -36,7 +36,7 @@ namespace KostraSOLNEREX.Data
 
 		/// <summary>
 		/// This is only the initial value. Loading defaults through the setters switches it to
-		/// IndividuelleKlassenfaktoren, as ResetToSOLNEREXVorgaben shows.
+		/// IndividuelleKlassenfaktoren, so the constructor and ResetToSOLNEREXVorgaben set it back.
 		/// </summary>
 		private EKOSTRAGrundwertSource _grundwertSource = EKOSTRAGrundwertSource.SOLNEREXVorgaben;
 
@@ -214,11 +214,13 @@ namespace KostraSOLNEREX.Data
 			Zeile = zeile;
 			_vorgabewerteJaehrlich = vorgabewerteJaehrlich;
 			// Each default goes through a setter, so it raises PropertyChanged and switches
-			// GrundwertSource to IndividuelleKlassenfaktoren.
+			// GrundwertSource to IndividuelleKlassenfaktoren; the source is put back on the
+			// defaults afterwards.
 			SetVorgabewerte1a();
 
 			_vorgabewerteAlleHundertJahre = vorgabewerteAlleHundertJahre;
 			SetVorgabewerte100a();
+			GrundwertSource = EKOSTRAGrundwertSource.SOLNEREXVorgaben;
 
 			// Each input array needs eight entries, holding the two bounds of a duration at
 			// indexes 2i and 2i+1. For example, 1440 minutes takes indexes 4 and 5.
@@ -339,8 +341,8 @@ namespace KostraSOLNEREX.Data
 
 		public List<Klasse> GetKlassen(EWiederkehrzeit wiederkehrzeit)
 		{
-			// Any value other than _1 gets the hundred-year list.
-			if (wiederkehrzeit == EWiederkehrzeit._1)
+			// Any value other than Jaehrlich gets the hundred-year list.
+			if (wiederkehrzeit == EWiederkehrzeit.Jaehrlich)
 			{
 				return Klassen1a;
 			}
@@ -363,7 +365,7 @@ namespace KostraSOLNEREX.Data
 		{
 			switch (wiederkehrzeit)
 			{
-				case EWiederkehrzeit._1:
+				case EWiederkehrzeit.Jaehrlich:
 					switch (dauerstufe)
 					{
 						case 15:
@@ -376,7 +378,7 @@ namespace KostraSOLNEREX.Data
 							return Wert72h1a;
 					}
 					break;
-				case EWiederkehrzeit._100:
+				case EWiederkehrzeit.AlleHundertJahre:
 					switch (dauerstufe)
 					{
 						case 15:
@@ -391,7 +393,7 @@ namespace KostraSOLNEREX.Data
 					break;
 			}
 			// Reached for any duration outside 15, 60, 1440 and 4320, and for a return period
-			// other than _1 and _100.
+			// other than Jaehrlich and AlleHundertJahre.
 			throw new Exception();
 		}
 	}

@@ -5,7 +5,7 @@ namespace KostraSOLNEREX.Data
   public class IntervallValidationRule : IntegerValidationRule
   {
     public IntervallValidationRule()
-      : base( "Anzahl", 1, true, Dauerstufen.MaximaleRegendauer / 5, true )
+      : base( "Anzahl", 1, true, (int)DauerstufenManager.MaximaleRegendauer / 5, true )
     {
     }
   }

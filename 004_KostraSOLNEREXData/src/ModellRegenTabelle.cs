@@ -45,6 +45,19 @@ namespace KostraSOLNEREX.Data
         }
 
         /// <summary>
+        /// Reads the height of the row with that number into wert; false when no row has it.
+        /// </summary>
+        public bool GetWert(int nummer, ref double wert)
+        {
+            ModelRegenZeile mrz = this.FirstOrDefault(z => nummer == z.Nummer);
+            if (mrz == null)
+                return false;
+
+            wert = mrz.Hoehe;
+            return true;
+        }
+
+        /// <summary>
         /// Summed on every read, and 0 for an empty table. Changing a row raises no notification
         /// for this sum, so callers must call Refresh after updating values.
         /// </summary>

@@ -31,7 +31,7 @@ namespace KostraSOLNEREX.Data
         /// </summary>
         public ref double GetKlassenfaktor(EWiederkehrzeit wiederkehrzeit, int dauerstufe)
         {
-            if (wiederkehrzeit == EWiederkehrzeit.T1)
+            if (wiederkehrzeit == EWiederkehrzeit.Jaehrlich)
             {
                 switch (dauerstufe)
                 {
@@ -47,7 +47,7 @@ namespace KostraSOLNEREX.Data
                         break;
                 }
             }
-            else if (wiederkehrzeit == EWiederkehrzeit.T100)
+            else if (wiederkehrzeit == EWiederkehrzeit.AlleHundertJahre)
             {
                 switch (dauerstufe)
                 {
@@ -83,7 +83,7 @@ namespace KostraSOLNEREX.Data
         {
             if (IsIndividual)
             {
-                if (wiederkehrzeit == EWiederkehrzeit.T1)
+                if (wiederkehrzeit == EWiederkehrzeit.Jaehrlich)
                 {
                     switch (dauer)
                     {
@@ -101,7 +101,7 @@ namespace KostraSOLNEREX.Data
 
                     }
                 }
-                if (wiederkehrzeit == EWiederkehrzeit.T100)
+                if (wiederkehrzeit == EWiederkehrzeit.AlleHundertJahre)
                 {
                     switch (dauer)
                     {
@@ -128,7 +128,7 @@ namespace KostraSOLNEREX.Data
 
         public double GetKlassenfaktorValue(EWiederkehrzeit wiederkehrzeit, int dauer)
         {
-            if (wiederkehrzeit == EWiederkehrzeit.T1)
+            if (wiederkehrzeit == EWiederkehrzeit.Jaehrlich)
             {
                 switch (dauer)
                 {
@@ -146,7 +146,7 @@ namespace KostraSOLNEREX.Data
 
                 }
             }
-            if (wiederkehrzeit == EWiederkehrzeit.T100)
+            if (wiederkehrzeit == EWiederkehrzeit.AlleHundertJahre)
             {
                 switch (dauer)
                 {

@@ -65,9 +65,9 @@ namespace KostraSOLNEREX.Data
                 coords.Add(new Coordinate(point.X, point.Y));
             }
 
-            // Appends the last point once more, so each ring ends with a repeated point; an empty
-            // points array makes Last throw.
-            coords.Add(coords.Last());
+            // Appends the first point again to close the ring; an empty points array makes First
+            // throw.
+            coords.Add(coords.First());
 
             Geometries.Add(coords);
         }

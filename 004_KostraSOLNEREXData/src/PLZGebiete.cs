@@ -158,6 +158,10 @@ namespace KostraSOLNEREX.Data
         /// </summary>
         public List<PLZGebiet> GetPLZGebiete(string pattern)
         {
+            // Die PLZ-Gebiete werden bei der ersten Suche geladen.
+            if (Count == 0)
+                Init(Evdania.Kostra.Common.HelperClassGeneral.StartupPath, _krs ?? new KostraRasterShape());
+
             List<PLZGebiet> selectedPlzGebiete = this.Where(plzGebiet => plzGebiet.PLZGebietMatchExpression(pattern)).ToList();
             List<PLZGebiet> plzGebieteExact = new List<PLZGebiet>();
             List<PLZGebiet> plzGebieteStartsWith = new List<PLZGebiet>();

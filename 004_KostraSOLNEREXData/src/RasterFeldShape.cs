@@ -25,7 +25,24 @@ namespace KostraSOLNEREX.Data
 
         public int Zeile { get; set; }
         public int Spalte { get; set; }
-        public Color Farbe { get; set; }
+        /// <summary>
+        /// Held as object, so the class also loads where WPF is missing (Mono).
+        /// </summary>
+        private object m_Farbe;
+
+        public Color Farbe
+        {
+            get { return m_Farbe is Color ? (Color)m_Farbe : default(Color); }
+            set { m_Farbe = value; }
+        }
+
+        /// <summary>
+        /// Only a licensed program covers the cells; in demo mode none is licensed.
+        /// </summary>
+        public bool Lizensiert
+        {
+            get { return !LizenzManager.Instance.IsDemo; }
+        }
 
         /// <summary>
         /// The key is row, dash, column: row 3 and column 7 give "3-7". Argument order matters,

@@ -113,6 +113,17 @@ namespace Evdania.Updater
             }
         }
 
+        // Adresse der Updateliste (http:// oder Dateipfad, relativ zum Programmordner): die lokale Liste aus stubs/UpdateServer
+        [System.Configuration.ApplicationScopedSettingAttribute()]
+        [System.Configuration.DefaultSettingValueAttribute("UpdateServer/UpdateListe.xml")]
+        public string UpdateListeURL
+        {
+            get
+            {
+                return ((string)(this["UpdateListeURL"]));
+            }
+        }
+
         [System.Configuration.UserScopedSettingAttribute()]
         [System.Configuration.DefaultSettingValueAttribute("false")]
         public bool UseWebProxy

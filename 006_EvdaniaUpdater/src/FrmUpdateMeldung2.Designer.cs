@@ -6,7 +6,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Net;
 using System.Security.Cryptography;
-using Evdania.Kostra.Common.Logger;
+using static Evdania.Kostra.Common.Logger;
 
 namespace Evdania.Updater
 {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace Evdania.Updater
 {
-    partial class FrmUpdateMeldung2 : Form
+    public partial class FrmUpdateMeldung2 : Form
     {
 
         System.ComponentModel.IContainer components;

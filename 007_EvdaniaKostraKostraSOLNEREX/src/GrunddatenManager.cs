@@ -32,7 +32,7 @@ namespace Evdania.Kostra.KostraSOLNEREX
 
         /// <summary>
         /// Die Datenstruktur für die Grundwertdaten der Zellen auf dem Deutschland-Gitter.
-        /// 78 Zeilen, 106 Spalten
+        /// 78 Spalten, 106 Zeilen
         /// 
         /// Pro Grundwertzelle wird ein Objekt der Grunddaten angelegt.
         /// </summary>

@@ -90,7 +90,7 @@ namespace Evdania.Kostra.KostraSOLNEREX
         /// </summary>
         private void SelectStandardSchema()
         {
-            if (Settings.Default.Berichtstyp == EKOSTRABerichtTyp.IffMitFOffice21)
+            if (Settings.Default.Berichtstyp == EKOSTRABerichtTyp.Einseitig)
                 cbSchema.SelectedIndex = cbSchema.Items.IndexOf(Tabellenschemata.SCHEMA31_NAME);
             else
                 cbSchema.SelectedIndex = cbSchema.Items.IndexOf(Tabellenschemata.SCHEMA32_NAME);
@@ -253,7 +253,7 @@ namespace Evdania.Kostra.KostraSOLNEREX
             string strFile = null;
             Tabellenschema schema = m_schemata.GetSchema(cbSchema.Text);
 
-            if (Settings.Default.Berichtstyp == EKOSTRABerichtTyp.IffMitFOffice21 && schema.Wiederkehrzeiten.Count() > 8)
+            if (Settings.Default.Berichtstyp == EKOSTRABerichtTyp.Einseitig && schema.Wiederkehrzeiten.Count() > 8)
             {
                 MessageBox.Show(Properties.Resources.FehlerEinseitigerBerichtZuvieleWKZ);
                 return;
@@ -281,7 +281,7 @@ namespace Evdania.Kostra.KostraSOLNEREX
             var report = new NiederschlagReport(m_grunddaten, m_location, m_schluessel, txtBemerkungen.Text, verfahren);
             try
             {
-                if (Settings.Default.Berichtstyp == EKOSTRABerichtTyp.IffMitFOffice21)
+                if (Settings.Default.Berichtstyp == EKOSTRABerichtTyp.Einseitig)
                     report.CreateOldLayoutDocument(strFile, regenspendenTab);
                 else
                     report.CreateNewLayoutDocument(strFile, regenspendenTab);

@@ -107,11 +107,11 @@ namespace Evdania.Kostra.KostraSOLNEREX.Common
             // The setting is read at call time, so a changed ArtHilfe takes effect on the next
             // request without rebuilding the singleton. Intern uses the CHM file, Extern the
             // WndHelp window, and every other value the system browser.
-            if (Properties.Settings.Default.ArtHilfe == EHelptype.Intern)
+            if (Properties.Settings.Default.ArtHilfe == EHelptype.CHM)
             {
                 System.Windows.Forms.Help.ShowHelp(null, m_strHelpfile, System.Windows.Forms.HelpNavigator.Index);
             }
-            else if (Settings.Default.ArtHilfe == EHelptype.Extern)
+            else if (Settings.Default.ArtHilfe == EHelptype.HTML5Online)
             {
                 WndHelp.Instance.Show(HELPURL);
             }
@@ -126,13 +126,13 @@ namespace Evdania.Kostra.KostraSOLNEREX.Common
         /// <param name="iIndex">Topic in der CHM Hilfe</param>
         public void ShowHelp( int iIndex )
         {
-            if (Properties.Settings.Default.ArtHilfe == EHelptype.Intern)
+            if (Properties.Settings.Default.ArtHilfe == EHelptype.CHM)
             {
                 // The topic id goes to the CHM as text, so ShowHelp(200) asks for topic "200"; the
                 // web branches look the same string up in m_HelpItems instead.
                 System.Windows.Forms.Help.ShowHelp(null, m_strHelpfile, System.Windows.Forms.HelpNavigator.TopicId, iIndex.ToString());
             }
-            else if (Settings.Default.ArtHilfe == EHelptype.Extern)
+            else if (Settings.Default.ArtHilfe == EHelptype.HTML5Online)
             {
                 WndHelp.Instance.Show(UrlFromIndex(iIndex.ToString()));
             }

@@ -137,7 +137,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
 
         private void SelectedRasterFelder_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == "SelectedRasterFelder" || e.PropertyName == "KartenLegende")
+            if (e.PropertyName == "SelectedRasterfelder" || e.PropertyName == "KartenLegende")
             {
                 // Aktualisierung der Anzeige der Ergebnisse
                 Update();

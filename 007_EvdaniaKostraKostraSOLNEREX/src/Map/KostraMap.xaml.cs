@@ -540,9 +540,9 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
             Map.MaximumExtents = GetMaximumExtentBB();
             Map.EnforceMaximumExtents = true;
 
-            // Starts on the column and row stored in the settings; KoordinatenSystem.Map makes
+            // Starts on the column and row stored in the settings; KoordinatenSystem.Raster makes
             // GotoKoordinate treat X and Y as column and row.
-            GotoKoordinate(KoordinatenSystem.Map,
+            GotoKoordinate(KoordinatenSystem.Raster,
                 new System.Windows.Point(Evdania.Kostra.KostraSOLNEREX.Properties.Settings.Default.Spalte,
                     Evdania.Kostra.KostraSOLNEREX.Properties.Settings.Default.Zeile), 1);
             #endregion Map anzeigen 
@@ -604,7 +604,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
                 // the LCC point and draws its outline.
                 global::KostraSOLNEREX.Data.RasterFeldShape rfShape = m_ViewModel.KostraRaster.GetRasterfeldVonLCC(pt);
                 m_shapeRaster.SelectRaster(rfShape);
-                GotoKoordinate(KoordinatenSystem.LambertConformConic, ort.LCCKoordinate, 1);
+                GotoKoordinate(KoordinatenSystem.LCC, ort.LCCKoordinate, 1);
 
                 return;
             }
@@ -620,7 +620,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
                 plzShapeLayer.Enabled = true;
                 m_ViewModel.KartenthemaPLZBezirkeActive = true;
 
-                GotoKoordinate(KoordinatenSystem.Map,
+                GotoKoordinate(KoordinatenSystem.Raster,
                     new System.Windows.Point(gw.SpalteRepresentingRF, gw.ZeileRepresentingRF), 1);
 
                 // Overrides the zoom just set by GotoKoordinate, so the final view is the box of
@@ -683,10 +683,10 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
         /// </summary>
         private void GotoKoordinate(KoordinatenSystem ks, System.Windows.Point koordinate, int envelopeBorder = 1)
         {
-            if (ks == KoordinatenSystem.Map)
+            if (ks == KoordinatenSystem.Raster)
             {
                 global::KostraSOLNEREX.Data.RasterFeldShape rfs = new global::KostraSOLNEREX.Data.RasterFeldShape();
-                if (ks == KoordinatenSystem.Map)
+                if (ks == KoordinatenSystem.Raster)
                 {
                     // With the map system, X and Y are a column and a row; the cast truncates, so
                     // 12.9 means column 12. The result is the LCC centre of that cell.
@@ -776,7 +776,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
             if (m_shapeRaster.SelectRasterByKoord(m_LastClickPointModell) == MapState.zeichneRasterFelder_UeberLandesgrenzenHinweis)
             {
                 UpdateKostraKoordinateFromRasterfeldClick();
-                GotoKoordinate(KoordinatenSystem.LambertConformConic,
+                GotoKoordinate(KoordinatenSystem.LCC,
                     new System.Windows.Point(m_KostraKoordinate.LCCRechtswert, m_KostraKoordinate.LCCHochwert), 1);
             }
         }
@@ -841,7 +841,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
 
             global::KostraSOLNEREX.Data.RasterFeldShape slectedRF = m_shapeRaster.Krs.SelectedRasterfelder.First().Value;
 
-            GotoKoordinate(KoordinatenSystem.LambertConformConic,
+            GotoKoordinate(KoordinatenSystem.LCC,
                 slectedRF.BerechneterMittelpunktLCC, Evdania.Kostra.KostraSOLNEREX.Properties.Settings.Default.Rand);
 
             SharpmapKarte.Refresh();
@@ -1257,7 +1257,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
                 if (m_shapeRaster.SelectRasterByKoord(m_LastClickPointModell) == MapState.zeichneRasterFelder_UeberLandesgrenzenHinweis)
                 {
                     UpdateKostraKoordinateFromRasterfeldClick();
-                    this.GotoKoordinate(KoordinatenSystem.LambertConformConic,
+                    this.GotoKoordinate(KoordinatenSystem.LCC,
                         new System.Windows.Point(this.m_KostraKoordinate.LCCRechtswert, this.m_KostraKoordinate.LCCHochwert), 1);
                 }
             }

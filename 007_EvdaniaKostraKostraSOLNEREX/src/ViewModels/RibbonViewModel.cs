@@ -34,7 +34,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
     /// Starts in UTM, so on startup the boxes show the UTM easting and northing and carry UTM
     /// labels.
     /// </summary>
-    private KoordinatenSystem _koordinatenSystem = KoordinatenSystem.UTM_Koordinaten;
+    private KoordinatenSystem _koordinatenSystem = KoordinatenSystem.UTM;
 
     /// <summary>
     /// Each command field stays null until its property is first read. It is then created once and
@@ -230,7 +230,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
       {
         switch (KoordinatenSystemProperty)
         {
-          case KoordinatenSystem.Gauss_KrügerKoordinaten:
+          case KoordinatenSystem.GKK:
             {
               // An untouched box falls back to the object's current value. Example in
               // Gauss-Krüger: the user changes only X to 3500000 and Y was never read. The point
@@ -240,21 +240,21 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
               Koordinaten.GKKKoordinate = new System.Windows.Point(x, y);
             }
             break;
-          case KoordinatenSystem.GeographischeKoordinaten:
+          case KoordinatenSystem.Geografisch:
             {
               double x = (_koordinateX != null) ? (double)_koordinateX : Koordinaten.GeoRechtswert;
               double y = (_koordinateY != null) ? (double)_koordinateY : Koordinaten.GeoHochwert;
               Koordinaten.GeoKoordinate = new System.Windows.Point(x, y);
             }
             break;
-          case KoordinatenSystem.UTM_Koordinaten:
+          case KoordinatenSystem.UTM:
             {
               double x = (_koordinateX != null) ? (double)_koordinateX : Koordinaten.UTMRechtswert;
               double y = (_koordinateY != null) ? (double)_koordinateY : Koordinaten.UTMHochwert;
               Koordinaten.UTMKoordinate = new System.Windows.Point(x, y);
             }
             break;
-          case KoordinatenSystem.ZeileSpalte:
+          case KoordinatenSystem.Raster:
             {
               // Same fallback as the other cases, written with ??. X carries the column (Spalte)
               // and Y the row (Zeile), so the point is (column, row).
@@ -587,16 +587,16 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
 
         switch (KoordinatenSystemProperty)
         {
-          case KoordinatenSystem.UTM_Koordinaten:
+          case KoordinatenSystem.UTM:
             _koordinateX = Koordinaten.UTMRechtswert;
             return Koordinaten.UTMRechtswert;
-          case KoordinatenSystem.Gauss_KrügerKoordinaten:
+          case KoordinatenSystem.GKK:
             _koordinateX = Koordinaten.GKRechtswert;
             return Koordinaten.GKRechtswert;
-          case KoordinatenSystem.GeographischeKoordinaten:
+          case KoordinatenSystem.Geografisch:
             _koordinateX = Koordinaten.GeoRechtswert;
             return Math.Round(Koordinaten.GeoRechtswert, 5);
-          case KoordinatenSystem.ZeileSpalte:
+          case KoordinatenSystem.Raster:
             _koordinateX = Koordinaten.Spalte;
             return Koordinaten.Spalte;
         }
@@ -621,12 +621,12 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
       {
         switch (KoordinatenSystemProperty)
         {
-          case KoordinatenSystem.Gauss_KrügerKoordinaten:
-          case KoordinatenSystem.UTM_Koordinaten:
+          case KoordinatenSystem.GKK:
+          case KoordinatenSystem.UTM:
             return "Rechtswert (m)";
-          case KoordinatenSystem.GeographischeKoordinaten:
+          case KoordinatenSystem.Geografisch:
             return "Länge (phi)";
-          case KoordinatenSystem.ZeileSpalte:
+          case KoordinatenSystem.Raster:
             return "Spalte";
         }
         return "";
@@ -666,16 +666,16 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
 
         switch (KoordinatenSystemProperty)
         {
-          case KoordinatenSystem.UTM_Koordinaten:
+          case KoordinatenSystem.UTM:
             _koordinateY = Koordinaten.UTMHochwert;
             return Koordinaten.UTMHochwert;
-          case KoordinatenSystem.Gauss_KrügerKoordinaten:
+          case KoordinatenSystem.GKK:
             _koordinateY = Koordinaten.GKHochwert;
             return Koordinaten.GKHochwert;
-          case KoordinatenSystem.GeographischeKoordinaten:
+          case KoordinatenSystem.Geografisch:
             _koordinateY = Koordinaten.GeoHochwert;
             return Math.Round(Koordinaten.GeoHochwert, 5);
-          case KoordinatenSystem.ZeileSpalte:
+          case KoordinatenSystem.Raster:
             _koordinateY = Koordinaten.Zeile;
             return Koordinaten.Zeile;
         }
@@ -697,12 +697,12 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
       {
         switch (KoordinatenSystemProperty)
         {
-          case KoordinatenSystem.Gauss_KrügerKoordinaten:
-          case KoordinatenSystem.UTM_Koordinaten:
+          case KoordinatenSystem.GKK:
+          case KoordinatenSystem.UTM:
             return "Hochwert (m)";
-          case KoordinatenSystem.GeographischeKoordinaten:
+          case KoordinatenSystem.Geografisch:
             return "Breite (lambda)";
-          case KoordinatenSystem.ZeileSpalte:
+          case KoordinatenSystem.Raster:
             return "Zeile";
         }
         return "";

@@ -282,7 +282,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
             saveFileDialog.InitialDirectory = Properties.Settings.Default.ExportPathWithDefault;
             saveFileDialog.Filter = "PDF Dateien (*.pdf)|*.pdf|Alle Dateien (*.*)|*.*";
             saveFileDialog.FilterIndex = 0;
-            saveFileDialog.FileName = ReportFilenameGenerator.GetFileName(EKOSTRABerichtTyp.PDF, "pdf", this.schluessel.Zeile, this.schluessel.Spalte, null, null, this._location, true);
+            saveFileDialog.FileName = ReportFilenameGenerator.GetFileName(EKOSTRABerichtTyp.Einseitig, "pdf", this.schluessel.Zeile, this.schluessel.Spalte, null, null, this._location, true);
 
             bool? result = saveFileDialog.ShowDialog();
 

@@ -22,6 +22,8 @@ using Microsoft.Win32;
 using C1.WPF.C1Chart;
 using C1.WPF.C1Chart.Extended;
 using KostraSOLNEREX.Data;
+using KostraSOLNEREX.Calculation;
+using Evdania.Extran.Data.Net;
 
 using Evdania.Kostra.Bericht;
 using Evdania.Kostra.Common;
@@ -177,7 +179,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
 
             // The calculator gets the shared table and the parameters, and runs once so the dialog
             // opens with a computed storm.
-            calculator = new ModelRegenCalculator(mwvm, tabelle, m_parameter);
+            calculator = new ModelRegenCalculator(tabelle, m_parameter);
             calculator.Calculate();
 
             BindCommandsToEventhandler();
@@ -227,7 +229,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
                     // as it appears in the dialog. The report gets the grid, the formatted total
                     // from the text box and the interval width Dauer / AnzahlIntervalle.
                     System.Drawing.Image chartImage = CreateImage(c1ChartModelregen);
-                    bericht.MakeDocument(chartImage, dataGridModellregen, sfd.FileName, m_parameter.DauerAsString, m_parameter.WiederkehrzeitAsString, m_parameter.Dauer / m_parameter.AnzahlIntervalle, tbGesamtregenHoehe.Text, cmbModellregentyp.Text.ToString());
+                    bericht.MakeDocument(chartImage, dataGridModellregen, sfd.FileName, m_parameter.DauerAsString, m_parameter.WiederkehrzeitAsString, m_parameter.Intervallbreite, tbGesamtregenHoehe.Text, cmbModellregentyp.Text.ToString());
 
                     // Opening the file with Process.Start uses the program the shell associates
                     // with PDF files. Errors from that step and from MakeDocument both end in the
@@ -393,11 +395,11 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
             // Example: a duration of 60 with 12 intervals gives a width of 5, which is in the
             // list. A duration of 90 with 12 intervals gives 7.5, so the message reports 7.5 and
             // the method returns without exporting.
-            double anzahlIntervallDauer = Math.Round(m_parameter.Dauer / m_parameter.AnzahlIntervalle, 2);
-            if (!AllowedIntervalbreitenForMDExport.Contains(m_parameter.Dauer / m_parameter.AnzahlIntervalle))
+            double anzahlIntervallDauer = Math.Round(m_parameter.Intervallbreite, 2);
+            if (!AllowedIntervalbreitenForMDExport.Contains(m_parameter.Intervallbreite))
             {
                 MessageBox.Show(string.Format("Die Intervallbreite {0} min ist für einen Export in das MD-Format nicht zulässig. Zulässige Intervallbreiten sind: {1} [min].",
-                    Math.Round(m_parameter.Dauer / m_parameter.AnzahlIntervalle, 2), string.Join(", ", AllowedIntervalbreitenForMDExport)));
+                    Math.Round(m_parameter.Intervallbreite, 2), string.Join(", ", AllowedIntervalbreitenForMDExport)));
                 return;
             }
 
@@ -406,7 +408,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
             // The details dialog gets the rounded width, a title naming the storm type, the
             // suggested path, the time of year of the key, and a flag that is true when the width
             // exceeds 60 min (for example 120 min for one 2 h interval).
-            var dialog = new CreateModelRegenDialog((int)Math.Round(anzahlIntervallDauer), $"Modellregen nach {cmbModellregentyp.Text}", Path.Combine(outputPath, filename), _schluessel.Jahresabschnitt, m_parameter.Dauer / m_parameter.AnzahlIntervalle > 60) { Owner = this };
+            var dialog = new CreateModelRegenDialog((int)Math.Round(anzahlIntervallDauer), $"Modellregen nach {cmbModellregentyp.Text}", Path.Combine(outputPath, filename), _schluessel.Jahresabschnitt, m_parameter.Intervallbreite > 60) { Owner = this };
             var dlgResult = dialog.ShowDialog();
 
             if (dlgResult == true)
@@ -440,43 +442,9 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
                     comment.Add(string.Concat("Berechnungsmethode: ", EnumConversion.GetVerfahrenBeschreibung(Settings.Default.KOSTRABerechnungsverfahren)));
                     comment.Add("Bereich I: u hyperbolisch, w doppelt logarithmisch");
 
-                    // The station record gets all comment lines joined with no separator, plus the
-                    // cell's Gauss-Krüger coordinates.
-                    var rsa = new Evdania.ImportExport.Adapters.RegenschreiberAdapter
-                    {
-                        Kommentar = string.Concat(comment),
-                        Name = "KOSTRA-SOLNEREX 2010R",
-                        Station = "KDWD",
-                        XKoordinate = m_Koordinate.GKRechtswert,
-                        YKoordinate = m_Koordinate.GKHochwert
-                    };
-
-                    // The rain-series record gets the same comment lines, one per line.
-                    var rra = new Evdania.ImportExport.Adapters.RegenreiheAdapter();
-
-                    //richtiger Kommentar befüllung rra
-                    var sb = new StringBuilder();
-                    foreach (var item in comment)
-                    {
-                        sb.AppendLine(item);
-                    }
-                    rra.Kommentar = sb.ToString();
-                    rra.Station = "KDWD";
-                    var values = new List<Evdania.Basestructures.EvdaniaKeyValuePair<DateTime, double?>>();
-                    foreach (var item in tabelle)
-                    {
-                        // Each interval is stamped with the start time chosen in the details
-                        // dialog plus its Start in minutes. With a 00:00 start and an interval
-                        // starting at 10 min, its height is dated 00:10.
-                        values.Add(new Basestructures.EvdaniaKeyValuePair<DateTime, double?>(dialog.StartTime.AddMinutes(item.Start), item.Hoehe));
-                    }
-                    rra.Niederschlag = values;
-                    // The cast applies only to Dauer, before the division.
-                    rra.Intervallbreite = (int)m_parameter.Dauer / m_parameter.AnzahlIntervalle;
-
-                    // The exported period runs from the chosen start time to that time plus the
-                    // full duration.
-                    var rw = new Evdania.ImportExport.MD.ExportRegenMdCore(rsa, rra, dialog.StartTime, dialog.StartTime.AddMinutes(m_parameter.Dauer), sfd.FileName);
+                    // The MD file gets the comment lines, one per line, and the table's heights in
+                    // columns of the interval width from the chosen start time on.
+                    var rw = new ExportRegenMD("KOSTRA-SOLNEREX 2010R", comment, tabelle.Count, tabelle, dialog.StartTime, sfd.FileName, (int)Math.Round(anzahlIntervallDauer));
 
                     // Only writing the file is guarded. A failure shows its message and the dialog
                     // stays open.

@@ -20,11 +20,11 @@ namespace KostraSOLNEREX.Calculation
         #endregion
 
         #region Konstruktor
-        public ModelRegenCalculationParams(GrundSchluessel schluessel)
-            : base(schluessel)
+        public ModelRegenCalculationParams(Grunddaten grunddaten)
+            : base(null, grunddaten)
         {
-            this.wiederkehrzeit = EWiederkehrzeit.W100;
-            this.regentyp = ModelRegenTyp.KOSTRA;
+            this.wiederkehrzeit = EWiederkehrzeit.AlleHundertJahre;
+            this.regentyp = ModelRegenTyp.EulerTyp1;
             this.dauer = KostraSOLNEREX.Data.Dauerstufen.DefaultRegendauer;
             this.spitze = 1;
 
@@ -72,7 +72,7 @@ namespace KostraSOLNEREX.Calculation
         {
             get
             {
-                if (this.ModelRegenTyp == ModelRegenTyp.KOSTRA || this.ModelRegenTyp == ModelRegenTyp.KOSTRA_RE)
+                if (this.ModelRegenTyp == ModelRegenTyp.EulerTyp1 || this.ModelRegenTyp == ModelRegenTyp.EulerTyp2)
                     return false;
                 else
                     return true;
@@ -98,6 +98,7 @@ namespace KostraSOLNEREX.Calculation
         public string DauerAsString
         {
             get { return Dauerstufen.GetBeschreibung(dauer); }
+            set { UpdateDauer(Dauerstufen.GetDauer(value)); }
         }
 
         public int Dauer
@@ -123,6 +124,12 @@ namespace KostraSOLNEREX.Calculation
         public ModelRegenTyp ModelRegenTyp 
         {
             get { return regentyp; } 
+        }
+
+        /// <summary> Breite eines Intervalls in Minuten, z. B. 105 min in 10 Intervallen: 10,5. </summary>
+        public double Intervallbreite
+        {
+            get { return (double)dauer / _anzahlIntervalle; }
         }
         #endregion
 

@@ -1,59 +1,39 @@
 /*
- * Fills a design-rain table from heavy-precipitation base data. Recalculate copies duration,
- * return period, interval count, rain type and peak position from a parameter object into fields,
- * and clears the table when the interval count changes or the parameters are invalid. Calculate
- * then rebuilds the time spans if the table is empty, runs the rain statistic over those fields,
- * reorders the result for Euler type II or a custom peak, and writes one value per interval.
- * Calculate relies on the fields set by Recalculate, so it must be called after Recalculate.
+ * Builds a design-storm series for one cell and writes it into a table of time intervals.
+ * Calculate first publishes the cell's class-factor description. It then reads rain depths for the
+ * cumulative durations Intervallbreite, 2·Intervallbreite, … at a single return period from the
+ * rain-value computation (RegenSpendenFactory) and passes them to Regenstatistik. Depending on the
+ * storm type, the series is rearranged with the Euler or the free-peak procedure. The per-interval
+ * amounts fill table rows 1 through AnzahlIntervalle, and the table is refreshed once at the end.
+ * When the parameters are invalid, the table is cleared and stays empty.
  */
-using KostraSOLNEREX.Data;
-using System;
-using System.ComponentModel;
-using Evdania.Regen;
+using System.Linq;
 using Evdania.Kostra.Common;
+using KostraSOLNEREX.Calculation;
+using KostraSOLNEREX.Data;
 
 namespace KostraSOLNEREX.Calculation
 {
+    using System.ComponentModel;
+
+    /// <summary>
+    /// Interface für den Regenstatistik Berechnungsmechanismus.
+    /// </summary>
     public class ModelRegenCalculator : Calculator
     {
+        #region Properties
 
-        private ModellRegenTabelle tabelle;
-        private int steps;
-        private int dauer;
-        private double wiederkehrzeit;
+        private readonly ModellRegenTabelle _tabelle;
+        private readonly ModelRegenCalculationParams _params;
+
+        private string m_KlassenFaktorAsString;
+
         /// <summary>
-        /// Holds the class factor formatted to two decimals until the first Calculate replaces it
-        /// with the base data's description.
+        /// The setter is private and raises PropertyChanged on every assignment, even when the text
+        /// is unchanged.
         /// </summary>
-        private string m_KlassenFaktorAsString = Grunddaten.KLASSENFAKTOR.ToString("0.00");
-        private bool valid;
-        private ModelRegenTyp regentyp;
-        private int spitzeBei;
-
-        public ModelRegenCalculator(ModellRegenTabelle tabelle)
-        {
-            this.dauer = 0;
-            this.wiederkehrzeit = 0;
-            // Starting at 1 means a first Recalculate with any other interval count clears the
-            // table.
-            this.steps = 1;
-            this.tabelle = tabelle;
-            this.regentyp = ModelRegenTyp.Blockregen;
-            this.valid = false;
-        }
-
-        public event PropertyChangedEventHandler PropertyChanged;
-        private void NotifyPropertyChanged(string info)
-        {
-            if (PropertyChanged != null)
-            {
-                PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(info));
-            }
-        }
-        public string KlassenfaktorAsString
-        {
+        public string KlassenfaktorAsString {
             get { return m_KlassenFaktorAsString; }
-
             private set
             {
                 m_KlassenFaktorAsString = value;
@@ -61,127 +41,144 @@ namespace KostraSOLNEREX.Calculation
             }
         }
 
-        public void Recalculate(ModelRegenCalculationParams parameter)
+
+        #endregion
+
+
+        #region Konstruktor
+        public ModelRegenCalculator(ModellRegenTabelle tabelle, ModelRegenCalculationParams pars)
         {
-            dauer = parameter.Dauer;
-            wiederkehrzeit = Wiederkehrzeiten.GetWiederkehrzeit(parameter.Wiederkehrzeit);
-            valid = parameter.IsValid();
-            regentyp = parameter.ModelRegenTyp;
-            spitzeBei = parameter.Spitze;
-            int steps = parameter.AnzahlIntervalle;
+            _tabelle = tabelle;
+            _params = pars;
+        }
 
-            // Clearing forces Calculate to rebuild the spans for the new interval count; when the
-            // parameters are invalid, Calculate returns early and the table stays empty.
-            if (this.steps != steps || !valid)
-            {
-                tabelle.Clear();
-                this.steps = steps;
-            }
+        #endregion
+        
+        #region Berechnung
 
-            Calculate(parameter.Grunddaten);
-
-            tabelle.Refresh();
-
-
+        public void Calculate()
+        {
+            Calculate(_params.Grunddaten);
         }
 
         public override void Calculate(Grunddaten grunddaten)
         {
-            if (!valid) return;
 
-            if (tabelle.Count == 0)
+            // Set before the calculation starts, so the description is already updated if the
+            // calculation throws.
+            KlassenfaktorAsString = grunddaten.KlassenfaktorDescription;
+
+            // Invalid parameters (see the validation rules of ModelRegenCalculationParams) leave
+            // the table empty.
+            if (!_params.IsValid())
             {
-                this.InitTabelle();
+                this._tabelle.Clear();
+                this._tabelle.Refresh();
+                return;
             }
 
-            KlassenfaktorAsString = grunddaten.KlassenFaktorBeschreibung;
-            // The series starts at zero, so every interval keeps 0 if the statistic's result is
-            // not copied in.
-            double[] reihe = GetInitializedArray(steps, 0D);
-
-            CalculateModelregen1(grunddaten, reihe);
-
-            UpdateTabelle(reihe);
+            this.UpdateTabelle(CalculateModelregen(grunddaten));
         }
 
         private void InitTabelle()
         {
-            // Splits the duration into equal spans with 1-based rows, for example duration 60 with
-            // 12 steps gives 5, so the spans are 0–5, 5–10, up to 55–60.
-            double quantum = dauer / ((double)steps);
-            double start = 0;
-            double end;
-            for (int i = 1; i <= steps; i++)
+            this._tabelle.Clear();
+
+            // Example: Dauer 60 and AnzahlIntervalle 12 give a width of 5 and the spans 0–5, 5–10,
+            // …, 55–60; Dauer 105 in 10 intervals gives 10.5.
+            var intervallBreite = _params.Intervallbreite;
+
+            var intervallStart = 0.0;
+            // Table rows are numbered from 1. Each interval starts where the previous one ended,
+            // so the spans leave no gaps.
+            for (int i = 1; i <= _params.AnzahlIntervalle; i++)
             {
-                end = start + quantum;
-                tabelle.UpdateSpanne(i, start, end);
-                start = end;
+                var intervallEnde = intervallStart + intervallBreite;
+
+                _tabelle.UpdateSpanne(i, intervallStart, intervallEnde);
+
+                intervallStart = intervallEnde;
             }
         }
 
         private void UpdateTabelle(double[] reihe)
         {
-            for (int i = 1; i <= steps; i++)
+            // Clears the table and rebuilds the spans before the values are written, so no rows
+            // from an earlier run remain.
+            InitTabelle();
+
+            for (int i = 1; i <= _params.AnzahlIntervalle; i++)
             {
-                tabelle.UpdateWert(i, reihe[i - 1]);
+                // The series is indexed from 0 and the rows from 1. reihe must have at least
+                // AnzahlIntervalle entries.
+                _tabelle.UpdateWert(i, reihe[i-1]);
             }
+
+            _tabelle.Refresh();
         }
 
-        private void CalculateModelregen1(Grunddaten grunddaten, double[] reihe)
+        private double[] CalculateModelregen(Grunddaten grunddaten)
         {
-            // The interval length is computed in floating point to avoid integer division, so
-            // duration 60 with 7 steps gives about 8.57 rather than 8.
-            var regenstatistikDWDKOSTRA = new Evdania.Regen.RegenstatistikSOLNEREXKostra(dauer,
-                wiederkehrzeit,
-                ((double)dauer) / ((double)steps),
-                steps,
-                grunddaten.GetFields(true),
-                grunddaten.GetFields(false));
-
-            regenstatistikDWDKOSTRA.Create();
-            regenstatistikDWDKOSTRA.DifferenzHnGesamt();
-
-            // Block rain matches neither branch and keeps the order produced by Create.
-            if (this.regentyp == ModelRegenTyp.NormierterEulerRegen) // Euler type II
+            var regenstatistik = CreateRegenstatistik(grunddaten);
+   
+            // For any other storm type the series is returned in the order Regenstatistik
+            // produced.
+            switch (_params.ModelRegenTyp)
             {
-                regenstatistikDWDKOSTRA.UmkehrungEuler2();
-            }
-            else if (this.regentyp == ModelRegenTyp.ModifizierteSpitzeBei)
-            {
-                regenstatistikDWDKOSTRA.UmkehrungSonderform(spitzeBei);
+                case ModelRegenTyp.EulerTyp2:
+                    regenstatistik.UmkehrungEuler2();
+                    break;
+                case ModelRegenTyp.Sonderform:
+                    regenstatistik.UmkehrungSonderform(_params.Spitze);
+                    break;
             }
 
-            // Values are copied only when the list's capacity equals the interval count; otherwise
-            // the series stays all zeros. Entries that are not doubles become 0.
-            if (regenstatistikDWDKOSTRA.ArrListHn.Capacity == steps)
-            {
-                int i = 0;
-                foreach (object hi in regenstatistikDWDKOSTRA.ArrListHn)
-                {
-                    if (hi is double)
-                    {
-                        reihe[i] = Convert.ToDouble(hi);
-                    }
-                    else
-                    {
-                        reihe[i] = 0;
-                    }
-                    i++;
-                }
-            }
+            return regenstatistik.NiederschlagPerIntervall;
         }
 
-        /// <summary>
-        /// Returns a new array of the given width with every element set to the given value.
-        /// </summary>
-        private static T[] GetInitializedArray<T>(int width, T value)
+        private Regenstatistik CreateRegenstatistik(Grunddaten grunddaten)
         {
-            T[] r = new T[width];
-            for (int i = 0; i < width; i++)
-            {
-                r[i] = value;
-            }
-            return r;
+            // Only this one return period is requested and read back.
+            var wz = Wiederkehrzeiten.GetWiederkehrzeit(_params.Wiederkehrzeit);
+
+            var dauerstufenZumLesen = CreateNotwendigeRegenhoehenDauerstufen();
+            var regenwerte = RegenSpendenFactory.GetRegenSpenden(grunddaten, new[] { wz }, dauerstufenZumLesen);
+            // Takes Hoehe2 from each rain value, one per requested duration, in the order the list
+            // returns them.
+            var hoehen = regenwerte.GetRegenwertListe(wz).Select(rw => rw.Hoehe2).ToArray();
+
+            return new Regenstatistik(hoehen, _params.Dauer, _params.Intervallbreite);
         }
+
+        private double[] CreateNotwendigeRegenhoehenDauerstufen()
+        {
+            var dauerstufenZumLesen = new System.Collections.Generic.List<double>();
+            for (int i = 1; i <= _params.AnzahlIntervalle; i++)
+            {
+                // Example: Intervallbreite 5 and AnzahlIntervalle 12 give the durations 5, 10, …,
+                // 60.
+                dauerstufenZumLesen.Add(i * _params.Intervallbreite);
+            }
+            return dauerstufenZumLesen.ToArray();
+        }
+
+        #endregion
+
+
+        #region Change Notification
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private void NotifyPropertyChanged(string info)
+        {
+            // With no subscribers nothing is raised.
+            if (PropertyChanged != null)
+            {
+                PropertyChanged(this, new PropertyChangedEventArgs(info));
+            }
+        }
+        #endregion
+
+
     }
 }

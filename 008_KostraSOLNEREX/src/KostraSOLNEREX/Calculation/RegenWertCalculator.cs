@@ -28,11 +28,11 @@ namespace KostraSOLNEREX.Calculation
             {
                 if (Wiederkehrzeiten.GetWiederkehrzeit(eWZ) > 5)
                 {
-                    CalculateRW(eWZ, grunddaten.Klasssen100a);                  
+                    CalculateRW(eWZ, grunddaten.Klassen100a);                  
                 }
                 else
                 {
-                    CalculateRW(eWZ, grunddaten.Klasssen1a);
+                    CalculateRW(eWZ, grunddaten.Klassen1a);
                 } 
             }
         }
@@ -41,7 +41,7 @@ namespace KostraSOLNEREX.Calculation
         {
             foreach (Klasse klasse in lstKlasse)
             {
-                tabelle.SetRegenwerte(klasse.Dauer, KostraSOLNEREX.Data.Wiederkehrzeiten.GetWiederkehrzeit(wiederkehrzeit), klasse.Wert, klasse.ObereGrenze);
+                tabelle.SetRegenwerte(klasse.Dauer, KostraSOLNEREX.Data.Wiederkehrzeiten.GetWiederkehrzeit(wiederkehrzeit), klasse.GrenzeUnten, klasse.GrenzeOben);
             }
         } 
         #endregion

@@ -7,7 +7,7 @@ namespace KostraSOLNEREX.Calculation
     /// <summary>
     /// Summary description for Regenstatistik.
     /// </summary>
-    internal abstract class Regenstatistik
+    public class Regenstatistik
     {
         #region Protected Fields
         protected double m_fN;
@@ -29,6 +29,19 @@ namespace KostraSOLNEREX.Calculation
 
             Init();
         }
+
+        /// <summary>
+        /// Takes the cumulative heights hN for the durations Intervallbreite, 2·Intervallbreite, …
+        /// and turns them into the height of each interval.
+        /// </summary>
+        public Regenstatistik(double[] hoehen, int dauer, double intervallbreite)
+            : this(dauer, 0, intervallbreite)
+        {
+            for (int i = 0; i < m_iIntervalle; i++)
+                m_alHn[i] = hoehen[i];
+
+            DifferenzHnGesamt();
+        }
         #endregion
 
         #region Public Properties
@@ -36,6 +49,11 @@ namespace KostraSOLNEREX.Calculation
         {
             get { return m_alHn; }
         } 
+
+        public double[] NiederschlagPerIntervall
+        {
+            get { return m_alHn.Cast<double>().ToArray(); }
+        }
         #endregion
 
         #region Private Methods

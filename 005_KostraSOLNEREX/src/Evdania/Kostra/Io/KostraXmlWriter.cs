@@ -178,8 +178,8 @@ namespace Evdania.Kostra.Io
 		public void WriteValueWithTag(string strTag, DateTime dtValue)
 		{
 			this.WriteStartElement(strTag);
-			// HH gives 24-hour time, and each part is zero-padded to a fixed width.
-			this.WriteValue(String.Format("{0:yyyy}-{0:MM}-{0:dd}T{0:HH}:{0:mm}:{0:ss}Z", dtValue));
+			// HH gives 24-hour time, and each part is zero-padded to a fixed width; Z means UTC.
+			this.WriteValue(String.Format("{0:yyyy}-{0:MM}-{0:dd}T{0:HH}:{0:mm}:{0:ss}Z", dtValue.ToUniversalTime()));
 			// Store yyyy-MM-ddTHH:mm:ssZ
 			this.WriteEndElement();
 		}

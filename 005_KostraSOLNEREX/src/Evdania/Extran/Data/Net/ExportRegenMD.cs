@@ -24,8 +24,10 @@ namespace Evdania.Extran.Data.Net
         private readonly string station = "KDWD";
         private readonly int DIMENSION = -2;
 
-        public ExportRegenMD(string title, List<string> lstComments, int number, ModellRegenTabelle tabelle, DateTime dtFrom, string dateiname)
+        public ExportRegenMD(string title, List<string> lstComments, int number, ModellRegenTabelle tabelle, DateTime dtFrom, string dateiname, int intervallBreite = 5)
         {
+            this.intervallBreite = intervallBreite;
+            dauerProZeile = intervalleProZeile * intervallBreite;
             m_title = title;
             m_lstComments = lstComments;
             m_dtFrom = new DateTime(dtFrom.Year, dtFrom.Month, dtFrom.Day, dtFrom.Hour, 0, 0);
@@ -94,13 +96,13 @@ namespace Evdania.Extran.Data.Net
         private void WriteMinutenWerte(FortranWriter writer, DateTime dtCurrent)
         {
             writer.A(5, station);
-            WriteDate(writer, dtCurrent.Day, dtCurrent.Month, dtCurrent.Year, dtCurrent.Hour, 0);
+            WriteDate(writer, dtCurrent.Day, dtCurrent.Month, dtCurrent.Year, dtCurrent.Hour, dtCurrent.Minute);
             writer.A(1, " ");
             for (int i = 0; i < intervalleProZeile; i++)
             {
                 double iVal = (double)iterator.Value * Math.Pow((double)10, Math.Abs(DIMENSION));
                 // Rundung
-                double iFac = Math.Round(iVal, 4);
+                double iFac = Math.Round(iVal, MidpointRounding.AwayFromZero);
                 writer.I(5, (int)iFac);
                 iterator.Next();
             }

@@ -1,0 +1,15 @@
+/*
+ * The calculation a result belongs to; it decides which durations count as base values
+ * (Dauerstufen.IstGrundwert) and which base values a report lists.
+ */
+namespace KostraSOLNEREX.Data
+{
+    public enum Berechnung
+    {
+        Regenwerte,
+        RegenwerteDIN1986,
+        REGENSPENDEN,
+        Din1986_35,
+        Blockregen
+    }
+}
