@@ -16,7 +16,9 @@ namespace Evdania.Updater
         {
             Einstellungen einstellungen = Einstellungen.Instance;
             // Eine relative Adresse gilt ab dem Programmordner
-            Uri listeUri = new Uri(new Uri(AppDomain.CurrentDomain.BaseDirectory), einstellungen.UpdateListeURL);
+            Uri listeUri;
+            if (!Uri.TryCreate(einstellungen.UpdateListeURL, UriKind.Absolute, out listeUri))
+                listeUri = new Uri(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, einstellungen.UpdateListeURL));
 
             WebClient wc = new WebClient();
             if (einstellungen.UseWebProxy)
