@@ -274,6 +274,8 @@ namespace FenbeFen
 	        m_ErrorMessage = "";
 
             m_Lizenzpfad = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Evdania\\" + ProgrammBezeichnung + "\\" + ProgrammVersion + "\\";
+            // Der Assistent legt hier Lizenznummer, Anforderung und liclocation ab.
+            Directory.CreateDirectory(m_Lizenzpfad);
             //Check liclocation Datei fuer Netzwerk Lizenz
             String name;
             name = m_Lizenzpfad + "liclocation";

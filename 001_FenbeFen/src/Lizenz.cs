@@ -72,7 +72,7 @@ namespace FenbeFen
 
             // Each Init creates a fresh COM object and replaces any earlier one held by this
             // instance.
-            licence = (LicProtectorEXE500)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("EA53C73A-6402-4498-82BF-5E4E106DA678")));
+            licence = new LicProtectorEXE500();
             licence.SecurityLevel = 1;
 
             // The default 20000 covers any code not listed, including null; for example, "fr"

@@ -162,7 +162,7 @@ namespace FenbeFen
 				string text = txtNetzwerklizenz.Text + "\\" + Program.configreader.NameLizenzdatei;
 				if (File.Exists(text))
 				{
-					CheckLizenz checkLizenz = Program.Lizenz.CheckLizenzstatus(text);
+					LizenzStatus checkLizenz = Program.Lizenz.CheckLizenzstatus(text);
 					if (!checkLizenz.Demo)
 					{
 						lblVorhanden.Visible = true;

@@ -179,7 +179,7 @@ namespace FenbeFen
                 }catch(Exception exn)
                 {
                     form.Cursor = Cursors.Default;
-                    MessageBox.Show(result, exn.Message);
+                    MessageBox.Show(exn.Message, Properties.Resources.UeberschriftMeldungen);
                     return false;
                 }
                 finally

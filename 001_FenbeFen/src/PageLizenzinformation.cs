@@ -19,6 +19,10 @@ namespace FenbeFen
         public PageLizenzinformation() : base()
         {
             InitializeComponent();
+            // Mono's TreeNode does not read the node name back from the resources.
+            treeview.Nodes[0].Name = "NodeKunde";
+            treeview.Nodes[1].Name = "NodeModule";
+            treeview.Nodes[2].Name = "NodeSystem";
         }
         #endregion Constructor
 

@@ -25,7 +25,7 @@ namespace FenbeFen
 			string lizenzdatei = Program.State.Lizenzdatei;
 			txtMeldung.Text = "";
 			CheckStatus.EStatus status = Program.State.Status;
-			if (status == CheckStatus.EStatus.Ungueltig)
+			if (status == CheckStatus.EStatus.LizenzFehlerhaft)
 			{
 				if (!File.Exists(lizenzdatei))
 				{
@@ -75,7 +75,7 @@ namespace FenbeFen
 
 		public override bool Next()
 		{
-			if (IsNetworkPath(Program.State.Lizenzdatei))
+			if (!deleteLicLocation && IsNetworkPath(Program.State.Lizenzdatei))
 			{
 				deleteLicLocation = true;
 			}

@@ -80,17 +80,17 @@ namespace FenbeFen
 
 			AnzahlBestimmen();
 
-			this.form.btnPrevious.Enabled = false;
+			form.btnPrevious.Enabled = false;
 			switch (Program.State.Status)
 			{
-				case (CheckStatus.EStatus.LizenzUngueltig):
+				case (CheckStatus.EStatus.LizenzFehlerhaft):
 					rbActivation.Enabled = false;
 					rbAnfordern.Enabled = !Program.StandAlone;
 					rbLizenzinformation.Enabled = true;
 					rbVerwenden.Enabled = !Program.StandAlone;
 					rbReset.Checked = true;
-					this.form.btnNext.Enabled = true;
-					this.form.lblStatus.Text = Properties.Resources.StatusLizenzUngueltig;
+					form.btnNext.Enabled = true;
+					form.lblStatus.Text = Properties.Resources.StatusLizenzUngueltig;
 					break;
 
 				case (CheckStatus.EStatus.SystemdatumManipuliert):
@@ -98,8 +98,8 @@ namespace FenbeFen
 					rbAnfordern.Enabled = false;
 					rbLizenzinformation.Enabled = false;
 					rbVerwenden.Enabled = false;
-					this.form.btnNext.Enabled = false;
-					this.form.lblStatus.Text =Properties.Resources.SystemdatumManipuliert;
+					form.btnNext.Enabled = false;
+					form.lblStatus.Text =Properties.Resources.SystemdatumManipuliert;
 					break;
 
 				default:
@@ -111,31 +111,31 @@ namespace FenbeFen
 					rbAnfordern.Enabled = true;
 					rbLizenzinformation.Enabled = true;
 					rbVerwenden.Enabled = true;
-					this.form.btnNext.Enabled = true;
+					form.btnNext.Enabled = true;
 					switch (Program.State.Status)
 					{
 						case (CheckStatus.EStatus.EinzelLizenzAngefordert):
-							this.form.lblStatus.Text = Properties.Resources.StatusEinzellizenzAngefordert;
+							form.lblStatus.Text = Properties.Resources.StatusEinzellizenzAngefordert;
 							break;
 
 						case (CheckStatus.EStatus.NetzLizenzAngefordert):
-							this.form.lblStatus.Text = Properties.Resources.StatusNetzlizenzAngefordert;
+							form.lblStatus.Text = Properties.Resources.StatusNetzlizenzAngefordert;
 							break;
 
 						case (CheckStatus.EStatus.EinzelLizenzVorhanden):
-							this.form.lblStatus.Text = Properties.Resources.StatusEinzellizenz;
+							form.lblStatus.Text = Properties.Resources.StatusEinzellizenz;
 							break;
 
 						case (CheckStatus.EStatus.NetzLizenzvorhanden):
-							this.form.lblStatus.Text = Properties.Resources.StatusNetzlizenz;
+							form.lblStatus.Text = Properties.Resources.StatusNetzlizenz;
 							break;
 
 						case (CheckStatus.EStatus.DemoLizenz):
-							this.form.lblStatus.Text = Properties.Resources.StatusDemoLizenz;
+							form.lblStatus.Text = Properties.Resources.StatusDemoLizenz;
 							break;
 
 						default:
-							this.form.lblStatus.Text = String.Empty;
+							form.lblStatus.Text = String.Empty;
 							break;
 					}
 					break;
@@ -148,28 +148,28 @@ namespace FenbeFen
 			{
 				if (!Program.configreader.NurEinzelplatz)
 				{
-					this.form.AnzahlSchritte = 5;
+					form.AnzahlSchritte = 5;
 				}
 				else
 				{
-					this.form.AnzahlSchritte = 4;
+					form.AnzahlSchritte = 4;
 				}
 			}
 			else if (rbVerwenden.Checked)
 			{
-				this.form.AnzahlSchritte = 2;
+				form.AnzahlSchritte = 2;
 			}
 			else if (rbLizenzinformation.Checked)
 			{
-				this.form.AnzahlSchritte = 2;
+				form.AnzahlSchritte = 2;
 			}
 			else if (rbReset.Checked)
 			{
-				this.form.AnzahlSchritte = 2;
+				form.AnzahlSchritte = 2;
 			}
 			else if (rbActivation.Checked)
 			{
-				this.form.AnzahlSchritte = 3;
+				form.AnzahlSchritte = 3;
 			}
 		}
 

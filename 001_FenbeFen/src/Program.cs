@@ -39,7 +39,7 @@ namespace FenbeFen
 					}
 					else if (string.Compare(fileNameWithoutExtension, "zh-CHN", ignoreCase: true) == 0)
 					{
-						Thread.CurrentThread.CurrentUICulture = new CultureInfo("zh-CHN");
+						Thread.CurrentThread.CurrentUICulture = new CultureInfo("zh-CN");
 					}
 					else if (string.Compare(fileNameWithoutExtension, "pl-pl", ignoreCase: true) == 0 || string.Compare(fileNameWithoutExtension, "pl", ignoreCase: true) == 0)
 					{
@@ -72,32 +72,32 @@ namespace FenbeFen
 				{
 					Lizenz.SetKey(args[0]);
 					DebugMeldungen.Add("Aufruf mit Argument: " + args[0]);
-					if (args.Length > 1)
-					{
-						if (!File.Exists(args[1]))
-						{
-							return 11;
-						}
-						configreader = new ConfigReader(args[1]);
-					}
-					else
-					{
-						configreader = new ConfigReader();
-						configreader.NameLizenzdatei = global::FenbeFen.Properties.Settings.Default.NameLizenzdatei;
-						configreader.ProgrammBezeichnung = global::FenbeFen.Properties.Settings.Default.Programmbezeichnung;
-						configreader.ProgrammVersion = global::FenbeFen.Properties.Settings.Default.ProgrammVersion;
-						configreader.NurEinzelplatz = global::FenbeFen.Properties.Settings.Default.NurEinzelplatz;
-						configreader.ResetImmerZulassen = global::FenbeFen.Properties.Settings.Default.ResetImmerZulassen;
-						configreader.AktivierungZulassen = global::FenbeFen.Properties.Settings.Default.AktivierungZulassen;
-						configreader.Debugmeldungen = global::FenbeFen.Properties.Settings.Default.Debugmeldungen;
-						configreader.LizenzURL = global::FenbeFen.Properties.Settings.Default.LizenzURL;
-					}
 				}
 				else
 				{
 					StandAlone = true;
 					DebugMeldungen.Add("Aufruf ohne Argumente");
 					Lizenz.SetKey("Invalid");
+				}
+				if (args.Length > 1)
+				{
+					if (!File.Exists(args[1]))
+					{
+						return 11;
+					}
+					configreader = new ConfigReader(args[1]);
+				}
+				else
+				{
+					configreader = new ConfigReader();
+					configreader.NameLizenzdatei = global::FenbeFen.Properties.Settings.Default.NameLizenzdatei;
+					configreader.ProgrammBezeichnung = global::FenbeFen.Properties.Settings.Default.Programmbezeichnung;
+					configreader.ProgrammVersion = global::FenbeFen.Properties.Settings.Default.ProgrammVersion;
+					configreader.NurEinzelplatz = global::FenbeFen.Properties.Settings.Default.NurEinzelplatz;
+					configreader.ResetImmerZulassen = global::FenbeFen.Properties.Settings.Default.ResetImmerZulassen;
+					configreader.AktivierungZulassen = global::FenbeFen.Properties.Settings.Default.AktivierungZulassen;
+					configreader.Debugmeldungen = global::FenbeFen.Properties.Settings.Default.Debugmeldungen;
+					configreader.LizenzURL = global::FenbeFen.Properties.Settings.Default.LizenzURL;
 				}
 				Application.Run(new FrmMain());
 				DebugMeldungSchreiben();

@@ -192,7 +192,7 @@ namespace Evdania.Kostra.Bericht
                     XmlWriter.WriteAttributeString("a", wkz.ToString("0.0", new System.Globalization.NumberFormatInfo() { NumberDecimalSeparator = "." }));
 
                     Gruppe type = EnumConversion.GetGruppe(codeGroup);
-                    if (type == Gruppe.Spende)
+                    if (type == Gruppe.Beschreibung)
                     {
                         string[] columnData = content.Split(' ');
                         if (columnData.Count() == 2)

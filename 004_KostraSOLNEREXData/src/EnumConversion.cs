@@ -68,7 +68,7 @@ namespace KostraSOLNEREX.Data
                     return "SOLNEREX-Klassenwerte";
 
                 default:
-                    throw new Exception();
+                    return verfahren.ToString();
             }
         }
 

@@ -67,22 +67,30 @@ namespace KostraSOLNEREX.Data
             // on the duration and may also return null, so callers must check for null whichever
             // argument is unknown. Example: (60, 5) gives a 10-class list starting with Grey20
             // 0–20, while (720, 2) gives null.
+            KOSTRAKlassenListe liste;
             switch (wkz)
             {
                 case 1:
-                    return GetWKZ1Intervals(dauerstufe);
+                    liste = GetWKZ1Intervals(dauerstufe); break;
                 case 2:
-                    return GetWKZ2Intervals(dauerstufe);
+                    liste = GetWKZ2Intervals(dauerstufe); break;
                 case 5:
-                    return GetWKZ5Intervals(dauerstufe);
+                    liste = GetWKZ5Intervals(dauerstufe); break;
                 case 10:
-                    return GetWKZ10Intervals(dauerstufe);
+                    liste = GetWKZ10Intervals(dauerstufe); break;
                 case 100:
-                    return GetWKZ100Intervals(dauerstufe);
+                    liste = GetWKZ100Intervals(dauerstufe); break;
                 // An unknown return period gives null rather than an empty list or an exception.
                 default:
                     return null;
             }   
+            // The legend shows the duration and return period the list was made for.
+            if (liste != null)
+            {
+                liste.Dauerstufe = dauerstufe.ToString();
+                liste.Wiederkehrzeit = wkz.ToString();
+            }
+            return liste;
         }
 
         /// <summary>
@@ -94,13 +102,14 @@ namespace KostraSOLNEREX.Data
         /// </summary>
         public static KOSTRAKlasse GetKlasse(double value)
         {
-            // -1 remains only when the value lies in none of the bands below.
+            // Every value lies in one of the bands below, so -1 never remains.
             double intervalSize = -1;
 
-            // Every later band excludes its lower end and includes its upper end, so each value in
-            // 0..500 matches exactly one band. A band edge such as 12 takes the finer step of the
-            // band below (12 gives 11.5–12, not 12–13).
-            if (value >= 0 && value <= 12)
+            // Every later band excludes its lower end and includes its upper end, so each value
+            // matches exactly one band; the first band also takes values below 0 and the last one
+            // values above 500. A band edge such as 12 takes the finer step of the band below (12
+            // gives 11.5–12, not 12–13).
+            if (value <= 12)
             {
                 intervalSize = 0.5;
             }
@@ -142,8 +151,8 @@ namespace KostraSOLNEREX.Data
                 intervalSize = 40;
             }
 
-            // 500 is the highest value any band covers.
-            if (value > 400 && value <= 500)
+            // Values above 500 keep the step of 50.
+            if (value > 400)
             {
                 intervalSize = 50;
             }
@@ -152,6 +161,12 @@ namespace KostraSOLNEREX.Data
             // gives rest ≈ 0.7, fromValue ≈ 13 and toValue ≈ 14. Because of floating-point error
             // the bounds can be off in the last digits.
             double rest = value % intervalSize;
+            // Below 0 the remainder is negative; one step more gives the grid line below, so -0.3
+            // gives -0.5–0.
+            if (rest < 0)
+            {
+                rest += intervalSize;
+            }
             // An exact multiple would otherwise open a new class starting at itself. Setting rest
             // to a full step moves it to the class below, where it becomes the upper bound: 14
             // gives 13–14, not 14–15. Zero is excluded by value > 0, so 0 gives 0–0.5.

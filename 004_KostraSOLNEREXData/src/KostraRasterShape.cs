@@ -66,6 +66,21 @@ namespace KostraSOLNEREX.Data
             get { return SelectedRasterfelder.Values.FirstOrDefault(); }
         }
 
+        private KOSTRAKlassenListe m_KartenLegende;
+
+        /// <summary>
+        /// The colour classes of the KOSTRA map shown (legend), announced as "KartenLegende".
+        /// </summary>
+        public KOSTRAKlassenListe KartenLegende
+        {
+            get { return m_KartenLegende; }
+            set
+            {
+                m_KartenLegende = value;
+                NotifyPropertyChanged("KartenLegende");
+            }
+        }
+
         public static bool IstImRaster(int spalte, int zeile)
         {
             return spalte >= 0 && spalte < AnzahlSpalten && zeile >= 0 && zeile < AnzahlZeilen;

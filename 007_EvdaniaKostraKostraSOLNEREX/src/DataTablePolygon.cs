@@ -1,9 +1,9 @@
 /*
  * Serves polygons to a SharpMap layer from an in-memory FeatureDataTable. Each row carries an
- * object id in the named column and a Coordinate[] in the column "coords". Queries ignore the
- * requested box and return every row's id. Each geometry is built on demand by selecting its row
- * through a DataTable filter expression and passing the coordinates to the geometry factory. The
- * intersection query hands over the table itself rather than filtered rows.
+ * object id in the named column and its polygon as the row's Geometry. Queries ignore the
+ * requested box and return every row's id. Each geometry is found on demand by selecting its row
+ * through a DataTable filter expression. The intersection query hands each data set its own copy
+ * of all rows rather than filtered rows.
  */
 using GeoAPI.Geometries;
 using SharpMap;
@@ -32,7 +32,7 @@ namespace Evdania.Kostra.KostraSOLNEREX
         /// <summary>
         /// Creates the data provider for polygons given as datatable with the coordinates of the polygons
         /// </summary>
-        /// <param name="dataTable">the datatable containing the polygon coordinates in the column "coords"</param>
+        /// <param name="dataTable">the datatable whose rows carry the polygons as their Geometry</param>
         /// <param name="oidColumnName">the name of the column containing the object id</param>
         public DataTablePolygon(FeatureDataTable dataTable, string oidColumnName)
         {
@@ -83,9 +83,8 @@ namespace Evdania.Kostra.KostraSOLNEREX
         public override IGeometry GetGeometryByID(uint oid)
         {
             // With id column "oid" and oid 7 the filter reads "oid = 7". No matching row throws
-            // IndexOutOfRangeException, and the coordinates become the polygon's outer ring.
-            Coordinate[] coordinates = (Coordinate[])DataTable.Select(string.Format("{0} = {1}", OidColumnName, oid))[0]["coords"];
-            return this.Factory.CreatePolygon(coordinates);
+            // IndexOutOfRangeException.
+            return ((FeatureDataRow)DataTable.Select(string.Format("{0} = {1}", OidColumnName, oid))[0]).Geometry;
         }
 
         /// <summary>
@@ -95,9 +94,17 @@ namespace Evdania.Kostra.KostraSOLNEREX
         /// <param name="ds">The ds.</param>
         public override void ExecuteIntersectionQuery(Envelope box, FeatureDataSet ds)
         {
-            // Adds the table itself, not a copy. A DataTable can belong to only one DataSet, so a
-            // second call with another data set throws ArgumentException.
-            ds.Tables.Add(DataTable);
+            // A DataTable can belong to only one DataSet, so each data set gets a copy of the rows
+            // with their geometries.
+            FeatureDataTable table = (FeatureDataTable)DataTable.Clone();
+            foreach (FeatureDataRow row in DataTable.Rows)
+            {
+                FeatureDataRow copy = table.NewRow();
+                copy.ItemArray = row.ItemArray;
+                copy.Geometry = row.Geometry;
+                table.AddRow(copy);
+            }
+            ds.Tables.Add(table);
         }
 
         /// <summary>
@@ -127,8 +134,7 @@ namespace Evdania.Kostra.KostraSOLNEREX
         /// <returns></returns>
         public override Envelope GetExtents()
         {
-            // Starts from a null envelope and widens it by the envelope GetExtentsByUid returns
-            // for each row.
+            // Starts from a null envelope and widens it by each row's polygon envelope.
             Envelope maxExtent = new Envelope();
             foreach (DataRow row in DataTable.Rows)
             {
@@ -147,9 +153,7 @@ namespace Evdania.Kostra.KostraSOLNEREX
         /// <returns></returns>
         private Envelope GetExtentsByUid(uint oid)
         {
-            Envelope envelope = new Envelope();
-
-            return envelope;
+            return GetGeometryByID(oid).EnvelopeInternal;
         }
     }
 }

@@ -50,24 +50,20 @@ namespace Evdania.Kostra.KostraSOLNEREX
       // The demo flag is read once and used twice: for the title and for the height of grid row 1.
       var bIsDemo = LizenzManager.Instance.IsDemo;
 
-      // The factor is copied from the user settings into the static Grunddaten field, so all code
-      // reading it sees this value.
-      Grunddaten.KLASSENFAKTOR = Settings.Default.KlassenFaktor;
-
         var version = HelperClassGeneral.AssemblyFileVersion;
 
-      this.Title = String.Format(Resources.Titel, version.Major, version.Minor);
+      this.Title = String.Format(Properties.Resources.Titel, version.Major, version.Minor);
 
       if (bIsDemo)
       {
         // The demo title replaces the normal one; both format strings receive the same Major and
         // Minor values.
-        this.Title = String.Format(Resources.TitelDemo, version.Major, version.Minor);
+        this.Title = String.Format(Properties.Resources.TitelDemo, version.Major, version.Minor);
       }
 
       Logger.Log.Info("Programmstart");
 
-      WindowHelper.RestoreMainWindow(this, MinHeight, MinWidth);
+      WindowHelper.RestoreMainWindow(this, MinWidth, MinHeight);
 
       Karte.KoordinateChangedEvent += Karte_KoordinateChanged;
 

@@ -1,7 +1,7 @@
 // Stand-in for SharpMap's WinForms map control MapBox (SharpMap.UI), which no registry serves for this
 // framework. It shows its Map at the control's size, reports mouse presses with their world position,
-// pans the view while the Pan tool is active and the mouse is dragged, and zooms around the mouse with
-// the wheel. Drawing is left to the map's layers (see SharpMap's Map.RenderMap).
+// pans the view while the Pan tool is active and the mouse is dragged, zooms around the mouse with
+// the wheel and reports each new zoom of its map. Drawing is left to the map's layers (see SharpMap's Map.RenderMap).
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -20,8 +20,12 @@ namespace SharpMap.Forms
         /// <summary>A mouse event with the world position under the mouse.</summary>
         public delegate void MouseEventHandler(Coordinate worldPos, MouseEventArgs imagePos);
 
+        /// <summary>The map's new zoom (width of the view in world units).</summary>
+        public delegate void MapZoomHandler(double zoom);
+
         private Map m_Map = new Map();
         private Point? m_PanStart;
+        private double m_LetzterZoom;
 
         public MapBox()
         {
@@ -34,6 +38,9 @@ namespace SharpMap.Forms
         /// <summary>Raised with true before the map is drawn and with false after it.</summary>
         public event Action<bool> ProgressDelegate;
 
+        /// <summary>Raised whenever a change of the map's view alters its zoom, whoever changed it.</summary>
+        public event MapZoomHandler MapZoomChanged;
+
         public Tools ActiveTool { get; set; }
 
         public Map Map
@@ -41,10 +48,25 @@ namespace SharpMap.Forms
             get { return m_Map; }
             set
             {
+                if (m_Map != null)
+                    m_Map.MapViewOnChange -= KartenansichtGeaendert;
                 m_Map = value;
+                if (m_Map != null)
+                {
+                    m_LetzterZoom = m_Map.Zoom;
+                    m_Map.MapViewOnChange += KartenansichtGeaendert;
+                }
                 UebernehmeGroesse();
                 Invalidate();
             }
+        }
+
+        private void KartenansichtGeaendert()
+        {
+            if (m_Map.Zoom == m_LetzterZoom)
+                return;
+            m_LetzterZoom = m_Map.Zoom;
+            MapZoomChanged?.Invoke(m_LetzterZoom);
         }
 
         private void UebernehmeGroesse()

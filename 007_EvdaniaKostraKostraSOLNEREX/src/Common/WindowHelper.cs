@@ -21,7 +21,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Common
         /// <summary>
         /// RestoreWindow Setzt für diese Instanz die gespeicherten Werte für das Hauptfenster
         /// </summary>
-        public static void RestoreMainWindow( MainWindow wnd, double MinWidth, double MinHeigth)
+        public static void RestoreMainWindow( Window wnd, double MinWidth, double MinHeigth)
         {
             try
             {
@@ -62,7 +62,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Common
         /// <summary>
         /// SaveWindow Speichert für diese Instanz die aktuellen Werte für das Hauptfenster
         /// </summary>
-        public static void SaveMainWindow(MainWindow wnd)
+        public static void SaveMainWindow(Window wnd)
         {
             try
             {
@@ -85,7 +85,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Common
         /// Passt den Wert des Window an die Bildschirmauflösung an
         /// </summary>
         /// <param name="wnd"></param>
-        public static void SizeToFit( MainWindow wnd )
+        public static void SizeToFit( Window wnd )
         {
             // Only shrinks: a window smaller than the combined area of all screens is left as it
             // is, and its position is never changed.

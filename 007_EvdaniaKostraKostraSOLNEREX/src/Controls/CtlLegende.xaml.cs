@@ -76,7 +76,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
                     lab[i - 1].RectangleColor = new SolidColorBrush(
                         Color.FromRgb((byte)colIt.Farbe.R, (byte)colIt.Farbe.G, (byte)colIt.Farbe.B));
                     lab[i - 1].ToolTipText = ColorHelpers.GetKnownColorName(Color.FromRgb((byte)colIt.Farbe.R, (byte)colIt.Farbe.G, (byte)colIt.Farbe.B));
-                    lab[i - 1].Background = i % 2 == 0 ? alternateBrush : alternateBrush;
+                    lab[i - 1].Background = i % 2 == 0 ? alternateBrush : Brushes.White;
                 }
             }
         }

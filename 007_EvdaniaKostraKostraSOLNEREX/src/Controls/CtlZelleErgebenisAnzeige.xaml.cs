@@ -35,7 +35,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
 		private static void ChangeUntererWert(DependencyObject source, DependencyPropertyChangedEventArgs e)
 		{
 			var control = source as CtlZelleErgebenisAnzeige;
-			control.WertOben.Content = e.NewValue;
+			control.WertUnten.Content = e.NewValue;
 		}
 
 		public string UntererWert
@@ -51,7 +51,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
 		private static void ChangeObererWert(DependencyObject source, DependencyPropertyChangedEventArgs e)
 		{
 			var control = source as CtlZelleErgebenisAnzeige;
-			control.WertUnten.Content = e.NewValue;
+			control.WertOben.Content = e.NewValue;
 		}
 
 		public string ObererWert

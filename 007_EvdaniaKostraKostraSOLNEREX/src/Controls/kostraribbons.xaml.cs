@@ -120,7 +120,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
 					newtext += c.ToString();
 					if (c == ',')
 						decimals++;
-					if (c == ',')
+					if (c == '.')
 						thousands++;
 				}
 			}

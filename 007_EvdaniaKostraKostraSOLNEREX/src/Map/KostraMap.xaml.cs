@@ -97,6 +97,11 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
         /// actually show.
         /// </summary>
         private bool m_bShowOrte = true;
+        /// <summary>
+        /// Highest place level shown (index of OrtsStufe and of m_orteLayerCollection); all levels
+        /// until ChangeShowOrte picks another.
+        /// </summary>
+        private int m_iOrtsStufe = OrtsStufe.NumberOfStufen - 1;
         private OrteLayer ueber500k;
         private OrteLayer ueber200k;
         private OrteLayer unter200kMitStadtrecht;
@@ -255,6 +260,10 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
                 unter200kMitStadtrecht.Enabled = false;
                 ortslagen.Enabled = false;
             }
+
+            // Tiers above the chosen place level stay hidden at any zoom.
+            for (int i = m_iOrtsStufe + 1; i < m_orteLayerCollection.Count; i++)
+                m_orteLayerCollection[i].Enabled = false;
 
             SharpmapKarte.Refresh();
         }
@@ -756,7 +765,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
                 m_markerRasterfeldLayer = new MapMarkerLayer();
             m_markerRasterfeldLayer.WorldCoords = new Coordinate(koordinate.X, koordinate.Y);
 
-            Map.VariableLayers.Add(m_markerRasterfeldLayer);
+            if (!Map.VariableLayers.Contains(m_markerRasterfeldLayer))
+                Map.VariableLayers.Add(m_markerRasterfeldLayer);
             SharpmapKarte.Map.ZoomToBox(env);
             
             SharpmapKarte.Refresh();
@@ -771,9 +781,9 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
         /// </summary>
         private void MenuMarkRasterfeld_Click(object sender, EventArgs e)
         {
-            // Only this one MapState result leads to a coordinate update and a jump; any other
-            // result of SelectRasterByKoord leaves the map as it is.
-            if (m_shapeRaster.SelectRasterByKoord(m_LastClickPointModell) == MapState.zeichneRasterFelder_UeberLandesgrenzenHinweis)
+            // Only a cell found under the point (Visible) leads to a coordinate update and a jump;
+            // a point outside the grid leaves the map as it is.
+            if (m_shapeRaster.SelectRasterByKoord(m_LastClickPointModell) == KostraGitterLayer.RasterfeldVisualState.Visible)
             {
                 UpdateKostraKoordinateFromRasterfeldClick();
                 GotoKoordinate(KoordinatenSystem.LCC,
@@ -900,6 +910,16 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
         }
 
         /// <summary>
+        /// The payload, an OrtsStufe or its index, is the highest place level to show, from 0 for
+        /// the largest places; the zoom thresholds still decide which of these levels are visible.
+        /// </summary>
+        private void ChangeShowOrte(object item2)
+        {
+            m_iOrtsStufe = item2 is OrtsStufe ? ((OrtsStufe)item2).Stufe : Convert.ToInt32(item2);
+            ToggleZoomDependantOrteLayer();
+        }
+
+        /// <summary>
         /// The finest place layer appears only at a zoom ratio of 0.05 or less; at 0.1, switching
         /// it on sets the flag but keeps the layer hidden until the user zooms in further.
         /// </summary>
@@ -962,6 +982,9 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
                             break;
                         case MapViewModel.MapControlAction.ToggleShowOrtslagen:
                             ToggleOrtslagen();
+                            break;
+                        case MapViewModel.MapControlAction.ChangeShowOrte:
+                            ChangeShowOrte(action.Item2);
                             break;
                         // Both grid toggles switch the same grid line layer.
                         case MapViewModel.MapControlAction.ToggleRaster:
@@ -1254,7 +1277,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
             if (eventArgs.Button == System.Windows.Forms.MouseButtons.Left
                 && this.SharpmapKarte.ActiveTool == SharpMap.Forms.MapBox.Tools.None)
             {
-                if (m_shapeRaster.SelectRasterByKoord(m_LastClickPointModell) == MapState.zeichneRasterFelder_UeberLandesgrenzenHinweis)
+                if (m_shapeRaster.SelectRasterByKoord(m_LastClickPointModell) == KostraGitterLayer.RasterfeldVisualState.Visible)
                 {
                     UpdateKostraKoordinateFromRasterfeldClick();
                     this.GotoKoordinate(KoordinatenSystem.LCC,

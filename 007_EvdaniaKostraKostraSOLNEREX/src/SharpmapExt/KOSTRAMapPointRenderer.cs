@@ -71,7 +71,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.SharpmapExt
         /// <param name="map">the map</param>
         /// <param name="point">the coordinate to be rendered</param>
         /// <param name="g">the graphics object to use for drawing</param>
-        protected void RenderPoint(Map map, Coordinate point, Graphics g)
+        protected void RenderPoint(SharpMap.Map map, Coordinate point, Graphics g)
         {
             if (point == null)
                 return;

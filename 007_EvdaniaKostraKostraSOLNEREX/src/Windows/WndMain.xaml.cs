@@ -64,7 +64,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
             Logger.Log.Info("Programmstart");
 
             // Fensterposition wie gespeichert wiederherstellen, Grundeinstellungen falls Speicherung fehlschlägt
-            WindowHelper.RestoreMainWindow(this, MinHeight, MinWidth);
+            WindowHelper.RestoreMainWindow(this, MinWidth, MinHeight);
 
             //Gibt es Änderungen im Koordinatenbereich, muss das dem Viewmodel mitgeteilt werden.
             Karte.KoordinateChangedEvent += Karte_KoordinateChanged;
@@ -164,6 +164,67 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
             {
                 var viewmodel = this.DataContext as MainWindowViewModel;
                 viewmodel?.mnuHilfoIndex_Click();
+            }
+        }
+
+        /// <summary>
+        /// Sucht bei jeder Eingabe die Orte bzw. PLZ-Gebiete zum Muster.
+        /// </summary>
+        private void txtOrtsMuster_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            var viewModel = DataContext as MainWindowViewModel;
+            viewModel?.SucheOrte(txtOrtsMuster.Text);
+        }
+
+        /// <summary>
+        /// Events-Behandlung beim gewählten Ort
+        /// </summary>
+        /// <param name="sender">Sender-Objekt</param>
+        /// <param name="e">EventArgs</param>
+        private void lbSelectedOrte_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // wenn nicht fertig initialisiert --> nichts tun
+            if (OnInit) return;
+
+            var mainVM = DataContext as MainWindowViewModel;
+            if (mainVM != null)
+            {
+                var location = lbSelectedOrte.SelectedItem as Location;
+                mainVM.ListboxSelectedOrt = location;
+
+                if (m_bAutoChangingSelection) return;
+
+                mainVM.Location = location;
+                // autom. Vorauswahl entfernen
+                m_bAutoChangingSelection = true;
+                lbSelectedOrte.SelectedItem = null;
+                m_bAutoChangingSelection = false;
+            }
+        }
+
+        /// <summary>
+        /// Events-Behandlung beim gewählten Ort
+        /// </summary>
+        /// <param name="sender">Sender-Objekt</param>
+        /// <param name="e">EventArgs</param>
+        private void lbLetzteOrte_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            // wenn nicht fertig initialisiert --> nichts tun
+            if (OnInit) return;
+
+            var mainVM = DataContext as MainWindowViewModel;
+            if (mainVM != null)
+            {
+                var location = lbLetzteOrte.SelectedItem as Location;
+                mainVM.ListboxSelectedOrt = location;
+
+                if (m_bAutoChangingSelection) return;
+
+                mainVM.Location = location;
+                // autom. Vorauswahl entfernen
+                m_bAutoChangingSelection = true;
+                lbLetzteOrte.SelectedItem = null;
+                m_bAutoChangingSelection = false;
             }
         }
     }
