@@ -9,6 +9,7 @@ using Xunit;
 
 namespace Kostra.Tests
 {
+    [Collection("WinForms")]
     public class UpdaterTests
     {
         [Fact]
