@@ -12,6 +12,10 @@ namespace Evdania.Kostra.KostraSOLNEREX
         /// <summary>
         /// Grundstücksfläche
         /// </summary>
-        Grundstueck
+        Grundstueck,
+        /// <summary>
+        /// Untersuchungsraum (obere Zeile als Jahrhundertregen)
+        /// </summary>
+        Untersuchungsraum
     }
 }

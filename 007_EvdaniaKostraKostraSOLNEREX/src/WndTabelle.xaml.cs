@@ -308,7 +308,7 @@ namespace Evdania.Kostra.KostraSOLNEREX
             if (!erg)
                 return;
 
-            FillTable(m_tabelle);
+            FillTable(m_tabelle, m_schema.GetDauerstufen().ToArray(), m_schema.Wiederkehrzeiten);
             txtKlassenfaktor.Text = m_grunddaten.KlassenfaktorDescription;
         }
 

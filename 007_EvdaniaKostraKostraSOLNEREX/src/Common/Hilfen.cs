@@ -25,7 +25,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Common
             {
                 ComboItemHilfe item = new ComboItemHilfe(value);
                 item.Wert = value.ToString();
-                item.Beschreibung = value.GetDescription();
+                item.Beschreibung = Enums.GetDescription(value);
                 this.Add(item); 
             }
         }

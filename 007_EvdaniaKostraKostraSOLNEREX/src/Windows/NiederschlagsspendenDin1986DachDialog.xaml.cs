@@ -15,7 +15,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
   using System.Windows;
   using System.Windows.Input;
   using System.Windows.Interop;
-  using global::KostraSOLNEREX.Bericht;
+  using Evdania.Kostra.Bericht;
   using global::KostraSOLNEREX.Calculation;
   using global::KostraSOLNEREX.Data;
   using Evdania.Kostra.KostraSOLNEREX.Common;
@@ -61,14 +61,14 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
       this.schluessel = schluessel;
       // Set before any data is read, so the base data and value requests below use a class factor
       // of 1.0.
-      this.schluessel.Klassenfaktor = 1.0;
+      this.schluessel.Klassenfaktor = MultiKlassenFaktor.GlobalFromValue(1.0);
       m_mwvm = mwvm;
       this.ort = ort;
       // Must run before btKDG and lblTitel are touched below.
       InitializeComponent();
 
-      // A multi-cell key disables the KDG button.
-      if (schluessel.IsMultikey)
+      // A multi-cell selection disables the KDG button.
+      if (m_mwvm.KostraRaster.SelectedRasterfelder.Count > 1)
       {
         btKDG.IsEnabled = false;
       }
@@ -93,7 +93,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
       CreateRegenspendenTabelle();
       // Base data for the key with factor 1.0; needed by the value request below and by both
       // report kinds.
-      grunddaten = Grunddaten.GetGrunddatenForCell(this.schluessel);
+      grunddaten = m_mwvm.GetGrunddaten(this.schluessel);
 
       // Kommandos mit Event Handlers assoziieren
       BindCommandsToEventhandler();
@@ -101,13 +101,13 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
       // Unlike the print handler, which passes the Standard schema's durations and return periods,
       // this call passes null for both; each region carries one Jaehrlichkeit and its values by
       // duration.
-      foreach (var region in mwvm.GetRegendatenForCurrentRastercell(grunddaten, null, null).ListWerte)
+      foreach (var region in mwvm.GetZelleRegendaten(grunddaten, null, null).Regenwerte)
       {
         foreach (var werte in region)
         {
           // Intensity and depth are rounded to one decimal before storage, e.g. 123.456 becomes
           // 123.5, so the table, the control and the XML export show rounded figures.
-          tabelle.SetRegenwerte(werte.Dauer, region.Jaehrlichkeit, Math.Round(werte.Spende, 1), Math.Round(werte.Hoehe, 1));
+          tabelle.SetRegenwerte(werte.Dauer, region.Jaehrlichkeit, Math.Round(werte.Spende, 1), Math.Round(werte.Hoehe2, 1));
         }
       }
       
@@ -141,8 +141,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
     #region Commands
 
     /// <summary>
-    /// Copy and XMLOutput have no button in the XAML and are reached through input gestures or
-    /// other command sources; Print and Close are raised by the buttons.
+    /// Copy, XMLOutput, Print and Close are raised by the buttons (Copy also by Ctrl+C).
     /// </summary>
     private void BindCommandsToEventhandler()
     {
@@ -199,7 +198,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
       this.tabelle = new global::KostraSOLNEREX.Data.RegenwerteTabelle();
 
       // aktuell wird immer das Standard-Schema als StartSchema verwendet
-      Tabellenschema schema = m_schemata.GetSchema("Standard");
+      Tabellenschema schema = m_schemata.GetSchema(Tabellenschemata.SCHEMA32_NAME);
       schema.CreateHeaderDescription().FillTableColumns(this.tabelle);
       this.tabelle.AddRows(schema.GetDauerstufen());
     }
@@ -220,8 +219,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         return;
       }
 
-      // The branch is chosen by the report's runtime type, so a clipboard report takes the branch
-      // of whichever class it derives from.
+      // The branch is chosen by the report's runtime type; the clipboard gets the same text as the
+      // PDF branch.
       if (report is RegenwerteXMLBericht)
       {
         string Titel = "Niederschlagsspenden nach " + vorschrift;
@@ -231,12 +230,12 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         report.StartSection("KOSTRA");
         report.WriteContent("KOSTRA-Datenquelle", "KOSTRA-SOLNEREX");
         report.WriteContent("KOSTRA-Datenbasis", "1951-2010");
-        report.WriteContent("Bemerkung", Titel);
+        report.WriteContent("Bemerkung", this.comboBox1.Text);
         report.WriteContent("Zeitspanne", EnumConversion.GetZeitspanneBeschreibung(this.schluessel.Jahresabschnitt));
         report.WriteContent("Rasterfeldspalte", this.schluessel.Spalte);
         report.WriteContent("Rasterfeldzeile", this.schluessel.Zeile);
         // The class factor is read from grunddaten, not from the key.
-        report.WriteContent("Klassenfaktor", this.grunddaten.Klassenfaktor);
+        report.WriteContent("Klassenfaktor", this.grunddaten.KlassenfaktorDescription);
         // XML leaves the Ortsname entry out when there is no place, while the PDF branch writes an
         // empty value.
         if (this.ort != null)
@@ -252,7 +251,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
 
         report.Close();
       }
-      else if (report is PDFBericht)
+      else if (report is PDFBericht || report is ClipboardBericht)
       {
         // The PDF title breaks over two lines; the XML title stays on one line.
         string title = "Niederschlagsspenden" + Environment.NewLine + "nach " + vorschrift;
@@ -289,7 +288,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
     /// <param name="report">Bericht to write the report to</param>
     private void WriteBerechnungReport(RegenspendenViewModel rwmErgebnis, BasisBericht report)
     {
-      (report as PDFBericht).StartSubsection(rwmErgebnis.Title);
+      report.StartSubsection(rwmErgebnis.Title);
       // GetFormattedResult is written twice, once with false and once with true.
       report.WriteComment(rwmErgebnis.GetFormattedResult(false));
       report.WriteComment(rwmErgebnis.GetFormattedResult(true));
@@ -303,7 +302,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
     {
       // A new header description from the same Standard schema that built the table's columns, so
       // headers and columns match.
-      var headerDescription = m_schemata.GetSchema("Standard").CreateHeaderDescription();
+      var headerDescription = m_schemata.GetSchema(Tabellenschemata.SCHEMA32_NAME).CreateHeaderDescription();
       report.WriteTable("Daten", headerDescription, this.tabelle);
     }
 
@@ -322,7 +321,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
     {
       //save dialog
 
-      var exportPath = ProgramConfig.ExportPath;
+      var exportPath = Properties.Settings.Default.ExportPathWithDefault;
       var dlgSaveFileDialog = new Microsoft.Win32.SaveFileDialog();
       dlgSaveFileDialog.InitialDirectory = exportPath;
       dlgSaveFileDialog.Filter = "PDF Dateien (*.pdf)|*.pdf|Alle Dateien (*.*)|*.*";
@@ -338,10 +337,10 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         // Create report now
 
         // Tabellenschema und für Regendauerstufen und Wiederkehrzeiten holen
-        var schema = m_schemata.GetSchema("Standard");
+        var schema = m_schemata.GetSchema(Tabellenschemata.SCHEMA32_NAME);
         // Copies each duration step's Wert into an array, e.g. steps with Wert 5, 10 and 15 give
         // {5, 10, 15}.
-        int[] regendauerstufen = new int[schema.Dauerstufen.Count];
+        double[] regendauerstufen = new double[schema.Dauerstufen.Count];
 
         for (var i = 0; i < schema.Dauerstufen.Count; i++)
         {
@@ -351,15 +350,15 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
 
         // Values are requested again with the schema's lists instead of being read from tabelle,
         // so the constructor's rounding does not apply to them.
-        ergebnis = m_mwvm.GetRegendatenForCurrentRastercell(this.grunddaten, regendauerstufen, schema.Wiederkehrzeiten);
+        ergebnis = m_mwvm.GetZelleRegendaten(this.grunddaten, regendauerstufen, schema.Wiederkehrzeiten);
         
         // Ausgabe als PDF
-        Evdania.Kostra.Bericht.Din1986Report report = new Evdania.Kostra.Bericht.Din1986Report(this.grunddaten, this.ort, this.schluessel, this.comboBox1.Text, true);
+        Evdania.Kostra.Bericht.Din1986Report report = new Evdania.Kostra.Bericht.Din1986Report(this.grunddaten, this.ort, this.schluessel, this.comboBox1.Text, Properties.Settings.Default.KOSTRABerechnungsverfahren);
         // Creating the document and opening it share one try block, so a failure in either shows
         // the same message with the exception text.
         try
         {
-          report.MakeDocument(dlgSaveFileDialog.FileName, ergebnis);
+          report.CreateOldLayoutDocument(dlgSaveFileDialog.FileName, ergebnis);
           if (MessageBox.Show("Die Datei wurde erstellt.\nSoll die Datei jetzt angezeigt werden?", "Frage", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
           {
             // Starting a file path opens it in the program associated with its extension.
@@ -401,10 +400,10 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
 
     private void PrintOutputToXML(object sender, ExecutedRoutedEventArgs arg)
     {
-      string exportPath = ProgramConfig.ExportPath;
+      string exportPath = Properties.Settings.Default.ExportPathWithDefault;
       // The file name is built from the cell's row and column, and the file is written to the
       // export path without a save dialog.
-      string dateiname = ProgramConfig.GetTabellenFilename("xml", true, schluessel.Zeile, schluessel.Spalte);
+      string dateiname = ReportFilenameGenerator.GetFileName(null, "xml", schluessel.Zeile, schluessel.Spalte, null, null, this.ort, true);
       this.WriteReport(new RegenwerteXMLBericht(exportPath, dateiname, false), false);
     }
     #endregion Command Event Handlers
@@ -445,7 +444,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
     /// </summary>
     private void btHilfe_Click(object sender, RoutedEventArgs e)
     {
-      Help.Instance.ShowHelp((int)HelpMap.W_NiederschlagsspendenDin1986);
+      Help.Instance.ShowHelp(HelpIds.RegenDIN1986Dialog);
     }
 
     #region Context Help

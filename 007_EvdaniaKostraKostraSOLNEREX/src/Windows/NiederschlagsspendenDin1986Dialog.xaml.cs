@@ -225,7 +225,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
                 report.WriteGrunddatenSection(this.grunddaten, Berechnung.Din1986_35);
                 report.Close();
             }
-            else if (report is PDFBericht)
+            else if (report is PDFBericht || report is ClipboardBericht)
             {
                 // The line break splits the heading over two lines in the PDF.
                 string title = "Niederschlagsspenden" + System.Environment.NewLine + "nach " + this.vorschrift;
@@ -259,6 +259,16 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
                 report.End(title);
                 report.Close();
             }
+        }
+
+        /// <summary>
+        /// Writes the title and both result lines of one panel into the report.
+        /// </summary>
+        private void WriteBerechnungReport(RegenspendenViewModel rwmErgebnis, BasisBericht report)
+        {
+            report.StartSubsection(rwmErgebnis.Title);
+            report.WriteComment(rwmErgebnis.GetFormattedResult(false));
+            report.WriteComment(rwmErgebnis.GetFormattedResult(true));
         }
 
         /// <summary>
@@ -338,7 +348,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         }
 
         /// <summary>
-        /// The second argument is not read by WriteReport.
+        /// WriteReport writes the PDF branch's text to the clipboard; the second argument is not read.
         /// </summary>
         private void CopyToClipboard(object sender, ExecutedRoutedEventArgs arg)
         {

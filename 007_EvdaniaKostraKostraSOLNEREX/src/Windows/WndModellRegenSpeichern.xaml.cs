@@ -90,7 +90,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
 					validStartHours = new[] {0, 3, 6, 9, 12, 15, 18, 21};
 					break;
 				case 20:
-					validStartMinutes = new[] {0, 4, 8, 12, 16, 20};
+					validStartHours = new[] {0, 4, 8, 12, 16, 20};
 					break;
 				case 30:
 					validStartHours = new[] {0, 6, 12, 18};
@@ -207,13 +207,13 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
 
         private void btnSelectFile_Click(object sender, RoutedEventArgs e) {
             string resetFilename = null;
-            if (Evdania.Kostra.Common.FileTools.SelectFile(Filename, Messages.Itemname_ModellregenDatei, Evdania.Kostra.KostraSOLNEREX.Common.Globals.SearchFilterModellregenDatei, false, ref resetFilename)) {
+            if (Evdania.Kostra.Common.FileTools.SelectFile(Filename, "Modellregendatei", "dat", false, ref resetFilename)) {
                 viewModel.FileName = resetFilename;
             }
         }
 
         private void btHilfe_Click(object sender, RoutedEventArgs e) {
-            Help.Instance.ShowHelp((int)EHelpHtmlNames.gis_modellregendatei_speichern);
+            Help.Instance.ShowHelp(HelpIds.ModellregenDialog);
         }
         #region Contextsensitive Hilfe im WPF Fenster
         // WM_SYSCOMMAND Message from http://msdn.microsoft.com/en-us/library/ms646360.aspx

@@ -331,7 +331,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
             // For a change of interval count or return period, the grid is detached before the
             // calculation and reattached after it, so it reloads the whole table instead of
             // following the changes while they happen. Other changes keep the grid bound.
-            bool needHaeufigkeitsZeilenNumberUpdate = (e.PropertyName == "Anzahl" || e.PropertyName == "WiederkehrzeitAsString");
+            bool needHaeufigkeitsZeilenNumberUpdate = (e.PropertyName == "AnzahlIntervalle" || e.PropertyName == "WiederkehrzeitAsString");
 
             if (needHaeufigkeitsZeilenNumberUpdate)
             {
