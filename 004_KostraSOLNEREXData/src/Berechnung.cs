@@ -1,6 +1,6 @@
 /*
  * The calculation a result belongs to; it decides which durations count as base values
- * (Dauerstufen.IstGrundwert) and which base values a report lists.
+ * (DauerstufenManager.IstGrundwert) and which base values a report lists.
  */
 namespace KostraSOLNEREX.Data
 {

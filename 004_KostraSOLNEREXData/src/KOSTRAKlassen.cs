@@ -96,7 +96,7 @@ namespace KostraSOLNEREX.Data
         /// <summary>
         /// Builds a class for a single value without a table. The step width depends on the band
         /// the value falls in: 0.5 up to 12, 1 up to 20, 2 up to 28, 4 up to 40, 5 up to 60, 10 up
-        /// to 100, 20 up to 200, 40 up to 400 and 50 up to 500. Each band starts on a multiple of
+        /// to 100, 20 up to 200, 40 up to 400 and 50 above 400. Each band starts on a multiple of
         /// its own step, so the grid matches the table boundaries (for example 200, 240, 280). The
         /// result's colour is always Color.Black.
         /// </summary>

@@ -105,7 +105,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Common
         public void ShowIndex()
         {
             // The setting is read at call time, so a changed ArtHilfe takes effect on the next
-            // request without rebuilding the singleton. Intern uses the CHM file, Extern the
+            // request without rebuilding the singleton. CHM uses the CHM file, HTML5Online the
             // WndHelp window, and every other value the system browser.
             if (Properties.Settings.Default.ArtHilfe == EHelptype.CHM)
             {

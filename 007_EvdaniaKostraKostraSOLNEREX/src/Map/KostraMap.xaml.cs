@@ -697,7 +697,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
                 global::KostraSOLNEREX.Data.RasterFeldShape rfs = new global::KostraSOLNEREX.Data.RasterFeldShape();
                 if (ks == KoordinatenSystem.Raster)
                 {
-                    // With the map system, X and Y are a column and a row; the cast truncates, so
+                    // With the raster system, X and Y are a column and a row; the cast truncates, so
                     // 12.9 means column 12. The result is the LCC centre of that cell.
                     koordinate = m_ViewModel.KostraRaster.GetRasterMittelpunktKoordinate((int) koordinate.X,
                         (int) koordinate.Y, out rfs);

@@ -407,8 +407,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
                 // exactly and targetType must be an enum type, or it throws ArgumentException.
                 return Enum.Parse(targetType, targetValue);
             }
-            // False yields null rather than an enum value.
-            return null;
+            // False leaves the source as it is: the other radio button of the group sets it.
+            return Binding.DoNothing;
         }
     }
 }

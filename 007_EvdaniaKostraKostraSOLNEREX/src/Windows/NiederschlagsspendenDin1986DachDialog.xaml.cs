@@ -1,7 +1,7 @@
 /*
  * Shows roof design rainfall intensities for one grid cell and turns them into PDF, clipboard and
  * XML reports. The constructor sets the key's class factor to 1.0, builds an empty table from the
- * "Standard" schema, loads the cell's base data, fills the table with values rounded to one
+ * "Standard 3.2" schema, loads the cell's base data, fills the table with values rounded to one
  * decimal, then wraps it in a roof view model bound to the calculation control. Print, Close, Copy
  * and the XML command are bound as routed commands on the window, so any element inside it that
  * raises them reaches these handlers. Copy and XML share WriteReport, which branches on the
@@ -85,7 +85,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
       // cell description.
       lblTitel.Content = string.Format(lblTitel.Content.ToString(), schluessel.GetBeschreibung(false));
 
-      // The schemata must exist before CreateRegenspendenTabelle, which reads the "Standard"
+      // The schemata must exist before CreateRegenspendenTabelle, which reads the "Standard 3.2"
       // schema from them.
       m_schemata = new Tabellenschemata();
       m_schemata.CreateDefaults();
