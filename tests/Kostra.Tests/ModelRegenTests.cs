@@ -5,7 +5,9 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Evdania.Extran.Data.Net;
+using Evdania.Kostra.Common;
 using Evdania.Kostra.Io;
+using Evdania.Regen;
 using KostraSOLNEREX.Calculation;
 using KostraSOLNEREX.Data;
 using Xunit;
@@ -25,20 +27,28 @@ namespace Kostra.Tests
             return RegenSpendenFactory.GetRegenSpenden(zelle, new[] { wz }, dauern).GetRegenwertListe(wz).Select(rw => rw.Hoehe2).ToArray();
         }
 
-        // As ModelRegenCalculator does it: hN for 5, 10, ..., 60 min, then Euler I (as computed),
-        // Euler II (UmkehrungEuler2) or a free peak (UmkehrungSonderform).
+        // As ModelRegenCalculator does it: hN for 5, 10, ..., 60 min, the height of each interval,
+        // then Euler I (as computed), Euler II (UmkehrungEuler2) or a free peak (UmkehrungSonderform).
+        private static RegenstatistikSOLNEREXKostra Statistik(Grunddaten zelle, double wz)
+        {
+            var statistik = new RegenstatistikSOLNEREXKostra(60, wz, 5, 12, zelle.GetGrundwerteWiederkehrzeit(EWiederkehrzeit.Jaehrlich),
+                zelle.GetGrundwerteWiederkehrzeit(EWiederkehrzeit.AlleHundertJahre));
+            statistik.Create();
+            statistik.DifferenzHnGesamt();
+            return statistik;
+        }
+
         [Fact]
         public void EulerTypen_SummeIstHnUndSpitzeLiegtWoDerTypSieHinlegt()
         {
             var zelle = Zelle();
-            double[] hoehen = Hoehen(zelle, 100, Enumerable.Range(1, 12).Select(i => i * 5.0).ToArray());
             double hN = Hoehen(zelle, 100, 60)[0];
 
-            double[] euler1 = new Regenstatistik(hoehen, 60, 5).NiederschlagPerIntervall;
-            var statistik = new Regenstatistik(hoehen, 60, 5);
+            double[] euler1 = Statistik(zelle, 100).NiederschlagPerIntervall;
+            var statistik = Statistik(zelle, 100);
             statistik.UmkehrungEuler2();
             double[] euler2 = statistik.NiederschlagPerIntervall;
-            statistik = new Regenstatistik(hoehen, 60, 5);
+            statistik = Statistik(zelle, 100);
             statistik.UmkehrungSonderform(7);
             double[] frei = statistik.NiederschlagPerIntervall;
 

@@ -6,7 +6,7 @@ using Evdania.Kostra.Common;
 namespace Evdania.Regen
 {
 	/// Summary description for RegenstatistikSOLNEREXKostra.
-	internal class RegenstatistikSOLNEREXKostra : Regenstatistik
+	public class RegenstatistikSOLNEREXKostra : Regenstatistik
 	{
 		public RegenstatistikSOLNEREXKostra( 	long		lRegendauer,
 									double		fT,

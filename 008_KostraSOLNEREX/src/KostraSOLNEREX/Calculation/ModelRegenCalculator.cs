@@ -1,14 +1,14 @@
 /*
  * Builds a design-storm series for one cell and writes it into a table of time intervals.
  * Calculate first publishes the cell's class-factor description. It then reads rain depths for the
- * cumulative durations Intervallbreite, 2·Intervallbreite, … at a single return period from the
- * rain-value computation (RegenSpendenFactory) and passes them to Regenstatistik. Depending on the
+ * cumulative durations Intervallbreite, 2·Intervallbreite, … at a single return period with the
+ * rain-value computation (RegenstatistikSOLNEREXKostra over RegenSpendenFactory). Depending on the
  * storm type, the series is rearranged with the Euler or the free-peak procedure. The per-interval
  * amounts fill table rows 1 through AnzahlIntervalle, and the table is refreshed once at the end.
  * When the parameters are invalid, the table is cleared and stays empty.
  */
-using System.Linq;
 using Evdania.Kostra.Common;
+using Evdania.Regen;
 using KostraSOLNEREX.Calculation;
 using KostraSOLNEREX.Data;
 
@@ -138,28 +138,17 @@ namespace KostraSOLNEREX.Calculation
 
         private Regenstatistik CreateRegenstatistik(Grunddaten grunddaten)
         {
-            // Only this one return period is requested and read back.
+            // Only this one return period is computed: hN for the cumulative durations
+            // Intervallbreite, 2·Intervallbreite, … (RegenSpendenFactory.GetHoehe), then the height
+            // of each interval.
             var wz = Wiederkehrzeiten.GetWiederkehrzeit(_params.Wiederkehrzeit);
 
-            var dauerstufenZumLesen = CreateNotwendigeRegenhoehenDauerstufen();
-            var regenwerte = RegenSpendenFactory.GetRegenSpenden(grunddaten, new[] { wz }, dauerstufenZumLesen);
-            // Takes Hoehe2 from each rain value, one per requested duration, in the order the list
-            // returns them.
-            var hoehen = regenwerte.GetRegenwertListe(wz).Select(rw => rw.Hoehe2).ToArray();
-
-            return new Regenstatistik(hoehen, _params.Dauer, _params.Intervallbreite);
-        }
-
-        private double[] CreateNotwendigeRegenhoehenDauerstufen()
-        {
-            var dauerstufenZumLesen = new System.Collections.Generic.List<double>();
-            for (int i = 1; i <= _params.AnzahlIntervalle; i++)
-            {
-                // Example: Intervallbreite 5 and AnzahlIntervalle 12 give the durations 5, 10, …,
-                // 60.
-                dauerstufenZumLesen.Add(i * _params.Intervallbreite);
-            }
-            return dauerstufenZumLesen.ToArray();
+            var regenstatistik = new RegenstatistikSOLNEREXKostra(_params.Dauer, wz, _params.Intervallbreite, _params.AnzahlIntervalle,
+                grunddaten.GetGrundwerteWiederkehrzeit(EWiederkehrzeit.Jaehrlich),
+                grunddaten.GetGrundwerteWiederkehrzeit(EWiederkehrzeit.AlleHundertJahre));
+            regenstatistik.Create();
+            regenstatistik.DifferenzHnGesamt();
+            return regenstatistik;
         }
 
         #endregion

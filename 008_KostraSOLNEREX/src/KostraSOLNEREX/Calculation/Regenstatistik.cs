@@ -7,7 +7,7 @@ namespace KostraSOLNEREX.Calculation
     /// <summary>
     /// Summary description for Regenstatistik.
     /// </summary>
-    public class Regenstatistik
+    public abstract class Regenstatistik
     {
         #region Protected Fields
         protected double m_fN;
@@ -28,19 +28,6 @@ namespace KostraSOLNEREX.Calculation
             m_iDeltaT = iDeltaT;
 
             Init();
-        }
-
-        /// <summary>
-        /// Takes the cumulative heights hN for the durations Intervallbreite, 2·Intervallbreite, …
-        /// and turns them into the height of each interval.
-        /// </summary>
-        public Regenstatistik(double[] hoehen, int dauer, double intervallbreite)
-            : this(dauer, 0, intervallbreite)
-        {
-            for (int i = 0; i < m_iIntervalle; i++)
-                m_alHn[i] = hoehen[i];
-
-            DifferenzHnGesamt();
         }
         #endregion
 
