@@ -183,23 +183,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         /// <param name="e">EventArgs</param>
         private void lbSelectedOrte_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // wenn nicht fertig initialisiert --> nichts tun
-            if (OnInit) return;
-
-            var mainVM = DataContext as MainWindowViewModel;
-            if (mainVM != null)
-            {
-                var location = lbSelectedOrte.SelectedItem as Location;
-                mainVM.ListboxSelectedOrt = location;
-
-                if (m_bAutoChangingSelection) return;
-
-                mainVM.Location = location;
-                // autom. Vorauswahl entfernen
-                m_bAutoChangingSelection = true;
-                lbSelectedOrte.SelectedItem = null;
-                m_bAutoChangingSelection = false;
-            }
+            OrtAusListeWaehlen(lbSelectedOrte);
         }
 
         /// <summary>
@@ -209,13 +193,21 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         /// <param name="e">EventArgs</param>
         private void lbLetzteOrte_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
+            OrtAusListeWaehlen(lbLetzteOrte);
+        }
+
+        /// <summary>
+        /// Übergibt den in der Liste gewählten Ort dem Viewmodel und hebt die Auswahl wieder auf.
+        /// </summary>
+        private void OrtAusListeWaehlen(System.Windows.Controls.ListBox liste)
+        {
             // wenn nicht fertig initialisiert --> nichts tun
             if (OnInit) return;
 
             var mainVM = DataContext as MainWindowViewModel;
             if (mainVM != null)
             {
-                var location = lbLetzteOrte.SelectedItem as Location;
+                var location = liste.SelectedItem as Location;
                 mainVM.ListboxSelectedOrt = location;
 
                 if (m_bAutoChangingSelection) return;
@@ -223,7 +215,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
                 mainVM.Location = location;
                 // autom. Vorauswahl entfernen
                 m_bAutoChangingSelection = true;
-                lbLetzteOrte.SelectedItem = null;
+                liste.SelectedItem = null;
                 m_bAutoChangingSelection = false;
             }
         }
