@@ -38,7 +38,6 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
             KostraRaster = new KostraRasterShape();
             MapViewModel = new MapViewModel(Koordinaten) { KostraRaster = KostraRaster };
             RibbonViewModel = new RibbonViewModel(this, Koordinaten, MapViewModel);
-            EventAggregator = new EventAggregator();
             GefundeneOrte = new ObservableCollection<Location>();
             LetzteOrte = new ObservableCollection<Location>(
                 Settings.Default.LetzteEntityIds.Where(id => id >= 0 && id < Orte.Instance().Count).Select(id => Orte.Instance()[id]));
@@ -63,8 +62,6 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
         public MapViewModel MapViewModel { get; private set; }
 
         public RibbonViewModel RibbonViewModel { get; private set; }
-
-        public EventAggregator EventAggregator { get; private set; }
 
         /// <summary>
         /// Ergebnis der Orts- bzw. PLZ-Suche (lbSelectedOrte).
