@@ -113,6 +113,24 @@ namespace Evdania.Updater
             }
         }
 
+        /// <summary>
+        /// WebClient für Updateliste und Download, über den eingestellten Proxy.
+        /// </summary>
+        public System.Net.WebClient CreateWebClient()
+        {
+            System.Net.WebClient wc = new System.Net.WebClient();
+            if (UseWebProxy)
+            {
+                System.Net.WebProxy wproxy = new System.Net.WebProxy(WebProxy + ":" + WebProxyPort);
+                wproxy.BypassProxyOnLocal = true;
+
+                if (WebProxyAuthent) wproxy.Credentials = new System.Net.NetworkCredential(WebProxyUser, WebProxyPwd, string.Empty);
+
+                wc.Proxy = wproxy;
+            }
+            return wc;
+        }
+
         // Adresse der Updateliste (http:// oder Dateipfad, relativ zum Programmordner): die lokale Liste aus stubs/UpdateServer
         [System.Configuration.ApplicationScopedSettingAttribute()]
         [System.Configuration.DefaultSettingValueAttribute("UpdateServer/UpdateListe.xml")]

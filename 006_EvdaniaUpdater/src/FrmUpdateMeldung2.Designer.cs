@@ -138,18 +138,7 @@ namespace Evdania.Updater
                     File.Delete(m_strFileName2Save);
                 }
 
-                m_wc = new WebClient();
-
-                Einstellungen einstellungen = Einstellungen.Instance;
-                if (einstellungen.UseWebProxy)
-                {
-                    WebProxy wproxy = new WebProxy(einstellungen.WebProxy + ":" + einstellungen.WebProxyPort);
-                    wproxy.BypassProxyOnLocal = true;
-
-                    if (einstellungen.WebProxyAuthent) wproxy.Credentials = new NetworkCredential(einstellungen.WebProxyUser, einstellungen.WebProxyPwd, string.Empty);
-
-                    m_wc.Proxy = wproxy;
-                }
+                m_wc = Einstellungen.Instance.CreateWebClient();
 
                 pbDownload.Minimum = 0;
                 pbDownload.Maximum = 100;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Xml.Linq;
 
 namespace Evdania.Updater
@@ -20,19 +19,8 @@ namespace Evdania.Updater
             if (!Uri.TryCreate(einstellungen.UpdateListeURL, UriKind.Absolute, out listeUri))
                 listeUri = new Uri(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, einstellungen.UpdateListeURL));
 
-            WebClient wc = new WebClient();
-            if (einstellungen.UseWebProxy)
-            {
-                WebProxy wproxy = new WebProxy(einstellungen.WebProxy + ":" + einstellungen.WebProxyPort);
-                wproxy.BypassProxyOnLocal = true;
-
-                if (einstellungen.WebProxyAuthent) wproxy.Credentials = new NetworkCredential(einstellungen.WebProxyUser, einstellungen.WebProxyPwd, string.Empty);
-
-                wc.Proxy = wproxy;
-            }
-
             XDocument liste;
-            using (Stream s = wc.OpenRead(listeUri))
+            using (Stream s = einstellungen.CreateWebClient().OpenRead(listeUri))
             {
                 liste = XDocument.Load(s);
             }
