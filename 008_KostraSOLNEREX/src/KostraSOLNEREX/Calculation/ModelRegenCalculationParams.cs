@@ -139,14 +139,17 @@ namespace KostraSOLNEREX.Calculation
             if (this.dauer == dauer)
                 return;
 
+            // All fields first, so that each recalculation sees a duration and a count that belong together.
             this.dauer = dauer;
-            OnPropertyChanged("Dauer");
-
             int anzahl = CalcAnzahl(dauer);
             this._maxAnzahlIntervalle = anzahl;
-            OnPropertyChanged("MaxAnzahlIntervalle");
+            bool anzahlGeaendert = _anzahlIntervalle != anzahl;
+            this._anzahlIntervalle = anzahl;
 
-            UpdateAnzahl(anzahl);
+            OnPropertyChanged("Dauer");
+            OnPropertyChanged("MaxAnzahlIntervalle");
+            if (anzahlGeaendert)
+                OnPropertyChanged("AnzahlIntervalle");
         }
 
         private void UpdateAnzahl(int anzahl)
