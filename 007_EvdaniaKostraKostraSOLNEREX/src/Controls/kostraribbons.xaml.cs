@@ -115,7 +115,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
 
 			foreach (char c in tb.Text.ToCharArray())
 			{
-				if ((Char.IsDigit(c)) || (Char.IsControl(c)) || (c == ',' && decimals == 0) || (c == '.' && thousands < 1))
+				if ((Char.IsDigit(c)) || (Char.IsControl(c)) || (c == ',' && decimals == 0) || (c == '.' && thousands < 1) || (c == '-' && newtext.Length == 0))
 				{
 					newtext += c.ToString();
 					if (c == ',')

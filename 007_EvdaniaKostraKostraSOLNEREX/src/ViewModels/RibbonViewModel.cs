@@ -254,6 +254,13 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
               Koordinaten.UTMKoordinate = new System.Windows.Point(x, y);
             }
             break;
+          case KoordinatenSystem.LCC:
+            {
+              double x = (_koordinateX != null) ? (double)_koordinateX : Koordinaten.LCCRechtswert;
+              double y = (_koordinateY != null) ? (double)_koordinateY : Koordinaten.LCCHochwert;
+              Koordinaten.LCCKoordinate = new System.Windows.Point(x, y);
+            }
+            break;
           case KoordinatenSystem.Raster:
             {
               // Same fallback as the other cases, written with ??. X carries the column (Spalte)
@@ -573,7 +580,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
     /// Reads the value once per cache cycle and stores it in _koordinateX. For geographic
     /// coordinates the displayed value is rounded to five decimal places, while the cache holds the
     /// full value. So an untouched box passes the unrounded longitude to SyncCoordTupelToViewModel.
-    /// -1 is only returned for an enum value outside the four cases.
+    /// -1 is only returned for an enum value outside the five cases.
     /// </summary>
     public double KoordinateX
     {
@@ -593,6 +600,9 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
           case KoordinatenSystem.GKK:
             _koordinateX = Koordinaten.GKRechtswert;
             return Koordinaten.GKRechtswert;
+          case KoordinatenSystem.LCC:
+            _koordinateX = Koordinaten.LCCRechtswert;
+            return Koordinaten.LCCRechtswert;
           case KoordinatenSystem.Geografisch:
             _koordinateX = Koordinaten.GeoRechtswert;
             return Math.Round(Koordinaten.GeoRechtswert, 5);
@@ -612,8 +622,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
     }
 
     /// <summary>
-    /// Gauss-Krüger and UTM share the metre easting label. The empty string only appears for an
-    /// enum value outside the four cases.
+    /// Gauss-Krüger, UTM and LCC share the metre easting label. The empty string only appears for an
+    /// enum value outside the five cases.
     /// </summary>
     public String LabelKoordinateX
     {
@@ -623,6 +633,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
         {
           case KoordinatenSystem.GKK:
           case KoordinatenSystem.UTM:
+          case KoordinatenSystem.LCC:
             return "Rechtswert (m)";
           case KoordinatenSystem.Geografisch:
             return "Länge (phi)";
@@ -672,6 +683,9 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
           case KoordinatenSystem.GKK:
             _koordinateY = Koordinaten.GKHochwert;
             return Koordinaten.GKHochwert;
+          case KoordinatenSystem.LCC:
+            _koordinateY = Koordinaten.LCCHochwert;
+            return Koordinaten.LCCHochwert;
           case KoordinatenSystem.Geografisch:
             _koordinateY = Koordinaten.GeoHochwert;
             return Math.Round(Koordinaten.GeoHochwert, 5);
@@ -699,6 +713,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
         {
           case KoordinatenSystem.GKK:
           case KoordinatenSystem.UTM:
+          case KoordinatenSystem.LCC:
             return "Hochwert (m)";
           case KoordinatenSystem.Geografisch:
             return "Breite (lambda)";
