@@ -139,17 +139,15 @@ namespace KostraSOLNEREX.Calculation
             if (this.dauer == dauer)
                 return;
 
-            // All fields first, so that each recalculation sees a duration and a count that belong together.
+            // Duration and maximum are set before UpdateAnzahl sets the count and raises the first
+            // notification, so that each recalculation sees a duration and a count that belong together.
             this.dauer = dauer;
             int anzahl = CalcAnzahl(dauer);
             this._maxAnzahlIntervalle = anzahl;
-            bool anzahlGeaendert = _anzahlIntervalle != anzahl;
-            this._anzahlIntervalle = anzahl;
+            UpdateAnzahl(anzahl);
 
             OnPropertyChanged("Dauer");
             OnPropertyChanged("MaxAnzahlIntervalle");
-            if (anzahlGeaendert)
-                OnPropertyChanged("AnzahlIntervalle");
         }
 
         private void UpdateAnzahl(int anzahl)
