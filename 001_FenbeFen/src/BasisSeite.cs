@@ -89,10 +89,16 @@ namespace FenbeFen
 
 		protected void SetButtonPrevious(string caption, string tooltip)
 		{
-			btnPreviousText = form.btnPrevious.Text;
+			if (btnPreviousText.Length == 0)
+			{
+				btnPreviousText = form.btnPrevious.Text;
+			}
 			form.btnPrevious.Text = caption;
 
-			btnPreviousTooltip = form.toolTip1.GetToolTip(form.btnPrevious);
+			if (btnPreviousTooltip.Length == 0)
+			{
+				btnPreviousTooltip = form.toolTip1.GetToolTip(form.btnPrevious);
+			}
 			form.toolTip1.SetToolTip(form.btnPrevious, tooltip);
 		}
 

@@ -74,6 +74,10 @@ namespace FenbeFen
                 XmlNode nodeConfig;
                 //Konfigurationsknoten lesen
                 nodeConfig = m_XmlDocument.SelectSingleNode("/def:configuration/def:FenbeFen", m_NsManager);
+                if (nodeConfig == null)
+                {
+                    throw new Exception("Configuration file incomplete please reinstall program");
+                }
 
                 XmlNode requiredNode;
 

@@ -120,7 +120,10 @@ namespace FenbeFen
                     }
                     nummer++;
                 }
-                RedrawStep(panelLinks.CreateGraphics());
+                using (Graphics g = panelLinks.CreateGraphics())
+                {
+                    RedrawStep(g);
+                }
             }
         }
 
@@ -152,7 +155,10 @@ namespace FenbeFen
                 }
                 try
                 {
-                    RedrawStep(panelLinks.CreateGraphics());
+                    using (Graphics g = panelLinks.CreateGraphics())
+                    {
+                        RedrawStep(g);
+                    }
                 }
                 catch (Exception) { }
             }
@@ -290,6 +296,7 @@ namespace FenbeFen
                     brush = new SolidBrush(panelLinks.BackColor);
                 }
                 g.FillRectangle(brush, x, y, d, d);
+                brush.Dispose();
                 y = y + dy;
             }
         }
@@ -304,8 +311,10 @@ namespace FenbeFen
         private void panelTop_Paint(object sender, PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            Pen p = new Pen(Color.DarkBlue);
-            g.DrawLine(p, 5, 32, 521, 32);
+            using (Pen p = new Pen(Color.DarkBlue))
+            {
+                g.DrawLine(p, 5, 32, 521, 32);
+            }
         }
 
         private void btnRemove_Click(object sender, EventArgs e)

@@ -43,6 +43,24 @@ namespace Kostra.Tests
         }
 
         [Fact]
+        public void Start_MitChinesischerSprachdatei_LaeuftInChinesischerKultur()
+        {
+            string sprachdatei = Path.Combine(Application.StartupPath, "zh-CHN.helng");
+            File.WriteAllText(sprachdatei, "");
+            string kultur = null;
+            try
+            {
+                using (new Bediener(() => { kultur = Thread.CurrentThread.CurrentUICulture.Name; Wizard.btnAbort.PerformClick(); }))
+                    Assert.Equal(10, Starten("KOSTRA-DWD", Konfig));
+            }
+            finally
+            {
+                File.Delete(sprachdatei);
+            }
+            Assert.Equal("zh-CN", kultur);
+        }
+
+        [Fact]
         public void Start_OhneArgumente_BietetNurInformationUndReset()
         {
             string header = null;
