@@ -152,7 +152,7 @@ namespace KostraSOLNEREX.Data
         case 60:
           retVal = true;
           break;
-        case 720:
+        case 1440:
           retVal = berechnung != Berechnung.RegenwerteDIN1986;
           break;
         case 4320:

@@ -116,5 +116,12 @@ namespace Kostra.Tests
                 Assert.Equal(e, Wiederkehrzeiten.GetWiederkehrzeit(Wiederkehrzeiten.GetBeschreibung(e)));
             Assert.Equal(100, Wiederkehrzeiten.GetWiederkehrzeit(EWiederkehrzeit.AlleHundertJahre));
         }
+
+        [Fact]
+        public void Dauerstufen_GrundwertStufenSindDieDesDauerstufenManagers()
+        {
+            Assert.Equal(DauerstufenManager.GetGrundwertStufen(Berechnung.Regenwerte),
+                Dauerstufen.GetGrundwertStufen(Berechnung.Regenwerte).Select(d => (double)d));
+        }
     }
 }
