@@ -275,7 +275,7 @@ namespace KostraSOLNEREX.Io.ShapeFile
                 using (writeableBmp.GetBitmapContext())
                 {
                     writeableBmp.Clear();
-                    return LoadShapeFileDetail(writeableBmp, kostraraster, pSize, boundsDetail, color, true);
+                    return LoadShapeFileDetail(writeableBmp, kostraraster, pSize, boundsDetail, color, bPaintBorders);
                 }
             }
             catch (Exception ex)
@@ -297,7 +297,7 @@ namespace KostraSOLNEREX.Io.ShapeFile
                 using (writeableBmp.GetBitmapContext())
                 {
                     writeableBmp.Clear();
-                    return LoadShapeFileDetail(writeableBmp, shapes, pSize, boundsDetail, color, false);
+                    return LoadShapeFileDetail(writeableBmp, shapes, pSize, boundsDetail, color, bPaintBorders);
                 }
             }
             catch (Exception ex)
