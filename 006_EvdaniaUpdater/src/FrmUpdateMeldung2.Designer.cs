@@ -87,6 +87,7 @@ namespace Evdania.Updater
                         newDlgWdth = Math.Max(res.Width, newDlgWdth);
                     }
                 }
+                g.Dispose();
 
                 if (newDlgWdth > double.MinValue)
                 {
@@ -133,7 +134,13 @@ namespace Evdania.Updater
 
                 if (File.Exists(m_strFileName2Save))
                 {
-                    if (MessageBox.Show(this, Properties.Resources.DateiExistiertSchon, "", MessageBoxButtons.YesNo) == DialogResult.No) return;
+                    if (MessageBox.Show(this, Properties.Resources.DateiExistiertSchon, "", MessageBoxButtons.YesNo) == DialogResult.No)
+                    {
+                        this.cmdDownloadAbbr.Visible =
+                        this.pbDownload.Visible = false;
+                        this.cmdOk.Visible = true;
+                        return;
+                    }
 
                     File.Delete(m_strFileName2Save);
                 }
@@ -167,7 +174,11 @@ namespace Evdania.Updater
             this.cmdDownloadAbbr.Visible = false;
             this.cmdOk.Visible = true;
 
-            if (!e.Cancelled)
+            if (e.Error != null)
+            {
+                MessageBox.Show(Properties.Resources.DownloadNichtMoeglich);
+            }
+            else if (!e.Cancelled)
             {
                 if (CheckFile(m_strFileName2Save, m_strFileHash))
                 {
@@ -259,7 +270,7 @@ namespace Evdania.Updater
             this.linkWeb.Links.Clear();
 
             this.linkWeb.Text = ui.Downloadabel ? Properties.Resources.GeheZuDownloadseite : Properties.Resources.GeheZuInfoSeite;
-            this.linkWeb.Links.Add(0, ui.UpdateUrl.Length + 2, ui.UpdateUrl);
+            this.linkWeb.Links.Add(0, this.linkWeb.Text.Length, ui.UpdateUrl);
         }
 
         private void linkWeb_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -25,7 +26,7 @@ namespace Kostra.Tests
         }
 
         [Fact]
-        public void Download_ShippedFilePassesTheMd5Check_AndAMismatchingFileIsReportedAsBroken()
+        public void Download_ShippedFilePassesTheMd5Check_AndAMismatchingFileIsReportedAsBroken_AndANetworkErrorAsFailed()
         {
             UpdateInfo ui = new UpdateChecker(new Version(1, 0, 0, 0)).ListUpdateInfos.Single(u => u.Downloadabel);
             string ziel = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + Path.GetFileName(ui.DownloadURL));
@@ -46,10 +47,14 @@ namespace Kostra.Tests
                 };
                 timer.Start();
                 bool ok = (bool)checkFile.Invoke(frm, new object[] { ziel, ui.Hash });
+                // A download ended by a network error: the dialog says so and checks no file
+                typeof(FrmUpdateMeldung2).GetField("m_strFileName2Save", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(frm, ziel);
+                typeof(FrmUpdateMeldung2).GetMethod("Completed", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(frm, new object[] { null, new AsyncCompletedEventArgs(new WebException(), false, null) });
                 timer.Stop();
 
                 Assert.False(ok);
-                Assert.Equal(1, meldungen);
+                Assert.Equal(2, meldungen);
                 Assert.False(File.Exists(ziel));
             }
         }
