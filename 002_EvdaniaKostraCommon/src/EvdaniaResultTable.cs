@@ -158,7 +158,7 @@ namespace Evdania.Kostra.Common
             try
             {
                 object o = row[column];
-                if (o != null)
+                if (o != null && o != DBNull.Value)
                 {
                     valueRead = true;
                     value = o.ToString();

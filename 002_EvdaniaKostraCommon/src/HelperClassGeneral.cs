@@ -40,7 +40,7 @@ namespace Evdania.Kostra.Common
         {
             // Get the array of all attributes for the current executing assembly.
             object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(DebuggableAttribute), true);
-            if (customAttributes == null || customAttributes.Length <= 0) return true;
+            if (customAttributes == null || customAttributes.Length <= 0) return false;
             DebuggableAttribute debuggableAttribute = (DebuggableAttribute)customAttributes[0];
             if (debuggableAttribute.IsJITTrackingEnabled)
             {

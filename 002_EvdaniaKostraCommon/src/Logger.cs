@@ -92,8 +92,12 @@ namespace Evdania.Kostra.Common
 
         public static void ShowLogFile()
         {
-            // Opens the plain-text log file with its associated application through the shell.
-            System.Diagnostics.Process.Start(LogFile);
+            // Opens the plain-text log file with its associated application through the shell;
+            // reading Log first runs Init, which sets LogFile when such an appender is configured.
+            if (Log != null && LogFile != null)
+            {
+                System.Diagnostics.Process.Start(LogFile);
+            }
         }
 
         public static String CurrentStackCustomizedLog()
