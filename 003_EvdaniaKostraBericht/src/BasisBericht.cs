@@ -118,9 +118,12 @@ namespace Evdania.Kostra.Bericht
       public virtual void WriteTable(string tableName, EvdaniaHeaderDescripition headerDescription, EvdaniaResultTable table)
       {
          StartTable(tableName,headerDescription);
+         WriteTableHeader(headerDescription);
 
          foreach(DataRow row in table.Rows)
          {
+            if (RewriteTableHeader())
+               WriteTableHeader(headerDescription);
             StartRow();
             foreach (EvdaniaColumnDescripition desc in headerDescription)
             {
@@ -200,6 +203,13 @@ namespace Evdania.Kostra.Bericht
                   try
                   {
                      DataGridRow dataGridRow = (DataGridRow)dataGrid.ItemContainerGenerator.ContainerFromIndex(row);
+                     if (dataGridRow == null)
+                     {
+                        //Zeile wegen Virtualisierung nicht erzeugt: in die Ansicht holen
+                        dataGrid.UpdateLayout();
+                        dataGrid.ScrollIntoView(dataGrid.Items[row]);
+                        dataGridRow = (DataGridRow)dataGrid.ItemContainerGenerator.ContainerFromIndex(row);
+                     }
                      TextBlock textBlock = column.GetCellContent((DataGridRow)dataGridRow) as TextBlock;
                      WriteCell(headerColumnDescription, textBlock.Text, GetAlignement(headerColumnDescription));
                   }               

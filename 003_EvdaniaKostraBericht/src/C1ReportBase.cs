@@ -167,7 +167,7 @@ namespace Evdania.Kostra.Bericht
           // Set width of colums and rows
           metatable.Cols[0].Width = "35.5mm";                                   // first column
           metatable.Cols[1].Width = "2.0mm";                                    // second column
-          metatable.Cols[2].Width = (document.PageLayout.PageSettings.Width.Value - document.PageLayout.PageSettings.LeftMargin.Value - document.PageLayout.PageSettings.RightMargin.Value - 25 - 2).ToString() + "mm";         // third column 
+          metatable.Cols[2].Width = (document.PageLayout.PageSettings.Width.Value - 10 * (document.PageLayout.PageSettings.LeftMargin.Value + document.PageLayout.PageSettings.RightMargin.Value) - 35.5 - 2).ToString(System.Globalization.CultureInfo.InvariantCulture) + "mm";         // third column (margins in cm)
           
           for (int i = 0; i < 5; i++)
           {

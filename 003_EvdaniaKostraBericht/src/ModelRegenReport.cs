@@ -75,7 +75,7 @@ namespace Evdania.Kostra.Bericht
 
             metaTable.Cols[0].Width = "35.5mm";
             metaTable.Cols[1].Width = "2.0mm";
-            metaTable.Cols[2].Width = ((document.PageLayout.PageSettings.Width.Value -document.PageLayout.PageSettings.LeftMargin.Value - document.PageLayout.PageSettings.RightMargin.Value) - 30 - 2).ToString() + "mm";
+            metaTable.Cols[2].Width = ((document.PageLayout.PageSettings.Width.Value - 10 * (document.PageLayout.PageSettings.LeftMargin.Value + document.PageLayout.PageSettings.RightMargin.Value)) - 30 - 2).ToString() + "mm";
 
 
             for (int i = 0; i < 11; i++)

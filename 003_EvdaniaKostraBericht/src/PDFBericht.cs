@@ -376,6 +376,12 @@ namespace Evdania.Kostra.Bericht
             double childHeigth = Math.Min(MAX_HEIGTH, height);
             double childHeightPlusMargin = childHeigth + 40;
 
+            if (!this.FitsOnPage(childHeightPlusMargin))
+            {
+                NewPage(0);
+                remainingSpace = rectPage.Bottom - rect.Y;
+            }
+
             if (childHeightPlusMargin <= remainingSpace)
             {
                 rect = PdfUtils.Offset(rect, 0, 20);

@@ -57,7 +57,7 @@ namespace Evdania.Kostra.Bericht
                     }
                     else
                     {
-                        string wkz = headerDescription[i].Header.Split(' ')[1];
+                        string wkz = headerDescription[i].Header.Split(' ')[1].Replace(",", ".");
 
                         double h_n = (double)row[i++];
                         double r_n = (double)row[i];
@@ -111,6 +111,13 @@ namespace Evdania.Kostra.Bericht
                         try
                         {
                             DataGridRow dataRow = (DataGridRow)dataGrid.ItemContainerGenerator.ContainerFromIndex(row);
+                            if (dataRow == null)
+                            {
+                                // Zeile wegen Virtualisierung nicht erzeugt: in die Ansicht holen
+                                dataGrid.UpdateLayout();
+                                dataGrid.ScrollIntoView(dataGrid.Items[row]);
+                                dataRow = (DataGridRow)dataGrid.ItemContainerGenerator.ContainerFromIndex(row);
+                            }
                             TextBlock celltext = column.GetCellContent(dataRow) as TextBlock;
                             if (j == 0)
                             {
@@ -131,7 +138,7 @@ namespace Evdania.Kostra.Bericht
                                 double wkz = 0;
                                 int blank = columnDescription2.Header.IndexOf(' ');
                                 Wiederkehrzeiten.GetWiederkehrzeit(columnDescription2.Header.Substring(blank + 1), ref wkz);
-                                XmlWriter.WriteAttributeString("a", wkz.ToString());
+                                XmlWriter.WriteAttributeString("a", wkz.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
                                 XmlWriter.WriteValueWithTag("hN", celltext.Text.Replace(',', '.'));
                                 XmlWriter.WriteValueWithTag("RN", celltext2.Text.Replace(',', '.'));
