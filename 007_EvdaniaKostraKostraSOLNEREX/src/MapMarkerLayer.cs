@@ -78,8 +78,10 @@ namespace Evdania.Kostra.KostraSOLNEREX
             // FillClosedCurve and DrawClosedCurve run a smooth closed curve through the points
             // rather than straight edges. Alpha 128 in both colours leaves the map underneath
             // visible.
-            g.FillClosedCurve(new SolidBrush(Color.FromArgb(128, 247, 100, 88)), pointArr2);
-            g.DrawClosedCurve(new Pen(Color.FromArgb(128, 179,  56,  44)), pointArr2);
+            using (Brush brush = new SolidBrush(Color.FromArgb(128, 247, 100, 88)))
+                g.FillClosedCurve(brush, pointArr2);
+            using (Pen pen = new Pen(Color.FromArgb(128, 179,  56,  44)))
+                g.DrawClosedCurve(pen, pointArr2);
         }
 
         /// <summary>

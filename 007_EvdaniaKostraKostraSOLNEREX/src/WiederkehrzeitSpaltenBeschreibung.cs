@@ -303,7 +303,7 @@ namespace Evdania.Kostra.KostraSOLNEREX
 					case Gruppe.Beschreibung:
 						return "BeschreibungHeaderStyle";
 				}
-				return base.CellStyle;
+				return base.HeaderStyle;
 			}
 		}
 

@@ -21,6 +21,13 @@ namespace Kostra.Tests
         }
 
         [Fact]
+        public void PointRenderer_RasterSymbolizer_ScalesTheSymbolOnly_InItsBitmap()
+        {
+            var renderer = new Evdania.Kostra.KostraSOLNEREX.SharpmapExt.KOSTRAMapPointRenderer { Symbol = new System.Drawing.Bitmap(4, 4), Scale = 2f };
+            Assert.Equal(1f, ((SharpMap.Rendering.Symbolizer.RasterPointSymbolizer)renderer.ToRasterPointSymbolizer()).Scale);
+        }
+
+        [Fact]
         public void GeoKoordinate_GivesPublishedGKAndUTM_AndBack()
         {
             var kk = new KostraKoordinate { GeoKoordinate = KasselGeo };

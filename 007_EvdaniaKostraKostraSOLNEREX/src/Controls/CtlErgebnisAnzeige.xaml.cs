@@ -68,14 +68,16 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
         }
 
         /// <summary>
-        /// Only a new KostraRaster matters: the handler is attached to its PropertyChanged so later
-        /// selection or legend changes redraw the grid, while Title and EventAggregatorMVM changes
-        /// do nothing here.
+        /// Only a new KostraRaster matters: the handler is moved from the old raster to its
+        /// PropertyChanged so later selection or legend changes redraw the grid, while Title and
+        /// EventAggregatorMVM changes do nothing here.
         /// </summary>
         protected virtual void PropertyChanged(DependencyPropertyChangedEventArgs args)
         {
             if (args.Property.Name == "KostraRaster")
             {
+                if (args.OldValue is KostraRasterShape alt)
+                    alt.PropertyChanged -= SelectedRasterFelder_PropertyChanged;
                 if (KostraRaster != null)
                 {
                     KostraRaster.PropertyChanged += SelectedRasterFelder_PropertyChanged;
@@ -212,8 +214,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
                         string key = RasterFeldShape.GetKey(iZeile + i, iSpalte + j);
                         RasterFeldShape r;
 
-                        // Neighbours outside the data have no entry in Rasterfelder and are only
-                        // greyed.
+                        // Neighbours outside the data have no entry in Rasterfelder; they are
+                        // greyed and their texts cleared.
                         if (KostraRaster.Rasterfelder.TryGetValue(key, out r))
                         {
                             var iZelle = iZeile + i;
@@ -265,6 +267,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
                         {
                             // gibt es nicht im Datenbestand
                             lvi.RectangleColor = Brushes.LightGray;
+                            UpdateErgebnisSquareValues(lvi, null, null, null);
                         }
                     }
                 }

@@ -1496,10 +1496,12 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
                 // map's pixel size to a PNG named after the pair, such as '60_100.png', in the
                 // user's Personal folder; a file of that name is replaced.
                 string desktop = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-                System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(this.Map.Size.Width, this.Map.Size.Height);
-                Graphics graphics = Graphics.FromImage(bitmap);
-                KOSTRAFarbKarteLayer.Render(graphics, this.Map);
-                bitmap.Save(Path.Combine(desktop, fileName));
+                using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(this.Map.Size.Width, this.Map.Size.Height))
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                {
+                    KOSTRAFarbKarteLayer.Render(graphics, this.Map);
+                    bitmap.Save(Path.Combine(desktop, fileName));
+                }
             }
             SharpmapKarte.Refresh();
         }

@@ -286,7 +286,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
             MeshgeometrieText.TriangleIndices.Add(0);
             MeshgeometrieText.TriangleIndices.Add(1);
             MeshgeometrieText.TriangleIndices.Add(2);
-            MeshgeometrieText.TextureCoordinates = MeshUtils.GeneratePlanarTextureCoordinates(Meshgeometrie, new Vector3D(0, 0, 1));
+            MeshgeometrieText.TextureCoordinates = MeshUtils.GeneratePlanarTextureCoordinates(MeshgeometrieText, new Vector3D(0, 0, 1));
             // Frozen like the marker mesh; hiding and showing the name again builds a new mesh
             // instead of editing this one.
             MeshgeometrieText.Freeze();

@@ -30,7 +30,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
         /// <summary>
         /// Definiert die Größe des 3D-Pins
         /// </summary>
-        int m_iProzent;
+        int m_iProzent = 100;
 
         /// <summary>
         /// Erstelle einen PushpinVisual3D an den Koordinaten mit dem angegebenen Durchmesser.
@@ -40,11 +40,10 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
             Diameter = diameter;
             m_dPinHeigth = pinheigth;
 
-            // m_iProzent is still 0 here, so the scale factor is 0 until SetSize receives a
-            // positive percentage.
+            // m_iProzent starts at 100, so the pin shows at full size until SetSize changes it.
             SetPosition(position);
 
-            Material = SurfaceMaterials.GetSimpleSurfaceMaterial(Colors.Azure, 0.5);
+            Material = SurfaceMaterials.GetSimpleSurfaceMaterial(col, 0.5);
             BackMaterial = SurfaceMaterials.GetSimpleSurfaceMaterial(Colors.CornflowerBlue, 0.8);
         }
 

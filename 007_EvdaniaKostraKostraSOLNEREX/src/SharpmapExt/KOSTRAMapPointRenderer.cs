@@ -116,12 +116,12 @@ namespace Evdania.Kostra.KostraSOLNEREX.SharpmapExt
                 OnRenderInternal(new PointF(Size.Width * 0.5f, Size.Height * 0.5f), g);
             }
 
-            // Offset, Rotation and Scale are copied onto the raster symbolizer together with the
-            // rendered bitmap.
+            // Offset and Rotation are copied onto the raster symbolizer together with the rendered
+            // bitmap; the bitmap already holds the scaled symbol, so its scale is 1.
             RasterPointSymbolizer res = new RasterPointSymbolizer();
             res.Offset = Offset;
             res.Rotation = Rotation;
-            res.Scale = Scale;
+            res.Scale = 1f;
             res.Symbol = b;
             return res;
 

@@ -221,8 +221,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
     {
       // A textbox bound with the default LostFocus update trigger has not yet pushed its text into
       // KoordinateX/KoordinateY while it still has focus. Raising LostFocus on it commits the
-      // value before the caches are read below.
-      Keyboard.FocusedElement.RaiseEvent(new RoutedEventArgs(System.Windows.UIElement.LostFocusEvent));
+      // value before the caches are read below; with no focused element there is nothing to commit.
+      Keyboard.FocusedElement?.RaiseEvent(new RoutedEventArgs(System.Windows.UIElement.LostFocusEvent));
       // Switched on only around the assignment so that failures in the coordinate setters reach
       // the catch below. It is switched off again after the try.
       Koordinaten.EnableExceptionRethrow = true;

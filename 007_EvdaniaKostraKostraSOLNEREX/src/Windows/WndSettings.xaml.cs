@@ -450,7 +450,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
 				if (regex.Match(o).Length != o.Length) return "Es sind maximal zwei Nachkommastellen zulässig.";
 
 				double jwert;
-				if (!double.TryParse(o, out jwert))
+				if (!double.TryParse(o.Replace(',', '.'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out jwert))
 					return "Die Eingabe ist ungültig.";
 				if (jwert < 1.0 || jwert > 100.0)
 					return "Es sind nur Jährlichkeiten zwischen einem und 100 Jahren zulässig.";
@@ -462,7 +462,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
 			if (!wndName.DialogResult.HasValue || !wndName.DialogResult.Value)
 				return;
 
-			var wert = double.Parse(wndName.Value.ToString());
+			var wert = double.Parse(wndName.Value.ToString().Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
 			if (m_CurrSchema.Wiederkehrzeiten.Contains(wert))
 			{
 				return;

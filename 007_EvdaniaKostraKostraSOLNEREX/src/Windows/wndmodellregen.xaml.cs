@@ -228,8 +228,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
                     // The chart is rendered to an image first, so the PDF shows the chart exactly
                     // as it appears in the dialog. The report gets the grid, the formatted total
                     // from the text box and the interval width Dauer / AnzahlIntervalle.
-                    System.Drawing.Image chartImage = CreateImage(c1ChartModelregen);
-                    bericht.MakeDocument(chartImage, dataGridModellregen, sfd.FileName, m_parameter.DauerAsString, m_parameter.WiederkehrzeitAsString, m_parameter.Intervallbreite, tbGesamtregenHoehe.Text, cmbModellregentyp.Text.ToString());
+                    using (System.Drawing.Image chartImage = CreateImage(c1ChartModelregen))
+                        bericht.MakeDocument(chartImage, dataGridModellregen, sfd.FileName, m_parameter.DauerAsString, m_parameter.WiederkehrzeitAsString, m_parameter.Intervallbreite, tbGesamtregenHoehe.Text, cmbModellregentyp.Text.ToString());
 
                     // Opening the file with Process.Start uses the program the shell associates
                     // with PDF files. Errors from that step and from MakeDocument both end in the

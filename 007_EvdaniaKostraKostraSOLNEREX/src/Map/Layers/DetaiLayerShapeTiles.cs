@@ -131,7 +131,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
         /// <param name="strShapefile">Shapefilename</param>
         private void ReadShape(string strShapefile)
         {
-            // Any exception while opening or reading the file is swallowed. Shapes read before the
+            // Any exception while opening or reading the file is logged. Shapes read before the
             // failure stay in the list, and an unreadable file leaves the list empty, so every
             // tile is drawn from no shapes.
             try
@@ -146,8 +146,9 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Logger.Log.Error("Shapedatei " + strShapefile + " konnte nicht gelesen werden.", ex);
             }
         }
 

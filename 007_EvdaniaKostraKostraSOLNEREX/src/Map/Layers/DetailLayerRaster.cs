@@ -50,8 +50,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
         /// </summary>
         public override System.Windows.Point Center
         {
-            // Only the setter is overridden. Moving the center rebuilds the bitmap only while the
-            // layer is visible.
+            // Only the setter is overridden. Moving the center rebuilds the bitmap while the layer
+            // is visible; while hidden it drops the cached material, so the next show rebuilds it.
             set
             {
                 // The base setter runs first so the board corners already hold the new position
@@ -62,6 +62,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
                     m_material = this.LoadShape();
                     m_board.Material = m_material;
                 }
+                else
+                    m_material = null;
             }
         }
 

@@ -38,13 +38,16 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
         {
             set
             {
-                // Re-rendering happens only while the panel is shown.
+                // Re-rendering happens only while the panel is shown; while hidden the cached
+                // material is dropped, so the next show renders the moved area.
                 base.Center = value;
                 if (Visible)
                 {
                     m_material = LoadShape();
                     m_board.Material = m_material;
                 }
+                else
+                    m_material = null;
             }
         }
         protected override void BuildMaterial()

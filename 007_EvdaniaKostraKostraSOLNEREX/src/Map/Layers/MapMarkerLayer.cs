@@ -139,8 +139,10 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
 
             // Alpha 128 makes both fill and outline half transparent, so the map under the pin
             // stays visible.
-            g.FillClosedCurve(new SolidBrush(Color.FromArgb(128, 247, 100, 88)), scaledRawMarkerPoints);
-            g.DrawClosedCurve(new Pen(Color.FromArgb(128, 179, 56, 44)), scaledRawMarkerPoints);
+            using (Brush brush = new SolidBrush(Color.FromArgb(128, 247, 100, 88)))
+                g.FillClosedCurve(brush, scaledRawMarkerPoints);
+            using (Pen pen = new Pen(Color.FromArgb(128, 179, 56, 44)))
+                g.DrawClosedCurve(pen, scaledRawMarkerPoints);
         }
 
         public override Envelope Envelope { get; }

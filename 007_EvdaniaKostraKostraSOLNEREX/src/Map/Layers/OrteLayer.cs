@@ -274,10 +274,12 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
       
         /// <summary>
         /// Flips each sublayer on its own, so if their states ever differ, toggling keeps them
-        /// different.
+        /// different; an invalid instance has neither and is left as it is.
         /// </summary>
         public void ToggleVisibility()
         {
+            if (!this.IsValid)
+                return;
             this.labelLayer.Enabled = !this.labelLayer.Enabled;
             this.symbolizerLayer.Enabled = !this.symbolizerLayer.Enabled;
         }
@@ -290,7 +292,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
         {
             get
             {
-                return this.symbolizerLayer.Enabled;
+                return this.symbolizerLayer != null && this.symbolizerLayer.Enabled;
             }
             set
             {

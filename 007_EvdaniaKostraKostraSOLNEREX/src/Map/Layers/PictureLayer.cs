@@ -30,7 +30,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
             m_board.UpperRight = new Point3D(m_MapBounds.TopRight.X, m_MapBounds.TopRight.Y, m_heigth);
             m_board.Slices = 2;
 
-            // Any load error is swallowed and m_material stays null, so the panel has no material
+            // A load error is logged and m_material stays null, so the panel has no material
             // and Visible reads false even after being set true.
             try
             {
@@ -41,7 +41,10 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
                     m_material = SurfaceMaterials.GetImageSurfaceMaterial(Opacity, m_image, System.UriKind.Relative);
                 }
             }
-            catch { }
+            catch (System.Exception ex)
+            {
+                Logger.Log.Error("Bild " + m_image + " konnte nicht geladen werden.", ex);
+            }
 
             m_board.Material = m_material;
             m_viewport.Children.Add(m_board);
