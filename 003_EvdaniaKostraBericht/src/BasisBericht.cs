@@ -170,6 +170,21 @@ namespace Evdania.Kostra.Bericht
          }
       }
 
+      /// <summary>
+      /// Die Zeile des Grids; eine wegen Virtualisierung nicht erzeugte Zeile wird erst in die Ansicht geholt.
+      /// </summary>
+      protected static DataGridRow GetDataGridRow(DataGrid dataGrid, int row)
+      {
+         DataGridRow dataGridRow = (DataGridRow)dataGrid.ItemContainerGenerator.ContainerFromIndex(row);
+         if (dataGridRow == null)
+         {
+            dataGrid.UpdateLayout();
+            dataGrid.ScrollIntoView(dataGrid.Items[row]);
+            dataGridRow = (DataGridRow)dataGrid.ItemContainerGenerator.ContainerFromIndex(row);
+         }
+         return dataGridRow;
+      }
+
       protected static HorizontalAlignment GetAlignement(EvdaniaColumnDescripition columnDescription)
       {
          HorizontalAlignment alignement;
@@ -202,14 +217,7 @@ namespace Evdania.Kostra.Bericht
                   //hole Wert aus Datagrid
                   try
                   {
-                     DataGridRow dataGridRow = (DataGridRow)dataGrid.ItemContainerGenerator.ContainerFromIndex(row);
-                     if (dataGridRow == null)
-                     {
-                        //Zeile wegen Virtualisierung nicht erzeugt: in die Ansicht holen
-                        dataGrid.UpdateLayout();
-                        dataGrid.ScrollIntoView(dataGrid.Items[row]);
-                        dataGridRow = (DataGridRow)dataGrid.ItemContainerGenerator.ContainerFromIndex(row);
-                     }
+                     DataGridRow dataGridRow = GetDataGridRow(dataGrid, row);
                      TextBlock textBlock = column.GetCellContent((DataGridRow)dataGridRow) as TextBlock;
                      WriteCell(headerColumnDescription, textBlock.Text, GetAlignement(headerColumnDescription));
                   }               

@@ -110,14 +110,7 @@ namespace Evdania.Kostra.Bericht
                     {
                         try
                         {
-                            DataGridRow dataRow = (DataGridRow)dataGrid.ItemContainerGenerator.ContainerFromIndex(row);
-                            if (dataRow == null)
-                            {
-                                // Zeile wegen Virtualisierung nicht erzeugt: in die Ansicht holen
-                                dataGrid.UpdateLayout();
-                                dataGrid.ScrollIntoView(dataGrid.Items[row]);
-                                dataRow = (DataGridRow)dataGrid.ItemContainerGenerator.ContainerFromIndex(row);
-                            }
+                            DataGridRow dataRow = GetDataGridRow(dataGrid, row);
                             TextBlock celltext = column.GetCellContent(dataRow) as TextBlock;
                             if (j == 0)
                             {
