@@ -28,11 +28,11 @@ namespace FenbeFen
 			try
 			{
 				string[] files = Directory.GetFiles(Application.StartupPath, "*.helng");
-				string text = ((files.Length != 0) ? files[0] : string.Empty);
+				string sprachdatei = ((files.Length != 0) ? files[0] : string.Empty);
 				DebugMeldungen.Add("Parameter : " + args.Length);
-				if (!string.IsNullOrEmpty(text))
+				if (!string.IsNullOrEmpty(sprachdatei))
 				{
-					string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(text);
+					string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(sprachdatei);
 					if (string.Compare(fileNameWithoutExtension, "en-en", ignoreCase: true) == 0 || string.Compare(fileNameWithoutExtension, "en-us", ignoreCase: true) == 0)
 					{
 						Thread.CurrentThread.CurrentUICulture = new CultureInfo("en");
