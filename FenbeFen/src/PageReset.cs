@@ -83,19 +83,19 @@ namespace FenbeFen
 			{
 				if (deleteLicLocation)
 				{
-					string text = Program.State.DeleteLicLocation();
-					if (text.Length > 0)
+					string fehler = Program.State.DeleteLicLocation();
+					if (fehler.Length > 0)
 					{
-						MessageBox.Show(text, global::FenbeFen.Properties.Resources.UeberschriftMeldungen, MessageBoxButtons.OK);
+						MessageBox.Show(fehler, global::FenbeFen.Properties.Resources.UeberschriftMeldungen, MessageBoxButtons.OK);
 						return false;
 					}
 				}
 				else
 				{
-					string text2 = Program.State.ResetLizenzdatei();
-					if (text2.Length > 0)
+					string fehler = Program.State.ResetLizenzdatei();
+					if (fehler.Length > 0)
 					{
-						MessageBox.Show(text2, global::FenbeFen.Properties.Resources.UeberschriftMeldungen, MessageBoxButtons.OK);
+						MessageBox.Show(fehler, global::FenbeFen.Properties.Resources.UeberschriftMeldungen, MessageBoxButtons.OK);
 						return false;
 					}
 				}
