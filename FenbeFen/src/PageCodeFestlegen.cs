@@ -72,12 +72,12 @@ namespace FenbeFen
                     CodeArt = 6;
                 }
             }
-            string text = Path.Combine(txtNetzwerklizenz.Text, Program.configreader.NameLizenzdatei);
+            string lizenzdatei = Path.Combine(txtNetzwerklizenz.Text, Program.configreader.NameLizenzdatei);
             if (netzwerklizenz)
             {
                 try
                 {
-                    Program.State.WriteLicLocation(text, true);
+                    Program.State.WriteLicLocation(lizenzdatei, true);
                 }
                 catch (Exception ex)
                 {
@@ -85,7 +85,7 @@ namespace FenbeFen
                     return false;
                 }
             }
-            if (lblVorhanden.Visible && MessageBox.Show(string.Format(Properties.Resources.Lizenzwechsel, text), global::FenbeFen.Properties.Resources.UeberschriftMeldungen, MessageBoxButtons.YesNo) == DialogResult.No)
+            if (lblVorhanden.Visible && MessageBox.Show(string.Format(Properties.Resources.Lizenzwechsel, lizenzdatei), global::FenbeFen.Properties.Resources.UeberschriftMeldungen, MessageBoxButtons.YesNo) == DialogResult.No)
             {
                 return false;
             }
@@ -159,10 +159,10 @@ namespace FenbeFen
 				{
 					MessageBox.Show(string.Format(global::FenbeFen.Properties.Resources.KeinNetzwerk, txtNetzwerklizenz.Text), global::FenbeFen.Properties.Resources.UeberschriftMeldungen);
 				}
-				string text = txtNetzwerklizenz.Text + "\\" + Program.configreader.NameLizenzdatei;
-				if (File.Exists(text))
+				string lizenzdatei = txtNetzwerklizenz.Text + "\\" + Program.configreader.NameLizenzdatei;
+				if (File.Exists(lizenzdatei))
 				{
-					LizenzStatus checkLizenz = Program.Lizenz.CheckLizenzstatus(text);
+					LizenzStatus checkLizenz = Program.Lizenz.CheckLizenzstatus(lizenzdatei);
 					if (!checkLizenz.Demo)
 					{
 						lblVorhanden.Visible = true;
@@ -210,10 +210,10 @@ namespace FenbeFen
 		{
 			if (e.Data.GetDataPresent(DataFormats.FileDrop))
 			{
-				string[] array = (string[])e.Data.GetData(DataFormats.FileDrop);
+				string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
 				try
 				{
-					string path = array[0];
+					string path = files[0];
 					if (Directory.Exists(path))
 					{
 						txtNetzwerklizenz.Text = CheckStatus.GetUniversalName(path, true);
@@ -221,7 +221,7 @@ namespace FenbeFen
 				}
 				catch (Exception)
 				{
-					MessageBox.Show(string.Format(global::FenbeFen.Properties.Resources.KeinNetzwerk, array[0]), global::FenbeFen.Properties.Resources.UeberschriftMeldungen);
+					MessageBox.Show(string.Format(global::FenbeFen.Properties.Resources.KeinNetzwerk, files[0]), global::FenbeFen.Properties.Resources.UeberschriftMeldungen);
 				}
 			}
 		}
