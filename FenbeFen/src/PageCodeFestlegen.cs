@@ -97,7 +97,7 @@ namespace FenbeFen
                 return false;
             }
             Program.Lizenz.Quit();
-            ShowPage(BasisSeite.form.pageKontaktangaben);
+            ShowPage(form.pageKontaktangaben);
             return true;
         }
 
@@ -105,11 +105,11 @@ namespace FenbeFen
 		{
 			if (!Program.configreader.NurEinzelplatz)
 			{
-				ShowPage(BasisSeite.form.pageLizenzAnfordern);
+				ShowPage(form.pageLizenzAnfordern);
 			}
 			else
 			{
-				ShowPage(BasisSeite.form.pageStart);
+				ShowPage(form.pageStart);
 			}
 			return true;
 		}
@@ -117,7 +117,7 @@ namespace FenbeFen
         public override void Init()
 		{
 			base.Init();
-			netzwerklizenz = BasisSeite.form.pageLizenzAnfordern.rbNetzwerk.Checked;
+			netzwerklizenz = form.pageLizenzAnfordern.rbNetzwerk.Checked;
 			lblNetzwerklizenz.Visible = netzwerklizenz;
 			txtNetzwerklizenz.Visible = netzwerklizenz;
 			btnNetzwerklizenz.Visible = netzwerklizenz;

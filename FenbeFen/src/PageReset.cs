@@ -57,7 +57,7 @@ namespace FenbeFen
 		public override bool Previous()
 		{
 			ResetButtonNext();
-			ShowPage(BasisSeite.form.pageStart);
+			ShowPage(form.pageStart);
 			return true;
 		}
 
@@ -100,7 +100,7 @@ namespace FenbeFen
 					}
 				}
 				Program.State.ClearAnforderung();
-				ShowEnde(string.Format(global::FenbeFen.Properties.Resources.AktionErledigt, BasisSeite.form.btnNext.Text));
+				ShowEnde(string.Format(global::FenbeFen.Properties.Resources.AktionErledigt, form.btnNext.Text));
 				return false;
 			}
 			return false;

@@ -42,28 +42,28 @@ namespace FenbeFen
 			{
 				if (!Program.configreader.NurEinzelplatz)
 				{
-					this.ShowPage(PageStart.form.pageLizenzAnfordern);
+					this.ShowPage(form.pageLizenzAnfordern);
 				}
 				else
 				{
-					this.ShowPage(PageStart.form.pageCodeFestlegen);
+					this.ShowPage(form.pageCodeFestlegen);
 				}
 			}
 			else if (rbVerwenden.Checked)
 			{
-				this.ShowPage(PageStart.form.pageLizenzVerwenden);
+				this.ShowPage(form.pageLizenzVerwenden);
 			}
 			else if (rbLizenzinformation.Checked)
 			{
-				this.ShowPage(PageStart.form.pageLizenzinformation);
+				this.ShowPage(form.pageLizenzinformation);
 			}
 			else if (rbReset.Checked)
 			{
-				this.ShowPage(PageStart.form.pageReset);
+				this.ShowPage(form.pageReset);
 			}
 			else if (rbActivation.Checked)
 			{
-				this.ShowPage(PageStart.form.pageAktivierung);
+				this.ShowPage(form.pageAktivierung);
 			}
 
 			return (true);
