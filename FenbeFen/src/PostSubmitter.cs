@@ -48,11 +48,11 @@ namespace FenbeFen
 				{
 					if (webException.Status == WebExceptionStatus.ProtocolError)
 					{
-						return $"{(global::FenbeFen.Properties.Resources.PostSubmitterProtocolError)}";
+						return global::FenbeFen.Properties.Resources.PostSubmitterProtocolError;
 					}
 					else if (webException.Status == WebExceptionStatus.TrustFailure)
 					{
-						return $"{(global::FenbeFen.Properties.Resources.PostSubmitterTrustFailure)}";
+						return global::FenbeFen.Properties.Resources.PostSubmitterTrustFailure;
 					}
 				}
 				if (e.InnerException != null)
