@@ -72,7 +72,7 @@ namespace FenbeFen
             this.cmdTTdef2.Name = "cmdTTdef2";
             this.cmdTTdef2.UseVisualStyleBackColor = true;
             this.cmdTTdef2.MouseHover += new System.EventHandler(this.cmdTTdef2_MouseHover);
-            ((C1.Win.C1SuperTooltip.C1SuperTooltipBase)this.c1SuperTooltip1).Font = new System.Drawing.Font("Tahoma", 8f);
+            this.c1SuperTooltip1.Font = new System.Drawing.Font("Tahoma", 8f);
             this.c1SuperTooltip1.RightToLeft = System.Windows.Forms.RightToLeft.Inherit;
             resources.ApplyResources(this.lblHeader, "lblHeader");
             this.lblHeader.Name = "lblHeader";
