@@ -208,15 +208,15 @@ namespace FenbeFen
             // in a line break, so splitting on '\n' gives nine tokens, and the last, empty one
             // lands at y 320.
             string[] tokens = text.Split('\n');
-            Font f = new System.Drawing.Font("Arial", 12, FontStyle.Regular);
-            Font f2 = new System.Drawing.Font("Arial", 16, FontStyle.Regular);
-            Font f3 = new System.Drawing.Font("Arial", 10, FontStyle.Regular);
-            e.Graphics.DrawString(Resources.DruckenUeberschrift, f2, Brushes.Black, 60, 60);
-            e.Graphics.DrawString(string.Format(Resources.DruckenEvdania, Settings.Default.EvdaniaTelefon, Settings.Default.EvdaniaFax), f3, Brushes.Black, 60,90);
+            Font fontZeile = new System.Drawing.Font("Arial", 12, FontStyle.Regular);
+            Font fontUeberschrift = new System.Drawing.Font("Arial", 16, FontStyle.Regular);
+            Font fontKontakt = new System.Drawing.Font("Arial", 10, FontStyle.Regular);
+            e.Graphics.DrawString(Resources.DruckenUeberschrift, fontUeberschrift, Brushes.Black, 60, 60);
+            e.Graphics.DrawString(string.Format(Resources.DruckenEvdania, Settings.Default.EvdaniaTelefon, Settings.Default.EvdaniaFax), fontKontakt, Brushes.Black, 60,90);
             float y = 120;
             foreach (string s in tokens)
             {
-                e.Graphics.DrawString(s, f, Brushes.Black, 60, y);
+                e.Graphics.DrawString(s, fontZeile, Brushes.Black, 60, y);
                 y += 25;
             }
         }
