@@ -29,7 +29,7 @@ namespace Evdania.Regen
 			// aufsummiert, damit sich kein Rundungsfehler anhäuft.
 			for (int k = 0; k < m_iIntervalle; k++)
 			{
-				m_alHn[k] = (object)RegenSpendenFactory.GetHoehe(m_werte1a, m_werte100a, m_iDeltaT * (k + 1), m_fT);
+				m_alHn[k] = RegenSpendenFactory.GetHoehe(m_werte1a, m_werte100a, m_iDeltaT * (k + 1), m_fT);
 			}
 		}
 		// Public methods ---------------------------------------------------------------

@@ -61,7 +61,6 @@ namespace KostraSOLNEREX.Calculation
         {
             // Berechnung der Differenzen der Blockwerte
             int i = 0;
-            double fD = m_iDeltaT;
             double fH = 0.0;
             ArrayList alD = new ArrayList(m_iIntervalle);
 
@@ -81,7 +80,6 @@ namespace KostraSOLNEREX.Calculation
                     fH = (double)m_alHn[i] - (double)(m_alHn[i - 1]);
                     alD[i] = fH;
                 }
-                fD += m_iDeltaT;
             }
             // Ergebnisliste wird im Memeber kopiert
             m_alHn = alD;
@@ -104,7 +102,7 @@ namespace KostraSOLNEREX.Calculation
                 case 2:
                     break;
                 default:
-                    iAnzUmkehrung = (int)(m_iIntervalle / 3);
+                    iAnzUmkehrung = m_iIntervalle / 3;
                     break;
             }
             #endregion
