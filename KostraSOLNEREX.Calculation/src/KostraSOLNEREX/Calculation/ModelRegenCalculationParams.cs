@@ -166,7 +166,7 @@ namespace KostraSOLNEREX.Calculation
             if (dauer < Dauerstufen.MinimaleRegendauer)
                 anzahl = 1;
             else
-                anzahl = dauer / 5;
+                anzahl = dauer / Dauerstufen.MinimaleRegendauer;
 
             return anzahl;
         }

@@ -26,7 +26,7 @@ namespace KostraSOLNEREX.Calculation
 
             foreach (EWiederkehrzeit eWZ in Enum.GetValues(typeof(EWiederkehrzeit)))
             {
-                if (Wiederkehrzeiten.GetWiederkehrzeit(eWZ) > 5)
+                if (Wiederkehrzeiten.GetWiederkehrzeit(eWZ) > (int)EWiederkehrzeit.AlleFuenfJahre)
                 {
                     CalculateRW(eWZ, grunddaten.Klassen100a);                  
                 }
