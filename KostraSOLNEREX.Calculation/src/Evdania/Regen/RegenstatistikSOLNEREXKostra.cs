@@ -10,11 +10,11 @@ namespace Evdania.Regen
 	{
 		public RegenstatistikSOLNEREXKostra( 	long		lRegendauer,
 									double		fT,
-									double		lDeltaT,
+									double		fDeltaT,
 									int			lAnzInterv,
 									double[]	werte1a,
 									double[]	werte100a)
-			:base(lRegendauer, fT, lDeltaT)
+			:base(lRegendauer, fT, fDeltaT)
 		{
 			m_werte1a = werte1a;
 			m_werte100a = werte100a;
@@ -29,7 +29,7 @@ namespace Evdania.Regen
 			// aufsummiert, damit sich kein Rundungsfehler anhäuft.
 			for (int k = 0; k < m_iIntervalle; k++)
 			{
-				m_alHn[k] = RegenSpendenFactory.GetHoehe(m_werte1a, m_werte100a, m_iDeltaT * (k + 1), m_fT);
+				m_alHn[k] = RegenSpendenFactory.GetHoehe(m_werte1a, m_werte100a, m_fDeltaT * (k + 1), m_fT);
 			}
 		}
 		// Public methods ---------------------------------------------------------------

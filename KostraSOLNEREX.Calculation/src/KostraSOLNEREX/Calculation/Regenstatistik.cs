@@ -12,8 +12,8 @@ namespace KostraSOLNEREX.Calculation
         #region Protected Fields
         protected double m_fN;
         protected double m_fT;
-        protected long m_fD;
-        protected double m_iDeltaT;
+        protected long m_lRegendauer;
+        protected double m_fDeltaT;
         protected double[] m_werte1a;
         protected double[] m_werte100a;
         protected int m_iIntervalle;
@@ -21,11 +21,11 @@ namespace KostraSOLNEREX.Calculation
         #endregion
 
         #region Konstruktor
-        public Regenstatistik(long fD, double fT, double iDeltaT)
+        public Regenstatistik(long lRegendauer, double fT, double fDeltaT)
         {
-            m_fD = fD;
+            m_lRegendauer = lRegendauer;
             m_fT = fT;
-            m_iDeltaT = iDeltaT;
+            m_fDeltaT = fDeltaT;
 
             Init();
         }
@@ -47,7 +47,7 @@ namespace KostraSOLNEREX.Calculation
         private void Init()
         {
             m_fN = (m_fT != 0) ? (1 / m_fT) : 0;
-            m_iIntervalle = ((int)m_iDeltaT != 0) ? (int)Math.Round(m_fD / m_iDeltaT) : 0;
+            m_iIntervalle = ((int)m_fDeltaT != 0) ? (int)Math.Round(m_lRegendauer / m_fDeltaT) : 0;
             m_alHn = new ArrayList(m_iIntervalle);
 
             for (int i = 0; i < m_iIntervalle; i++)
