@@ -85,8 +85,8 @@ namespace Evdania.Kostra.Common
                 // Non-int values are converted as strings, so null or a non-string becomes a null
                 // string, which Convert turns into 0. Text that is not a whole number, or that
                 // exceeds the int range, throws and is reported through the catch below.
-                int doubleValue = value is int ? Convert.ToInt32(value) : Convert.ToInt32(value as string);
-                result = CheckRange(doubleValue, ref message);
+                int intValue = value is int ? Convert.ToInt32(value) : Convert.ToInt32(value as string);
+                result = CheckRange(intValue, ref message);
             }
             catch (Exception ex)
             {
@@ -101,10 +101,10 @@ namespace Evdania.Kostra.Common
         {
             // The check short-circuits: when the minimum fails, the maximum is not checked, and
             // the message names the minimum.
-            return CheckMimimum(input, ref message) && CheckMaximum(input, ref message);
+            return CheckMinimum(input, ref message) && CheckMaximum(input, ref message);
         }
 
-        private bool CheckMimimum(int value, ref string message)
+        private bool CheckMinimum(int value, ref string message)
         {
             bool result = true;
             if (this.checkMinimum)
