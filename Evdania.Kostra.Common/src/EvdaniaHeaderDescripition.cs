@@ -54,9 +54,7 @@ namespace Evdania.Kostra.Common
 
             foreach (EvdaniaColumnDescripition cd in this)
             {
-                string colName = cd.ColumnName;
-                Type colType = cd.ColumnType;
-                table.Columns.Add(colName, colType);
+                table.Columns.Add(cd.ColumnName, cd.ColumnType);
             }
         }
 

@@ -70,12 +70,11 @@ namespace Evdania.Kostra.Common
         bool ValidateField(string fieldName, ValidationRule validationRule, ref string message)
         {
             bool result = false;
-            Type t = this.GetType();
             try
             {
                 // The property must be public and named exactly as registered; otherwise the
                 // lookup returns null, the miss is logged, and the field counts as invalid.
-                PropertyInfo p = t.GetProperty(fieldName);
+                PropertyInfo p = this.GetType().GetProperty(fieldName);
                 if (p != null)
                 {
                     ValidationResult vr = validationRule.Validate(p.GetValue(this, null), CultureInfo.GetCultureInfo("de-DE"));

@@ -37,7 +37,7 @@ namespace Evdania.Kostra.Common
             //check if the parent matches the type we're looking for
             T parent = parentObject as T;
             if (parent != null)
-                return (T)parent;
+                return parent;
 
             // Recurses once per tree level, and returns null once the root is passed without a
             // match.
@@ -153,7 +153,7 @@ namespace Evdania.Kostra.Common
                     // Logical children can be plain objects such as content strings, and only
                     // DependencyObjects are passed on.
                     var depObj = obj as DependencyObject;
-                    if (depObj != null) yield return (DependencyObject)obj;
+                    if (depObj != null) yield return depObj;
                 }
             }
             else
