@@ -119,7 +119,7 @@ namespace Evdania.Kostra.Common
         private static Boolean IsMethodToBeIncluded(StackFrame p_StackMethod)
         {
             var lMthdBase = p_StackMethod.GetMethod();
-            if (lMthdBase.DeclaringType == typeof(Logger) || lMthdBase.DeclaringType == typeof(Logger))
+            if (lMthdBase.DeclaringType == typeof(Logger))
             {
                 return false;
             }
