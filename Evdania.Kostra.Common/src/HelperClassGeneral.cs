@@ -21,7 +21,7 @@ namespace Evdania.Kostra.Common
         /// <summary>
         /// Property damit zur Designzeit kein PerformanceCouter aufgerufen wird (Fehelermeldung im control toolkit designer)
         /// </summary>
-        public static Boolean IsInDesigMode
+        public static Boolean IsInDesignMode
         {
             get
             {
@@ -54,10 +54,8 @@ namespace Evdania.Kostra.Common
 
         public static String GetLogFilePath()
         {
-          String cPath = System.IO.Path.Combine(
+            return System.IO.Path.Combine(
                 Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "evdania");
-               
-            return cPath;
         }
 
         public static double MeasureString(string candidate, TextBlock textBlock)
@@ -129,8 +127,8 @@ namespace Evdania.Kostra.Common
         {
             get
             {
-                Version Version = Assembly.GetExecutingAssembly().GetName().Version;
-                return String.Format("{0}.{1}.{2}", Version.Major, Version.Minor, Version.Build);
+                Version version = Assembly.GetExecutingAssembly().GetName().Version;
+                return String.Format("{0}.{1}.{2}", version.Major, version.Minor, version.Build);
             }
         }
 
