@@ -52,7 +52,7 @@ namespace Evdania.Kostra.Common
 
             // The suffix is expected without a dot; for description "Text" and suffix "txt" the
             // filter becomes "Text (.txt)|*.txt".
-            String filter = "." + suffix;
+            String extension = "." + suffix;
 
             Microsoft.Win32.SaveFileDialog dlg = new Microsoft.Win32.SaveFileDialog();
             if (!String.IsNullOrEmpty(dir))
@@ -73,8 +73,8 @@ namespace Evdania.Kostra.Common
                 dlg.FileName = file; // Default file name
             }
             dlg.OverwritePrompt = prompt;
-            dlg.DefaultExt = filter; // Default file extension
-            dlg.Filter = String.Format("{0} ({1})|*{1}", description, filter); // Filter files by extension
+            dlg.DefaultExt = extension; // Default file extension
+            dlg.Filter = String.Format("{0} ({1})|*{1}", description, extension); // Filter files by extension
 
             // Show save file dialog box
             bool? dialogResult = dlg.ShowDialog();
