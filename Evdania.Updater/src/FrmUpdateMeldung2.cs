@@ -199,8 +199,8 @@ namespace Evdania.Updater
                 return false;
             }
 
-            System.Security.Cryptography.MD5CryptoServiceProvider x = new System.Security.Cryptography.MD5CryptoServiceProvider();
-            byte[] bytes = x.ComputeHash(f);
+            System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
+            byte[] bytes = md5.ComputeHash(f);
             f.Close();
 
             string strHash = BitConverter.ToString(bytes).Replace("-", "").ToLower();
