@@ -78,7 +78,6 @@ namespace Evdania.Updater
                 foreach (ListViewItem item in lstUpdates.Items)
                 {
                     SizeF res;
-                    res = default(SizeF);
                     UpdateInfo ui = item.Tag as UpdateInfo;
 
                     foreach (string info in ui.Infos)
