@@ -109,11 +109,11 @@ namespace KostraSOLNEREX.Data
     public static List<string> GetBeschreibungen(Func<int, bool> praed)
     {
       List<string> dauerstufen = new List<string>();
-      foreach ( var dauersufe in iDauer )
+      foreach ( var dauerstufe in iDauer )
       {
-        if ( praed == null || praed( dauersufe ) )
+        if ( praed == null || praed( dauerstufe ) )
         {
-          dauerstufen.Add( GetBeschreibung( dauersufe ) );
+          dauerstufen.Add( GetBeschreibung( dauerstufe ) );
         }
       }
       return dauerstufen;    
