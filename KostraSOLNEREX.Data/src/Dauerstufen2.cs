@@ -16,10 +16,10 @@ namespace KostraSOLNEREX.Data
             foreach (Evdania.Kostra.Common.EDauerstufen value in Enum.GetValues(typeof(Evdania.Kostra.Common.EDauerstufen)))
             {
                 var item = new DauerstufenComboboxItem(value);
-                string minuten = value.ToString();
-                string einheit = (minuten[0] == 'h') ? "h" : "min";
+                string name = value.ToString();
+                string einheit = (name[0] == 'h') ? "h" : "min";
 
-                item.Zeit = int.Parse(minuten.Substring(1));
+                item.Zeit = int.Parse(name.Substring(1));
                 item.Beschreibung = string.Format("{0} {1}", item.Zeit, einheit);
 
                 Add(item);
