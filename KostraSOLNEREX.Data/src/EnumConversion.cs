@@ -72,9 +72,9 @@ namespace KostraSOLNEREX.Data
             }
         }
 
-        public static string GetZeitspanneBeschreibung(EJahresabschnitt _jahresabschnitt)
+        public static string GetZeitspanneBeschreibung(EJahresabschnitt jahresabschnitt)
         {
-            switch (_jahresabschnitt)
+            switch (jahresabschnitt)
             {
                 //Die XLS-Datei bezeichnet den Abschnitt mit "das ganze Jahr" während das SOLNEREX-Ingenieurhandbuch Heft 1
                 //als Bezeichnung "für das Jahr" verwendet
@@ -88,7 +88,7 @@ namespace KostraSOLNEREX.Data
                     return "Oktober - April";
 
                 default:
-                    return _jahresabschnitt.ToString();
+                    return jahresabschnitt.ToString();
             }
         }
 
