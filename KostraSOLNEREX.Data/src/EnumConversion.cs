@@ -160,9 +160,9 @@ namespace KostraSOLNEREX.Data
             List<string> list = new List<string>();
             try
             {
-                foreach (T berechnung in Enum.GetValues(typeof(T)))
+                foreach (T wert in Enum.GetValues(typeof(T)))
                 {
-                    list.Add(func(berechnung));
+                    list.Add(func(wert));
                 }
             }
             catch(Exception)
@@ -185,11 +185,11 @@ namespace KostraSOLNEREX.Data
             T ret = default(T);
             try
             {
-                foreach (T berechnung in Enum.GetValues(typeof(T)))
+                foreach (T wert in Enum.GetValues(typeof(T)))
                 {
-                    if (func(berechnung) == beschreibung)
+                    if (func(wert) == beschreibung)
                     {
-                        ret = berechnung;
+                        ret = wert;
                     }
                 }
             }
