@@ -71,13 +71,13 @@ namespace KostraSOLNEREX.Data
             {
                 foreach (Catfood.Shapefile.Shape shape in shapeFile)
                 {
-                    Catfood.Shapefile.ShapePolygon shapePoint = shape as Catfood.Shapefile.ShapePolygon;
-                    if (shapePoint != null)
+                    Catfood.Shapefile.ShapePolygon shapePolygon = shape as Catfood.Shapefile.ShapePolygon;
+                    if (shapePolygon != null)
                     {
-                        string plz = shapePoint.GetMetadata("plz");
-                        string strCol = shapePoint.GetMetadata("Col");
-                        string strRow = shapePoint.GetMetadata("Row");
-                        string strFleache = shapePoint.GetMetadata("Fleache");
+                        string plz = shapePolygon.GetMetadata("plz");
+                        string strCol = shapePolygon.GetMetadata("Col");
+                        string strRow = shapePolygon.GetMetadata("Row");
+                        string strFleache = shapePolygon.GetMetadata("Fleache");
                         // Polygons without Col or Row metadata are skipped. Otherwise Fleache must
                         // hold the same number of comma-separated integers, because its largest
                         // value picks the representative cell.
@@ -95,7 +95,7 @@ namespace KostraSOLNEREX.Data
                             int idxFlaechenMax = GetIdxMaxFlaeche(intFleachen);
 
                             PLZGebiet plzGebiet = null;
-                            var bBox = shapePoint.BoundingBox;
+                            var bBox = shapePolygon.BoundingBox;
 
                             // Only the first polygon of a code is used; later polygons with the
                             // same code are ignored, including their rings and cells. A code with
@@ -119,7 +119,7 @@ namespace KostraSOLNEREX.Data
                                     plzGebiet.SetRasterRelation(intCols[i], intRows[i], rf.GetEnvelope(0));
                                 }
 
-                                foreach (var points in shapePoint.Parts)
+                                foreach (var points in shapePolygon.Parts)
                                 {
                                     plzGebiet.SetGeometry(points);
                                 }
