@@ -77,7 +77,7 @@ namespace KostraSOLNEREX.Data
                         string plz = shapePolygon.GetMetadata("plz");
                         string strCol = shapePolygon.GetMetadata("Col");
                         string strRow = shapePolygon.GetMetadata("Row");
-                        string strFleache = shapePolygon.GetMetadata("Fleache");
+                        string strFlaeche = shapePolygon.GetMetadata("Fleache");
                         // Polygons without Col or Row metadata are skipped. Otherwise Fleache must
                         // hold the same number of comma-separated integers, because its largest
                         // value picks the representative cell.
@@ -85,14 +85,14 @@ namespace KostraSOLNEREX.Data
                         {
                             string[] cols = strCol.Split(new char[] {','});
                             string[] rows = strRow.Split(new char[] { ',' });
-                            string[] fleachen = strFleache.Split(new char[] { ',' });
+                            string[] flaechen = strFlaeche.Split(new char[] { ',' });
                             int[] intCols = Array.ConvertAll(cols, int.Parse);
                             int[] intRows = Array.ConvertAll(rows, int.Parse);
-                            int[] intFleachen = Array.ConvertAll(fleachen, int.Parse);
+                            int[] intFlaechen = Array.ConvertAll(flaechen, int.Parse);
                             // Example: Col "4,5,5", Row "7,7,8" and Fleache "10,40,40" give index
                             // 1, because ties keep the first. The representative cell is then
                             // column 5, row 7.
-                            int idxFlaechenMax = GetIdxMaxFlaeche(intFleachen);
+                            int idxFlaechenMax = GetIdxMaxFlaeche(intFlaechen);
 
                             PLZGebiet plzGebiet = null;
                             var bBox = shapePolygon.BoundingBox;
@@ -137,7 +137,7 @@ namespace KostraSOLNEREX.Data
         public int GetIdxMaxFlaeche(int[] flaechenGroessen)
         {
             int maxFlaeche = int.MinValue;
-            int idxMaxFleache = 0;
+            int idxMaxFlaeche = 0;
 
             for (int i = 0; i < flaechenGroessen.Length; i++)
             {
@@ -145,11 +145,11 @@ namespace KostraSOLNEREX.Data
                 if (akt > maxFlaeche)
                 {
                     maxFlaeche = akt;
-                    idxMaxFleache = i;
+                    idxMaxFlaeche = i;
                 }
             }
 
-            return idxMaxFleache;
+            return idxMaxFlaeche;
         }
 
         /// <summary>
