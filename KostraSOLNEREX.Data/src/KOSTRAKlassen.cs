@@ -107,7 +107,7 @@ namespace KostraSOLNEREX.Data
 
             // Every later band excludes its lower end and includes its upper end, so each value
             // matches exactly one band; the first band also takes values below 0 and the last one
-            // values above 500. A band edge such as 12 takes the finer step of the band below (12
+            // values above 400. A band edge such as 12 takes the finer step of the band below (12
             // gives 11.5–12, not 12–13).
             if (value <= 12)
             {
@@ -151,7 +151,7 @@ namespace KostraSOLNEREX.Data
                 intervalSize = 40;
             }
 
-            // Values above 500 keep the step of 50.
+            // Values above 400 keep the step of 50.
             if (value > 400)
             {
                 intervalSize = 50;
