@@ -8,7 +8,7 @@ namespace KostraSOLNEREX.Data
         public RegenWert(double dauer, double hoehe)
         {
             Dauer = dauer;
-            Hoehe2 = hoehe;
+            Hoehe = hoehe;
         }
 
         /// <summary>
@@ -19,14 +19,14 @@ namespace KostraSOLNEREX.Data
         /// <summary>
         /// Niederschlagshöhe hN in mm.
         /// </summary>
-        public double Hoehe2 { get; }
+        public double Hoehe { get; }
 
         /// <summary>
         /// Niederschlagsspende rN in l/(s*ha): rN = hN * 166.67 / D.
         /// </summary>
         public double Spende
         {
-            get { return Dauer > 0 ? Hoehe2 * 166.67 / Dauer : 0; }
+            get { return Dauer > 0 ? Hoehe * 166.67 / Dauer : 0; }
         }
     }
 }

@@ -24,7 +24,7 @@ namespace KostraSOLNEREX.Data
         public double GetHnForDauer(double dauer)
         {
             RegenWert wert = Find(w => Math.Abs(w.Dauer - dauer) < 1e-8);
-            return wert != null ? wert.Hoehe2 : 0;
+            return wert != null ? wert.Hoehe : 0;
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace Kostra.Tests
 
         private static double[] Hoehen(Grunddaten zelle, double wz, params double[] dauern)
         {
-            return RegenSpendenFactory.GetRegenSpenden(zelle, new[] { wz }, dauern).GetRegenwertListe(wz).Select(rw => rw.Hoehe2).ToArray();
+            return RegenSpendenFactory.GetRegenSpenden(zelle, new[] { wz }, dauern).GetRegenwertListe(wz).Select(rw => rw.Hoehe).ToArray();
         }
 
         // As ModelRegenCalculator does it: hN for 5, 10, ..., 60 min, the height of each interval,

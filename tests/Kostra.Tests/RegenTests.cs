@@ -36,7 +36,7 @@ namespace Kostra.Tests
 
             foreach (RegenWertListe liste in spenden.Regenwerte)
             {
-                double[] hoehen = liste.Select(w => w.Hoehe2).ToArray();
+                double[] hoehen = liste.Select(w => w.Hoehe).ToArray();
                 for (int i = 1; i < hoehen.Length; i++)
                     Assert.True(hoehen[i] > hoehen[i - 1], $"T={liste.Jaehrlichkeit} D={liste[i].Dauer}");
             }

@@ -107,7 +107,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         {
           // Intensity and depth are rounded to one decimal before storage, e.g. 123.456 becomes
           // 123.5, so the table, the control and the XML export show rounded figures.
-          tabelle.SetRegenwerte(werte.Dauer, region.Jaehrlichkeit, Math.Round(werte.Spende, 1), Math.Round(werte.Hoehe2, 1));
+          tabelle.SetRegenwerte(werte.Dauer, region.Jaehrlichkeit, Math.Round(werte.Spende, 1), Math.Round(werte.Hoehe, 1));
         }
       }
       
