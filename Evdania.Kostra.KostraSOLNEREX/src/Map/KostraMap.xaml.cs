@@ -621,8 +621,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
             // PLZ - Gebiet
             if (searchableEnt is PLZGebiet)
             {
-                global::KostraSOLNEREX.Data.PLZGebiet gw = (PLZGebiet) searchableEnt;
-                Envelope boundingBox = gw.EnvelopeRelatedRasterfelder;
+                global::KostraSOLNEREX.Data.PLZGebiet plzGebiet = (PLZGebiet) searchableEnt;
+                Envelope boundingBox = plzGebiet.EnvelopeRelatedRasterfelder;
                 // The postcode theme is switched on together with its view model flag so the
                 // outlined area shows among its neighbours; UnmarkPLZBezirk switches both off
                 // again.
@@ -630,14 +630,14 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
                 m_ViewModel.KartenthemaPLZBezirkeActive = true;
 
                 GotoKoordinate(KoordinatenSystem.Raster,
-                    new System.Windows.Point(gw.SpalteRepresentingRF, gw.ZeileRepresentingRF), 1);
+                    new System.Windows.Point(plzGebiet.SpalteRepresentingRF, plzGebiet.ZeileRepresentingRF), 1);
 
                 // Overrides the zoom just set by GotoKoordinate, so the final view is the box of
                 // the related cells while the representing cell stays selected.
                 ZoomToBoundingbox(boundingBox);
 
                 // Markup 
-                MarkPLZBezirk(gw);
+                MarkPLZBezirk(plzGebiet);
             }
         }
 
@@ -734,14 +734,14 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
 
             // Only the first selected cell is outlined, even when several are selected; its four
             // corners plus Coordinate1 again close the ring.
-            global::KostraSOLNEREX.Data.RasterFeldShape slectedRF = m_shapeRaster.Krs.SelectedRasterfelder.First().Value;
+            global::KostraSOLNEREX.Data.RasterFeldShape selectedRF = m_shapeRaster.Krs.SelectedRasterfelder.First().Value;
             IGeometry selGeom = Map.Factory.CreatePolygon(new Coordinate[]
             {
-                slectedRF.Coordinate1,
-                slectedRF.Coordinate2,
-                slectedRF.Coordinate3,
-                slectedRF.Coordinate4,
-                slectedRF.Coordinate1
+                selectedRF.Coordinate1,
+                selectedRF.Coordinate2,
+                selectedRF.Coordinate3,
+                selectedRF.Coordinate4,
+                selectedRF.Coordinate1
             });
 
             m_selectedRasterfeldLayer = new VectorLayer("SelectedRasterfeld")
@@ -849,10 +849,10 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
             if (!m_shapeRaster.Krs.SelectedRasterfelder.Any())
                 return;
 
-            global::KostraSOLNEREX.Data.RasterFeldShape slectedRF = m_shapeRaster.Krs.SelectedRasterfelder.First().Value;
+            global::KostraSOLNEREX.Data.RasterFeldShape selectedRF = m_shapeRaster.Krs.SelectedRasterfelder.First().Value;
 
             GotoKoordinate(KoordinatenSystem.LCC,
-                slectedRF.BerechneterMittelpunktLCC, Evdania.Kostra.KostraSOLNEREX.Properties.Settings.Default.Rand);
+                selectedRF.BerechneterMittelpunktLCC, Evdania.Kostra.KostraSOLNEREX.Properties.Settings.Default.Rand);
 
             SharpmapKarte.Refresh();
         }
@@ -992,8 +992,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
                             ToggleKostraGitterRaster();
                             break;
                         case MapViewModel.MapControlAction.MarkRasterFeld:
-                            global::KostraSOLNEREX.Data.RasterFeldShape blubber = (global::KostraSOLNEREX.Data.RasterFeldShape) action.Item2;
-                            MarkiereRasterfeld(blubber);
+                            global::KostraSOLNEREX.Data.RasterFeldShape rasterFeld = (global::KostraSOLNEREX.Data.RasterFeldShape) action.Item2;
+                            MarkiereRasterfeld(rasterFeld);
                             break;
                         case MapViewModel.MapControlAction.ReInitLayer:
                             ReinitRasterLayer();
@@ -1045,8 +1045,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
         /// </summary>
         private void ToggleKostraKartenthema(object item2)
         {
-            string m_ThemaName = ((dynamic)item2).Karte; 
-            switch (m_ThemaName)
+            string themaName = ((dynamic)item2).Karte; 
+            switch (themaName)
             {
                 case "Gemeindegrenzen":
                     ToggleGemeindenLayer();
@@ -1495,12 +1495,12 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
                 // When the KOSTRAintern variable is set to 1, this layer alone is rendered at the
                 // map's pixel size to a PNG named after the pair, such as '60_100.png', in the
                 // user's Personal folder; a file of that name is replaced.
-                string desktop = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+                string personalFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(this.Map.Size.Width, this.Map.Size.Height))
                 using (Graphics graphics = Graphics.FromImage(bitmap))
                 {
                     KOSTRAFarbKarteLayer.Render(graphics, this.Map);
-                    bitmap.Save(Path.Combine(desktop, fileName));
+                    bitmap.Save(Path.Combine(personalFolder, fileName));
                 }
             }
             SharpmapKarte.Refresh();
