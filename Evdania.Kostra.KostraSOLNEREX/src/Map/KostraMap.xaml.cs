@@ -913,9 +913,9 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
         /// The payload, an OrtsStufe or its index, is the highest place level to show, from 0 for
         /// the largest places; the zoom thresholds still decide which of these levels are visible.
         /// </summary>
-        private void ChangeShowOrte(object item2)
+        private void ChangeShowOrte(object data)
         {
-            m_iOrtsStufe = item2 is OrtsStufe ? ((OrtsStufe)item2).Stufe : Convert.ToInt32(item2);
+            m_iOrtsStufe = data is OrtsStufe ? ((OrtsStufe)data).Stufe : Convert.ToInt32(data);
             ToggleZoomDependantOrteLayer();
         }
 
@@ -1034,18 +1034,18 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
         /// The payload is read dynamically and must have a string property Bundesland naming a
         /// value of the Bundesland enum.
         /// </summary>
-        private void ZoomFitBULA(object item2)
+        private void ZoomFitBULA(object data)
         {
-            ZoomFitBULA((string) ((dynamic) item2).Bundesland);
+            ZoomFitBULA((string) ((dynamic) data).Bundesland);
         }
 
         /// <summary>
         /// Maps the payload's Karte text to a theme toggle; names must match exactly, and an
         /// unknown name does nothing.
         /// </summary>
-        private void ToggleKostraKartenthema(object item2)
+        private void ToggleKostraKartenthema(object data)
         {
-            string themaName = ((dynamic)item2).Karte; 
+            string themaName = ((dynamic)data).Karte; 
             switch (themaName)
             {
                 case "Gemeindegrenzen":
