@@ -274,9 +274,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
         /// </summary>
         private void InitMapContextMenu()
         {
-            var item1 = new System.Windows.Forms.MenuItem("Rasterfeld setzen", MenuMarkRasterfeld_Click);
-
-            contectMenuView.MenuItems.Add(item1);
+            contextMenuView.MenuItems.Add(new System.Windows.Forms.MenuItem("Rasterfeld setzen", MenuMarkRasterfeld_Click));
         }
 
         /// <summary>
@@ -1287,7 +1285,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
             else if(eventArgs.Button == System.Windows.Forms.MouseButtons.Right)
             {
                 // The menu opens at the click's pixel position within the MapBox.
-                this.contectMenuView.Show(SharpmapKarte, new System.Drawing.Point(eventArgs.X, eventArgs.Y));
+                this.contextMenuView.Show(SharpmapKarte, new System.Drawing.Point(eventArgs.X, eventArgs.Y));
             }
             else if (eventArgs.Button == System.Windows.Forms.MouseButtons.Middle)
             {
