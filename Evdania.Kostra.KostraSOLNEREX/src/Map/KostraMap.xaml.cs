@@ -226,7 +226,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
             ueber500k.Enabled = m_bShowOrte;
             // Recomputed from the actual view, so wheel zooms and box zooms count as well as step
             // zooms.
-            CurrentZoom = ZoomZoom();
+            CurrentZoom = GetZoomRatio();
             // After a mouse-wheel zoom the index is null; it is snapped to the nearest step here
             // so the next ZoomIn or ZoomOut starts from the current view.
             if (!ZoomIdx.HasValue)
@@ -418,7 +418,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
 
             #region Gdal Hintergrund-Layer 
 
-            // The GDAL raster is the only background layer; ZoomZoom measures against
+            // The GDAL raster is the only background layer; GetZoomRatio measures against
             // BackgroundLayer[0] and GetMaximumExtentBB unions the background layers, so both rely
             // on it being first and enabled.
             brdRasterLayer = new GdalRasterLayer("BRD", "Images/Deutschland_LCC.tif");
@@ -1092,7 +1092,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
         /// </summary>
         private int MapCurrentZoomValueToZoomIdx()
         {
-            var zoom = ZoomZoom();
+            var zoom = GetZoomRatio();
             var minDistance = ZoomStufen.Min(n => Math.Abs(zoom - n));
             var nearestZoom = ZoomStufen.First(n => Math.Abs(zoom - n) == minDistance);
 
@@ -1197,7 +1197,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
             ZoomIdx = 0;
             SharpmapKarte.Map.ZoomToBox(bbox);
             SharpmapKarte.Refresh();
-            CurrentZoom = ZoomZoom();
+            CurrentZoom = GetZoomRatio();
         }
 
         /// <summary>
@@ -1208,14 +1208,14 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
             ZoomIdx = 0;
             SharpmapKarte.Map.ZoomToBox(GetMaximumExtentBB());
             SharpmapKarte.Refresh();
-            CurrentZoom = ZoomZoom();
+            CurrentZoom = GetZoomRatio();
         }
 
         /// <summary>
         /// Ratio of the view height to the background raster height: 1.0 when the whole raster
         /// height is in view, smaller when zoomed in.
         /// </summary>
-        private double ZoomZoom()
+        private double GetZoomRatio()
         {
             return SharpmapKarte.Map.Envelope.Height / SharpmapKarte.Map.BackgroundLayer[0].Envelope.Height;
         }
