@@ -797,8 +797,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
         private void UpdateKostraKoordinateFromRasterfeldClick()
         {
             // LCC-Wert des Rasterfeld-Mittelpunktes
-            System.Windows.Point klick = m_LastClickPointModell;
-            System.Windows.Point lccPunkt = m_ViewModel.KostraRaster.GetLCCPunktVonKartenKoordinaten(klick);
+            System.Windows.Point lccPunkt = m_ViewModel.KostraRaster.GetLCCPunktVonKartenKoordinaten(m_LastClickPointModell);
 
             m_KostraKoordinate.LCCKoordinate = new System.Windows.Point(lccPunkt.X, lccPunkt.Y);
             OnKoordinateChangedEvent();
