@@ -82,13 +82,13 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
             }
         }
 
-        double m_Wiederkehrzeitx;
+        double m_Wiederkehrzeit;
         public double Wiederkehrzeit
         {
-            get { return m_Wiederkehrzeitx; }
+            get { return m_Wiederkehrzeit; }
             set
             {
-                m_Wiederkehrzeitx = value;
+                m_Wiederkehrzeit = value;
                 NotifyPropertyChanged("Wiederkehrzeit");
             }
         }
