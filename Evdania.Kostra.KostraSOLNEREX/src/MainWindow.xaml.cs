@@ -179,7 +179,7 @@ namespace Evdania.Kostra.KostraSOLNEREX
       if (e.Key == Key.F1)
       {
         MainWindowViewModel viewModel = DataContext as MainWindowViewModel;
-        if (viewModel != null) viewModel.mnuHilfoIndex_Click();
+        if (viewModel != null) viewModel.mnuHilfeIndex_Click();
       }
     }
 

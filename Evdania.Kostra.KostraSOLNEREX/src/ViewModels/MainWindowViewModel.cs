@@ -401,7 +401,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
             new WndSettings { Owner = Application.Current.MainWindow }.ShowDialog();
         }
 
-        public void mnuExtrasLizenzsassistent_Click()
+        public void mnuExtrasLizenzassistent_Click()
         {
             LizenzManager.Instance.StartAssistent();
         }
@@ -449,14 +449,14 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
             new WndProblembericht(Logger.LogFile) { Owner = Application.Current.MainWindow }.ShowDialog();
         }
 
-        public void mnuHilfoUeber_Click()
+        public void mnuHilfeUeber_Click()
         {
             string lizenz = LizenzManager.Instance.IsDemo ? "DEMO-Version" : "Lizenziert für " + LizenzManager.Instance.Kunde;
             MessageBox.Show(string.Format("{0}{1}Version {2}{1}{3}{1}{1}{4}", HelperClassGeneral.AssemblyProduct, Environment.NewLine,
                 HelperClassGeneral.AssemblyFileVersion, HelperClassGeneral.AssemblyCopyright, lizenz), "Über");
         }
 
-        public void mnuHilfoIndex_Click()
+        public void mnuHilfeIndex_Click()
         {
             Help.Instance.ShowIndex();
         }

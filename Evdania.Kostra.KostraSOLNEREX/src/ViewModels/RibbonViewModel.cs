@@ -462,7 +462,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
     {
       get
       {
-        return _showLizenzassistent ?? (_showLizenzassistent = new DelegateCommand(_mwvm.mnuExtrasLizenzsassistent_Click));
+        return _showLizenzassistent ?? (_showLizenzassistent = new DelegateCommand(_mwvm.mnuExtrasLizenzassistent_Click));
       }
     }
 
@@ -518,7 +518,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
     {
       get
       {
-        return _showAbout ?? (_showAbout = new DelegateCommand(_mwvm.mnuHilfoUeber_Click));
+        return _showAbout ?? (_showAbout = new DelegateCommand(_mwvm.mnuHilfeUeber_Click));
       }
     }
 
@@ -526,7 +526,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.ViewModels
     {
       get
       {
-        return _showHelp ?? (_showHelp = new DelegateCommand(_mwvm.mnuHilfoIndex_Click));
+        return _showHelp ?? (_showHelp = new DelegateCommand(_mwvm.mnuHilfeIndex_Click));
       }
     }
 

@@ -163,7 +163,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
             if (e.Key == System.Windows.Input.Key.F1)
             {
                 var viewmodel = this.DataContext as MainWindowViewModel;
-                viewmodel?.mnuHilfoIndex_Click();
+                viewmodel?.mnuHilfeIndex_Click();
             }
         }
 
