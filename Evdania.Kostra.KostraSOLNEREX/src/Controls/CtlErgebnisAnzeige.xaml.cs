@@ -180,8 +180,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
         private void Update()
         {
             var iDauerstufe = (int)Properties.Settings.Default.Dauer;
-            var iWiederkeh = int.Parse(Properties.Settings.Default.Widerkehrzeit);
-            var zelList = KOSTRAKlassen.GetColorIntervals(iDauerstufe, iWiederkeh);
+            var iWiederkehrzeit = int.Parse(Properties.Settings.Default.Widerkehrzeit);
+            var zelList = KOSTRAKlassen.GetColorIntervals(iDauerstufe, iWiederkehrzeit);
             var cntZellen = TreeHelper.FindChildren<CtlZelleErgebenisAnzeige>(gridZellen);
 
             // Values are shown only for exactly one selected field; with none or several, all nine
@@ -228,12 +228,12 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
                             var shkrZelle = new GrundSchluessel(iZelle, jZelle, MultiKlassenFaktor.GlobalFromValue(0.0), EKOSTRAGrundwertSource.KOSTRAATLAS);
                             var shkrZelleMitFq = new GrundSchluessel(iZelle, jZelle, MultiKlassenFaktor.GlobalFromValue(Properties.Settings.Default.KlassenFaktor), Properties.Settings.Default.KOSTRAGrundwertSource);
 
-                            var shkrZellesuch = new GrundSchluessel(iZelle, jZelle, MultiKlassenFaktor.GlobalFromValue(1.0), EKOSTRAGrundwertSource.KOSTRAATLAS);
+                            var shkrZelleOben = new GrundSchluessel(iZelle, jZelle, MultiKlassenFaktor.GlobalFromValue(1.0), EKOSTRAGrundwertSource.KOSTRAATLAS);
 
-                            var regwZelle = RegenSpendenFactory.GetRegenSpenden(GrunddatenManager.Instance.GetZelleGrunddaten(shkrZelle), new double[] { iWiederkeh }, new double[] { iDauerstufe }).GetRegenwertListe(iWiederkeh);
-                            var regwZelleMitFq = RegenSpendenFactory.GetRegenSpenden(GrunddatenManager.Instance.GetZelleGrunddaten(shkrZelleMitFq), new double[] { iWiederkeh }, new double[] { iDauerstufe }).GetRegenwertListe(iWiederkeh);
+                            var regwZelle = RegenSpendenFactory.GetRegenSpenden(GrunddatenManager.Instance.GetZelleGrunddaten(shkrZelle), new double[] { iWiederkehrzeit }, new double[] { iDauerstufe }).GetRegenwertListe(iWiederkehrzeit);
+                            var regwZelleMitFq = RegenSpendenFactory.GetRegenSpenden(GrunddatenManager.Instance.GetZelleGrunddaten(shkrZelleMitFq), new double[] { iWiederkehrzeit }, new double[] { iDauerstufe }).GetRegenwertListe(iWiederkehrzeit);
 
-                            var regwZellesuch = RegenSpendenFactory.GetRegenSpenden(GrunddatenManager.Instance.GetZelleGrunddaten(shkrZellesuch), new double[] { iWiederkeh }, new double[] { iDauerstufe }).GetRegenwertListe(iWiederkeh);
+                            var regwZelleOben = RegenSpendenFactory.GetRegenSpenden(GrunddatenManager.Instance.GetZelleGrunddaten(shkrZelleOben), new double[] { iWiederkehrzeit }, new double[] { iDauerstufe }).GetRegenwertListe(iWiederkehrzeit);
 
                             // In demo mode the cell is grey and shows a fixed middle value
                             // whatever the data.
@@ -246,7 +246,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
                             {
                                 double hiu = regwZelle.GetHnForDauer(iDauerstufe);
                                 double hmi = regwZelleMitFq.GetHnForDauer(iDauerstufe);
-                                double hop = regwZellesuch.GetHnForDauer(iDauerstufe);
+                                double hop = regwZelleOben.GetHnForDauer(iDauerstufe);
 
                                 // Only the middle value decides the colour; its RGB parts are
                                 // copied into a new brush.
