@@ -150,25 +150,25 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
         /// Clears all three texts first so a null value shows as empty instead of the previous
         /// text; non-null values use the one-decimal format from the resources.
         /// </summary>
-        private void UpdateErgebnisSquareValues(CtlZelleErgebenisAnzeige lvi, double? untererWert, double? mittlererWert, double? obererWert)
+        private void UpdateErgebnisSquareValues(CtlZelleErgebenisAnzeige zelle, double? untererWert, double? mittlererWert, double? obererWert)
         {
-            lvi.UntererWert = "";
-            lvi.MittlererWert = "";
-            lvi.ObererWert = "";
+            zelle.UntererWert = "";
+            zelle.MittlererWert = "";
+            zelle.ObererWert = "";
 
             if (untererWert != null)
             {
-                lvi.UntererWert = untererWert.Value.ToString(Properties.Resources.ErgebnisFormatEineDezimalstelle);
+                zelle.UntererWert = untererWert.Value.ToString(Properties.Resources.ErgebnisFormatEineDezimalstelle);
             }
 
             if (mittlererWert != null)
             {
-                lvi.MittlererWert = mittlererWert.Value.ToString(Properties.Resources.ErgebnisFormatEineDezimalstelle);
+                zelle.MittlererWert = mittlererWert.Value.ToString(Properties.Resources.ErgebnisFormatEineDezimalstelle);
             }
 
             if (obererWert != null)
             {
-                lvi.ObererWert = obererWert.Value.ToString(Properties.Resources.ErgebnisFormatEineDezimalstelle);
+                zelle.ObererWert = obererWert.Value.ToString(Properties.Resources.ErgebnisFormatEineDezimalstelle);
             }
         }
 
@@ -182,16 +182,16 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
             var iDauerstufe = (int)Properties.Settings.Default.Dauer;
             var iWiederkehrzeit = int.Parse(Properties.Settings.Default.Widerkehrzeit);
             var zelList = KOSTRAKlassen.GetColorIntervals(iDauerstufe, iWiederkehrzeit);
-            var cntZellen = TreeHelper.FindChildren<CtlZelleErgebenisAnzeige>(gridZellen);
+            var zellen = TreeHelper.FindChildren<CtlZelleErgebenisAnzeige>(gridZellen);
 
             // Values are shown only for exactly one selected field; with none or several, all nine
             // cells are greyed and their texts set to "0".
             if (KostraRaster.SelectedRasterfelder.Count == 1)
             {
                 // alle 9 Felder sichtbar machen
-                foreach (CtlZelleErgebenisAnzeige user in cntZellen)
+                foreach (CtlZelleErgebenisAnzeige zelle in zellen)
                 {
-                    user.Visibility = Visibility.Visible;
+                    zelle.Visibility = Visibility.Visible;
                 }
 
                 // Zeile des ausgewählten Rasterfeldes
@@ -209,7 +209,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
                     for (int j = 0; j < 3; j++)
                     {
                         string strName = string.Format("Zelle{0}{1}", i, j);
-                        var lvi = GetItemByName(strName);
+                        var zelle = GetItemByName(strName);
 
                         string key = RasterFeldShape.GetKey(iZeile + i, iSpalte + j);
                         RasterFeldShape r;
@@ -239,8 +239,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
                             // whatever the data.
                             if (m_isDemo)
                             {
-                                lvi.RectangleColor = Brushes.LightGray;
-                                UpdateErgebnisSquareValues(lvi, null, 9999.9, null);
+                                zelle.RectangleColor = Brushes.LightGray;
+                                UpdateErgebnisSquareValues(zelle, null, 9999.9, null);
                             }
                             else
                             {
@@ -253,21 +253,21 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
                                 if (zelList != null)
                                 {
                                     var knownColor = zelList.GetColorForValue(hmi);
-                                    lvi.RectangleColor = new SolidColorBrush(Color.FromRgb(knownColor.R, knownColor.G, knownColor.B));
+                                    zelle.RectangleColor = new SolidColorBrush(Color.FromRgb(knownColor.R, knownColor.G, knownColor.B));
                                 }
                                 else
                                 {
-                                    lvi.RectangleColor = Brushes.LightGray;
+                                    zelle.RectangleColor = Brushes.LightGray;
                                 }
 
-                                UpdateErgebnisSquareValues(lvi, hiu, hmi, hop);
+                                UpdateErgebnisSquareValues(zelle, hiu, hmi, hop);
                             }
                         }
                         else
                         {
                             // gibt es nicht im Datenbestand
-                            lvi.RectangleColor = Brushes.LightGray;
-                            UpdateErgebnisSquareValues(lvi, null, null, null);
+                            zelle.RectangleColor = Brushes.LightGray;
+                            UpdateErgebnisSquareValues(zelle, null, null, null);
                         }
                     }
                 }
@@ -276,12 +276,12 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
             }
             else
             {
-                foreach (CtlZelleErgebenisAnzeige user in cntZellen)
+                foreach (CtlZelleErgebenisAnzeige zelle in zellen)
                 {
-                    user.RectangleColor = new SolidColorBrush(Colors.LightGray);
-                    user.MittlererWert = "0";
-                    user.UntererWert = "0";
-                    user.ObererWert = "0";
+                    zelle.RectangleColor = new SolidColorBrush(Colors.LightGray);
+                    zelle.MittlererWert = "0";
+                    zelle.UntererWert = "0";
+                    zelle.ObererWert = "0";
                 }
             }
         }
