@@ -71,11 +71,10 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
 
                     lab[i - 1].Visibility = System.Windows.Visibility.Visible;
 
-                    // Colour components are cast to byte; the tooltip names the same colour via
-                    // ColorHelpers.
+                    // The tooltip names the same colour via ColorHelpers.
                     lab[i - 1].RectangleColor = new SolidColorBrush(
-                        Color.FromRgb((byte)colIt.Farbe.R, (byte)colIt.Farbe.G, (byte)colIt.Farbe.B));
-                    lab[i - 1].ToolTipText = ColorHelpers.GetKnownColorName(Color.FromRgb((byte)colIt.Farbe.R, (byte)colIt.Farbe.G, (byte)colIt.Farbe.B));
+                        Color.FromRgb(colIt.Farbe.R, colIt.Farbe.G, colIt.Farbe.B));
+                    lab[i - 1].ToolTipText = ColorHelpers.GetKnownColorName(Color.FromRgb(colIt.Farbe.R, colIt.Farbe.G, colIt.Farbe.B));
                     lab[i - 1].Background = i % 2 == 0 ? alternateBrush : Brushes.White;
                 }
             }
