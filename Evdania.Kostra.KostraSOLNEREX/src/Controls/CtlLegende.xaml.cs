@@ -50,12 +50,12 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
                 lblWKZ.Content = KOSTRAKartenIntervals.Wiederkehrzeit + " a";
                 // Hiding every row first makes rows left over from a longer previous list
                 // disappear.
-                var cntLabels = TreeHelper.FindChildren<CtlZelleLegende>(grid);
-                foreach (CtlZelleLegende user in cntLabels)
+                var zeilen = TreeHelper.FindChildren<CtlZelleLegende>(grid);
+                foreach (CtlZelleLegende zeile in zeilen)
                 {
-                    user.Visibility = Visibility.Hidden;
+                    zeile.Visibility = Visibility.Hidden;
                 }
-                var lab = cntLabels.ToList();
+                var lab = zeilen.ToList();
 
                 // Farben für abwechselnde Klassen-Zeilen
                 SolidColorBrush alternateBrush = new SolidColorBrush(Colors.WhiteSmoke);
