@@ -11,7 +11,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
 	{
 		#region DependencyProperty
 
-		public static readonly DependencyProperty MittlererWertPropety =
+		public static readonly DependencyProperty MittlererWertProperty =
 				DependencyProperty.Register("MittlererWert", typeof(string), typeof(CtlZelleErgebenisAnzeige), new
 						UIPropertyMetadata(string.Empty, ChangeMittlererWert));
 
@@ -23,12 +23,12 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
 
 		public string MittlererWert
 		{
-			get { return (string)this.GetValue(MittlererWertPropety); }
-			set { this.SetValue(MittlererWertPropety, value); }
+			get { return (string)this.GetValue(MittlererWertProperty); }
+			set { this.SetValue(MittlererWertProperty, value); }
 		}
 
 
-		public static readonly DependencyProperty UntererWertPropety =
+		public static readonly DependencyProperty UntererWertProperty =
 				DependencyProperty.Register("UntererWert", typeof(string), typeof(CtlZelleErgebenisAnzeige), new
 						UIPropertyMetadata(string.Empty, ChangeUntererWert));
 
@@ -40,11 +40,11 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
 
 		public string UntererWert
 		{
-			get { return (string)this.GetValue(UntererWertPropety); }
-			set { this.SetValue(UntererWertPropety, value); }
+			get { return (string)this.GetValue(UntererWertProperty); }
+			set { this.SetValue(UntererWertProperty, value); }
 		}
 
-		public static readonly DependencyProperty ObererWertPropety =
+		public static readonly DependencyProperty ObererWertProperty =
 				DependencyProperty.Register("ObererWert", typeof(string), typeof(CtlZelleErgebenisAnzeige), new
 						UIPropertyMetadata(string.Empty, ChangeObererWert));
 
@@ -56,8 +56,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
 
 		public string ObererWert
 		{
-			get { return (string)this.GetValue(ObererWertPropety); }
-			set { this.SetValue(ObererWertPropety, value.ToString()); }
+			get { return (string)this.GetValue(ObererWertProperty); }
+			set { this.SetValue(ObererWertProperty, value.ToString()); }
 		}
 
 		public static readonly DependencyProperty RectangleColorProperty =

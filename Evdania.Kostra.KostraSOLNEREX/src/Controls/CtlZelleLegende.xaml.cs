@@ -59,7 +59,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
 		/// <summary>
 		///   The dependency property for the legend text
 		/// </summary>
-		public static readonly DependencyProperty LegendenTextPropety =
+		public static readonly DependencyProperty LegendenTextProperty =
 				DependencyProperty.Register("LegendenText", typeof(string), typeof(CtlZelleLegende), new
 						UIPropertyMetadata("Test", ChangeLegendenText));
 
@@ -74,8 +74,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
 		/// </summary>
 		public string LegendenText
 		{
-			get { return (string)this.GetValue(LegendenTextPropety); }
-			set { this.SetValue(LegendenTextPropety, value); }
+			get { return (string)this.GetValue(LegendenTextProperty); }
+			set { this.SetValue(LegendenTextProperty, value); }
 		}
 
 	}
