@@ -24,12 +24,12 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
 		{
 			set
 			{
-				button.ToolTip = value;
+				rectangle.ToolTip = value;
 			}
 
 			get
 			{
-				return button.ToolTip.ToString();
+				return rectangle.ToolTip.ToString();
 			}
 		}
 
@@ -42,7 +42,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
 		private static void ChangeColor(DependencyObject source, DependencyPropertyChangedEventArgs e)
 		{
 			var control = source as CtlZelleLegende;
-			control.button.Fill = e.NewValue as Brush;
+			control.rectangle.Fill = e.NewValue as Brush;
 		}
 
 		/// <summary>
