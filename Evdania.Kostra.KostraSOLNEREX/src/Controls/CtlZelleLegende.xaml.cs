@@ -66,7 +66,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
 		private static void ChangeLegendenText(DependencyObject source, DependencyPropertyChangedEventArgs e)
 		{
 			var control = source as CtlZelleLegende;
-			control.label1.Content = (string)e.NewValue;
+			control.label1.Content = e.NewValue;
 		}
 
 		/// <summary>
