@@ -18,7 +18,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Controls
         }
 
         /// <summary>
-        /// All labels are children of gbxRegenspende, so lblDPOpen and lblDPUnten get the source
+        /// All labels are children of gbxRegenspende, so lblDPOben and lblDPUnten get the source
         /// only by inheriting the grid's DataContext.
         /// </summary>
         public void SetBindSource(object source)
