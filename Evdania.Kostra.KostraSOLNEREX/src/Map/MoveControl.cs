@@ -157,22 +157,22 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
         public void MoveTo(Point3D p3d, bool notlookto)
         {
             // Default duration for distances of 10 units or more.
-            double timerslower = 3000;
+            double milliseconds = 3000;
 
-            double minima = GetPoint3DDistance(p3d, m_camera.Position);
+            double distance = GetPoint3DDistance(p3d, m_camera.Position);
             // Shorter hops run faster: the divisor is 5 in both branches, so the time is distance
             // × 200 ms, e.g. distance 4 gives 800 ms and 9.9 gives 1980 ms, with a step up to 3000
             // ms at 10.
-            if (minima < 10.0)
+            if (distance < 10.0)
             {
                 double haelfte = 5.0;
-                if (minima > 5) haelfte = 5.0;
-                timerslower = minima * 1000 / haelfte;
+                if (distance > 5) haelfte = 5.0;
+                milliseconds = distance * 1000 / haelfte;
             }
 
             // The notlookto argument is ignored; true is always passed, so completion goes through
             // lookPosAnimation_CompletedWithOutLookTo.
-            MoveTo(p3d, true, (long)timerslower);
+            MoveTo(p3d, true, (long)milliseconds);
         }
 
         /// <summary>
@@ -236,17 +236,17 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
             // Same distance-based timing as the public MoveTo(Point3D, bool), but completion goes
             // through lookPosAnimation_Completed, because the overload called here passes
             // notlookto as false.
-            double timerslower = 3000;
+            double milliseconds = 3000;
 
-            double minima = GetPoint3DDistance(p3d, m_camera.Position);
-            if (minima < 10.0)
+            double distance = GetPoint3DDistance(p3d, m_camera.Position);
+            if (distance < 10.0)
             {
                 double haelfte = 5.0;
-                if (minima > 5) haelfte = 5.0;
-                timerslower = minima * 1000 / haelfte;
+                if (distance > 5) haelfte = 5.0;
+                milliseconds = distance * 1000 / haelfte;
             }
 
-            MoveTo(p3d, (long)timerslower);
+            MoveTo(p3d, (long)milliseconds);
         }
 
         /// <summary>
