@@ -65,7 +65,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
             m_camera = camera;
         }
 
-        #region Camera positioin and turn
+        #region Camera position and turn
         /// <summary>
         /// Moves to.
         /// </summary>
@@ -297,9 +297,9 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
         /// </summary>
         /// <param name="dDirection">The lift direction (-1 = lift up, 1 = down).</param>
         /// <param name="Faktor">The lift factor.</param>
-        /// <param name="downerborder">The downer border (cant go deeper)</param>
+        /// <param name="lowerborder">The lower border (cant go deeper)</param>
         /// <param name="upperborder">The upper border. (cant go higher)</param>
-        public void LiftCamera(int dDirection, int Faktor, double downerborder, double upperborder)
+        public void LiftCamera(int dDirection, int Faktor, double lowerborder, double upperborder)
         {
             Point3D cp = new Point3D(m_camera.Position.X, m_camera.Position.Y, m_camera.Position.Z);
 
@@ -307,26 +307,26 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
             // 80; X and Y stay as they are.
             TranslateTransform3D trans = new TranslateTransform3D(0, 0, (dDirection * Faktor));
 
-            Point3D targetPos2 = trans.Transform(cp);
+            Point3D targetPos = trans.Transform(cp);
 
             //Korrekturen an den Rändern.
 
-            if (targetPos2.Z < downerborder)
+            if (targetPos.Z < lowerborder)
             {
-                targetPos2 = new Point3D(targetPos2.X, targetPos2.Y, downerborder);
+                targetPos = new Point3D(targetPos.X, targetPos.Y, lowerborder);
             }
 
-            // Checked after the lower bound, so if downerborder exceeds upperborder the result is
+            // Checked after the lower bound, so if lowerborder exceeds upperborder the result is
             // upperborder.
-            if (targetPos2.Z > upperborder)
+            if (targetPos.Z > upperborder)
             {
-                targetPos2 = new Point3D(targetPos2.X, targetPos2.Y, upperborder);
+                targetPos = new Point3D(targetPos.X, targetPos.Y, upperborder);
             }
 
             // Set directly without animation; while a move animation still holds Position, its
             // animated value takes precedence and this assignment has no visible effect until that
             // animation is removed.
-            m_camera.Position = targetPos2;
+            m_camera.Position = targetPos;
         }
         #endregion
     }
