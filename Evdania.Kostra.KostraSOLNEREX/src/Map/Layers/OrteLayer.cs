@@ -412,8 +412,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
         public RasterfeldVisualState SelectRasterByKoord(System.Windows.Point p)
         {
             RasterFeldShape selectedRaster;
-            var b = this.Krs.SelectRasterByKoord(p, out selectedRaster);
-            if (!b) return RasterfeldVisualState.NotVisible;
+            var gefunden = this.Krs.SelectRasterByKoord(p, out selectedRaster);
+            if (!gefunden) return RasterfeldVisualState.NotVisible;
             if (this.Krs.SelectedRasterfelder.Any())
             {
                 this.Krs.SelectedRasterfelder.Clear();
