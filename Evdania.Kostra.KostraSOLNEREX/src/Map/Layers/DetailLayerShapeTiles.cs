@@ -28,7 +28,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
     /// <summary>
     /// Layerklasse, lädt eine Shape Datei und zeichnet die Linien ins 3D ein, der Layer besteht aus einzelnen Kacheln (Billboards)
     /// </summary>
-    public class DetaiLayerShapeTiles : LayerBase
+    public class DetailLayerShapeTiles : LayerBase
     {
         #region Member
 
@@ -65,7 +65,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
         /// <param name="farbe">Farbe des Layers</param>
         /// <param name="VertParts">Anzahl vertikaler Teile</param>
         /// <param name="HorParts">Anzahl der Teile</param>
-        public DetaiLayerShapeTiles(string name, Viewport3D viewport, global::KostraSOLNEREX.Data.KostraRasterShape KostraRaster, String strShapefile, MapBounds bounds,
+        public DetailLayerShapeTiles(string name, Viewport3D viewport, global::KostraSOLNEREX.Data.KostraRasterShape KostraRaster, String strShapefile, MapBounds bounds,
          double heigth, double opacity, System.Windows.Point imagesize, System.Windows.Media.Color farbe, int VertParts, int HorParts)
                 : base(name, viewport, bounds, heigth, opacity)
         {
