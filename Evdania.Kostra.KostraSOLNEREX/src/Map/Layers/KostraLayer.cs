@@ -1,7 +1,7 @@
 /*
  * Builds a SharpMap vector layer in which each cell of the given KostraRasterShape becomes a
  * polygon filled with the cell's own colour. Load turns the cells into a feature table with one
- * colour column and sets it as the data source. At draw time the custom theme asks GetCountryStyle
+ * colour column and sets it as the data source. At draw time the custom theme asks GetRasterfeldStyle
  * for each row's style, which hands out one shared brush per distinct colour.
  */
 using System.Collections.Generic;
@@ -33,7 +33,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
         {
             m_KostraRaster = kostraRaster;
 
-            Theme = new CustomTheme(GetCountryStyle);
+            Theme = new CustomTheme(GetRasterfeldStyle);
         }
 
         private Dictionary<Color, Brush> _BrushCache = new Dictionary<Color, Brush>();
@@ -64,7 +64,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
             return features;
         }
 
-        private VectorStyle GetCountryStyle(FeatureDataRow row)
+        private VectorStyle GetRasterfeldStyle(FeatureDataRow row)
         {
             VectorStyle style = new VectorStyle();
             // Index 0 is the colour column, the only column CreateFeatures adds.
