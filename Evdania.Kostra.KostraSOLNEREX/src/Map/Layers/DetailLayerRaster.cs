@@ -88,7 +88,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
             MapBounds bounds = new MapBounds(m_board.UpperRight, m_board.LowerLeft, m_board.UpperLeft, m_board.LowerRight);
 
             WriteableBitmap writableBitmap =
-                new ImageShape().LoadShapeFileDetail(m_kostraRaster, m_imageSize, bounds, (System.Windows.Media.Color)m_farbe, false);
+                new ImageShape().LoadShapeFileDetail(m_kostraRaster, m_imageSize, bounds, m_farbe, false);
 
             // The layer opacity is applied here, to the material, not to the bitmap.
             return SurfaceMaterials.GetImageSurfaceMaterial(Opacity, writableBitmap);

@@ -57,7 +57,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
                 Coordinate[] coords = new Coordinate[5]{ rfs.Coordinate1, rfs.Coordinate2, rfs.Coordinate3, rfs.Coordinate4, rfs.Coordinate5 };
                 IPolygon poly = _factory.CreatePolygon(coords);
                 // Alpha is forced to 255, so every cell is drawn opaque.
-                newRow.SetField<Color>("color", System.Drawing.Color.FromArgb(255,(int)rf.Value.Farbe.R , (int)rf.Value.Farbe.G, (int)rf.Value.Farbe.B));
+                newRow.SetField<Color>("color", System.Drawing.Color.FromArgb(255,rf.Value.Farbe.R , rf.Value.Farbe.G, rf.Value.Farbe.B));
                 newRow.Geometry = poly;
                 features.Rows.Add(newRow);
             }
