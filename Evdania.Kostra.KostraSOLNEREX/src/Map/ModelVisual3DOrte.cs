@@ -324,7 +324,6 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
             DiffuseMaterial mat = new DiffuseMaterial { Brush = new VisualBrush(tb) };
 
             ((mat.Brush) as VisualBrush).Opacity = 0.8;
-            var count = Ort.Name.Length;
             return mat;
         }
  
@@ -374,8 +373,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
             // The Image only passes the bitmap through; the brush uses that same source, stretched
             // to fill, with the given opacity.
             Image img = new Image { Source = strImage };
-            var x = img.Source;
-            ImageBrush ib = new ImageBrush(x) { Stretch = Stretch.Fill, Opacity = dOpacity, ViewportUnits = BrushMappingMode.Absolute };
+            ImageBrush ib = new ImageBrush(img.Source) { Stretch = Stretch.Fill, Opacity = dOpacity, ViewportUnits = BrushMappingMode.Absolute };
 
             return new DiffuseMaterial { Brush = ib };
         }

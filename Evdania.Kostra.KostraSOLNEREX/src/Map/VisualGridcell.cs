@@ -90,8 +90,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map
             var myBitmapSource = BitmapFrame.Create(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(strImage));
             Image img = new Image();
             img.Source = myBitmapSource;
-            var x = img.Source;
-            ImageBrush ib = new ImageBrush(x) { Stretch = Stretch.Fill, Opacity = dOpacity, ViewportUnits = BrushMappingMode.Absolute };
+            ImageBrush ib = new ImageBrush(img.Source) { Stretch = Stretch.Fill, Opacity = dOpacity, ViewportUnits = BrushMappingMode.Absolute };
 
             return new DiffuseMaterial { Brush = ib };
         }

@@ -66,9 +66,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
 
             WriteableBitmap shapeImage = new ImageShape().LoadShapeFileDetail(m_ListShapes, m_imageSize, bounds, m_farbe, false);
 
-            var ism = SurfaceMaterials.GetImageSurfaceMaterial(Opacity, shapeImage);
-
-            return ism;
+            return SurfaceMaterials.GetImageSurfaceMaterial(Opacity, shapeImage);
         }
 
         private void ReadShape()
