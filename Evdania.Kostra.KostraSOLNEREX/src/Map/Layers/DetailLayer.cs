@@ -34,9 +34,9 @@ namespace Evdania.Kostra.KostraSOLNEREX.Map.Layers
             // Dividing by 5 gives the panel one fifth of the bounds. For bottom-left (0,0), Width
             // 100 and Height 50, the right edge lands at X 20, the top at Y 10 and the recorded
             // centre at (10, 5).
-            double quarter = 5d;
-            double width = m_MapBounds.BottomLeft.X + m_MapBounds.Width / quarter;
-            double height = m_MapBounds.BottomLeft.Y + m_MapBounds.Height / quarter;
+            double divisor = 5d;
+            double width = m_MapBounds.BottomLeft.X + m_MapBounds.Width / divisor;
+            double height = m_MapBounds.BottomLeft.Y + m_MapBounds.Height / divisor;
             m_board.LowerLeft = new Point3D(m_MapBounds.BottomLeft.X, m_MapBounds.BottomLeft.Y, m_heigth);
             m_board.LowerRight = new Point3D(width, m_MapBounds.BottomRight.Y, m_heigth);
             m_board.UpperLeft = new Point3D(m_MapBounds.TopLeft.X, height, m_heigth);
