@@ -108,8 +108,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.SharpmapExt
 
             // The bitmap has the dimensions of Size, 12 by 12 by default, and the symbol is drawn
             // at its centre, so a scaled symbol larger than Size is cut off at the edges.
-            Bitmap b = new Bitmap(Size.Width, Size.Height);
-            using (Graphics g = Graphics.FromImage(b))
+            Bitmap bitmap = new Bitmap(Size.Width, Size.Height);
+            using (Graphics g = Graphics.FromImage(bitmap))
             {
                 g.Clear(Color.Transparent);
                 //Delegate render task
@@ -122,7 +122,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.SharpmapExt
             res.Offset = Offset;
             res.Rotation = Rotation;
             res.Scale = 1f;
-            res.Symbol = b;
+            res.Symbol = bitmap;
             return res;
 
         }
