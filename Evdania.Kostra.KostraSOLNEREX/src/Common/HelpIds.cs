@@ -12,7 +12,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Common
         /// <summary>
         /// Einstellungen
         /// </summary>
-        public const int EintellungenDialog = 500;
+        public const int EinstellungenDialog = 500;
         /// <summary>
         /// Problembericht
         /// </summary>
@@ -24,7 +24,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Common
         /// <summary>
         /// Regenstatsitk
         /// </summary>
-        public const int RegenstatsitikDialog = 600;
+        public const int RegenstatistikDialog = 600;
         /// <summary>
         /// Regendau reihe
         /// </summary>
