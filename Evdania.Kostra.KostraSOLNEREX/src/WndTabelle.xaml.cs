@@ -427,7 +427,7 @@ namespace Evdania.Kostra.KostraSOLNEREX
         /// </summary>
         private void btHilfe_Click(object sender, RoutedEventArgs e)
         {
-            Help.Instance.ShowHelp(600);
+            Help.Instance.ShowHelp(HelpIds.RegenstatistikDialog);
         }
 
         #region windows32 api wrapping methods

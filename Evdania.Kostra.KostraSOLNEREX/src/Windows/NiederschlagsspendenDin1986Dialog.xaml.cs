@@ -403,7 +403,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         /// </summary>
         private void btHilfe_Click(object sender, RoutedEventArgs e)
         {
-            Help.Instance.ShowHelp(650);
+            Help.Instance.ShowHelp(HelpIds.RegenDIN1986Dialog);
         }
 
         #region Restliches

@@ -71,7 +71,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         /// </summary>
         private void btHilfe_Click(object sender, RoutedEventArgs e)
         {
-            Common.Help.Instance.ShowHelp(560);
+            Common.Help.Instance.ShowHelp(Common.HelpIds.ProblemberichtDialog);
         }
 
         /// <summary>

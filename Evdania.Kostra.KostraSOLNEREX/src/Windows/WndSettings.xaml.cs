@@ -554,7 +554,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
 		/// <param name="e">Eventargumente</param>
 		private void btHilfe_Click(object sender, RoutedEventArgs e)
 		{
-			Help.Instance.ShowHelp(500);
+			Help.Instance.ShowHelp(HelpIds.EinstellungenDialog);
 		}
 
 		#endregion Event handlers

@@ -589,7 +589,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
 
         private void btHilfe_Click(object sender, RoutedEventArgs e)
         {
-            Evdania.Kostra.KostraSOLNEREX.Common.Help.Instance.ShowHelp(700);
+            Evdania.Kostra.KostraSOLNEREX.Common.Help.Instance.ShowHelp(HelpIds.ModellregenDialog);
         }
 
         /// <summary>
