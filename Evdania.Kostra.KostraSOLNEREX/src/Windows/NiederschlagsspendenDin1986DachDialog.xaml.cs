@@ -230,7 +230,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         report.StartSection("KOSTRA");
         report.WriteContent("KOSTRA-Datenquelle", "KOSTRA-SOLNEREX");
         report.WriteContent("KOSTRA-Datenbasis", "1951-2010");
-        report.WriteContent("Bemerkung", this.comboBox1.Text);
+        report.WriteContent("Bemerkung", this.txtBemerkung.Text);
         report.WriteContent("Zeitspanne", EnumConversion.GetZeitspanneBeschreibung(this.schluessel.Jahresabschnitt));
         report.WriteContent("Rasterfeldspalte", this.schluessel.Spalte);
         report.WriteContent("Rasterfeldzeile", this.schluessel.Zeile);
@@ -263,7 +263,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         report.WriteContent("Rasterfeld", this.schluessel.GetBeschreibung(false));
         report.WriteContent("Ortsname", this.ort != null ? this.ort.BerichtsName : string.Empty);
         // The remark is read from the editable text box at the moment the report is written.
-        report.WriteContent("Bemerkung", this.comboBox1.Text);
+        report.WriteContent("Bemerkung", this.txtBemerkung.Text);
         report.WriteContent("Zeitspanne", EnumConversion.GetZeitspanneBeschreibung(this.schluessel.Jahresabschnitt));
         report.EndSection("KOSTRA");
 
@@ -353,7 +353,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         ergebnis = m_mwvm.GetZelleRegendaten(this.grunddaten, regendauerstufen, schema.Wiederkehrzeiten);
         
         // Ausgabe als PDF
-        Evdania.Kostra.Bericht.Din1986Report report = new Evdania.Kostra.Bericht.Din1986Report(this.grunddaten, this.ort, this.schluessel, this.comboBox1.Text, Properties.Settings.Default.KOSTRABerechnungsverfahren);
+        Evdania.Kostra.Bericht.Din1986Report report = new Evdania.Kostra.Bericht.Din1986Report(this.grunddaten, this.ort, this.schluessel, this.txtBemerkung.Text, Properties.Settings.Default.KOSTRABerechnungsverfahren);
         // Creating the document and opening it share one try block, so a failure in either shows
         // the same message with the exception text.
         try

@@ -206,7 +206,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
                 report.StartSection("KOSTRA");
                 report.WriteContent("KOSTRA-Datenquelle", "KOSTRA-SOLNEREX 2010R");
                 report.WriteContent("KOSTRA-Datenbasis", "1951-2010");
-                report.WriteContent("Bemerkung", this.comboBox1.Text);
+                report.WriteContent("Bemerkung", this.txtBemerkung.Text);
                 report.WriteContent("Zeitspanne", EnumConversion.GetZeitspanneBeschreibung(this.schluessel.Jahresabschnitt));
                 report.WriteContent("Rasterfeldspalte", this.schluessel.Spalte);
                 report.WriteContent("Rasterfeldzeile", this.schluessel.Zeile);
@@ -237,7 +237,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
                 report.WriteContent("Rasterfeld", this.schluessel.GetBeschreibung(false));
                 // An empty string keeps the row present when no location was given.
                 report.WriteContent("Ortsname", this._location == null ? string.Empty : this._location.BerichtsName);
-                report.WriteContent("Bemerkung", this.comboBox1.Text);
+                report.WriteContent("Bemerkung", this.txtBemerkung.Text);
                 report.WriteContent("Zeitspanne", EnumConversion.GetZeitspanneBeschreibung(this.schluessel.Jahresabschnitt));
                 
                 report.EndSection("KOSTRA");
@@ -316,9 +316,9 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
             RegenSpenden regenSpenden = this.m_mwvm.GetZelleRegendaten(this.grunddaten, durations, schema.Wiederkehrzeiten);
 
             EKOSTRABerechnungsverfahren kostraVerfahren = Properties.Settings.Default.KOSTRABerechnungsverfahren;
-            // The remark text comes from the TextBox named comboBox1 and the calculation method
+            // The remark text comes from the TextBox named txtBemerkung and the calculation method
             // from application settings.
-            Din1986Report report = new Din1986Report(this.grunddaten, this._location, this.schluessel, this.comboBox1.Text,
+            Din1986Report report = new Din1986Report(this.grunddaten, this._location, this.schluessel, this.txtBemerkung.Text,
                 kostraVerfahren);
 
             // Failures while creating the document or opening it in the associated program are
