@@ -352,7 +352,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
 		private void UpdateListen(bool withSchemalist = false)
 		{
 			lvDauerstufen.Items.Clear();
-			lvJaerlichkeiten.Items.Clear();
+			lvJaehrlichkeiten.Items.Clear();
 
 			if (withSchemalist) cmbTabellenSchema.Items.Clear();
 
@@ -376,7 +376,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
 			// Wiederkehrzeiten
 			foreach (double wkz in m_CurrSchema.Wiederkehrzeiten)
 			{
-				lvJaerlichkeiten.Items.Add(new ListViewItem { Content = wkz.ToString() });
+				lvJaehrlichkeiten.Items.Add(new ListViewItem { Content = wkz.ToString() });
 			}
 		}
 
@@ -523,27 +523,27 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
 				MessageBox.Show("Bitte wählen Sie zunächst ein Schema.");
 				return;
 			}
-			var listBox = lvJaerlichkeiten.SelectedItems;
+			var selectedItems = lvJaehrlichkeiten.SelectedItems;
 
-			if (m_CurrSchema.Wiederkehrzeiten.Count() - listBox.Count < 1)
+			if (m_CurrSchema.Wiederkehrzeiten.Count() - selectedItems.Count < 1)
 			{
 				MessageBox.Show("Es muß mindestens eine Wiederkehrzeit definiert sein.");
 				return;
 			}
-			var l = new List<double>();
-			l.AddRange(m_CurrSchema.Wiederkehrzeiten);
+			var wiederkehrzeiten = new List<double>();
+			wiederkehrzeiten.AddRange(m_CurrSchema.Wiederkehrzeiten);
 
-			foreach (var item in listBox)
+			foreach (var item in selectedItems)
 			{
 				if (item != null)
 				{
-					var i = item as ListBoxItem;
+					var listItem = item as ListBoxItem;
 					double wert;
-					if (i != null && double.TryParse(i.Content as string, out wert))
-						l.Remove(wert);
+					if (listItem != null && double.TryParse(listItem.Content as string, out wert))
+						wiederkehrzeiten.Remove(wert);
 				}
 			}
-			m_CurrSchema.Wiederkehrzeiten = l.ToArray();
+			m_CurrSchema.Wiederkehrzeiten = wiederkehrzeiten.ToArray();
 			UpdateListen();
 		}
 
