@@ -35,9 +35,9 @@ namespace Evdania.Kostra.KostraSOLNEREX
         [DllImport("user32.dll")]
         private static extern bool SetWindowPos(IntPtr hwnd, IntPtr hwndInsertAfter, int x, int y, int width, int height, uint flags);
 
-        private const uint WS_EX_CONTEXTHELP = (uint)1024;
-        private const uint WS_MINIMIZEBOX = (uint)131072;
-        private const uint WS_MAXIMIZEBOX = (uint)65536;
+        private const uint WS_EX_CONTEXTHELP = 1024;
+        private const uint WS_MINIMIZEBOX = 131072;
+        private const uint WS_MAXIMIZEBOX = 65536;
         private const int GWL_STYLE = -16;
         private const int GWL_EXSTYLE = -20;
         private const int SWP_NOSIZE = 0x0001;
@@ -303,9 +303,8 @@ namespace Evdania.Kostra.KostraSOLNEREX
         /// </summary>
         private void ExecuteModifyGrunddaten(object sender, ExecutedRoutedEventArgs args)
         {
-            WndGrundwerte w = new WndGrundwerte(m_grunddaten, m_schluessel) { Owner = Application.Current.MainWindow };
-            var erg = w.ShowDialog().Value;
-            if (!erg)
+            WndGrundwerte wnd = new WndGrundwerte(m_grunddaten, m_schluessel) { Owner = Application.Current.MainWindow };
+            if (!wnd.ShowDialog().Value)
                 return;
 
             FillTable(m_tabelle, m_schema.GetDauerstufen().ToArray(), m_schema.Wiederkehrzeiten);
@@ -483,7 +482,7 @@ namespace Evdania.Kostra.KostraSOLNEREX
                 int linethickness = 1;
                 int rowindex = dataGridRegenwerte.Items.IndexOf(e.Row.Item);
                 DataRow row = m_tabelle.Rows[rowindex];
-                string dauerbez = row["Dauerstufe"].ToString(); ;
+                string dauerbez = row["Dauerstufe"].ToString();
                 switch (dauerbez)
                 {
                     case "60 min":
