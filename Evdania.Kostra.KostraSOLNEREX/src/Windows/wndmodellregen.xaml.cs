@@ -84,7 +84,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         /// <summary> SC_CONTEXTHELP. </summary>
         private const int SC_CONTEXTHELP = 0xf180;
 
-        #region UseingStatements
+        #region DllImports
 
         [DllImport("user32.dll", EntryPoint = "GetWindowLong")]
         private static extern uint GetWindowLong(IntPtr hwnd, int index);
@@ -229,7 +229,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
                     // as it appears in the dialog. The report gets the grid, the formatted total
                     // from the text box and the interval width Dauer / AnzahlIntervalle.
                     using (System.Drawing.Image chartImage = CreateImage(c1ChartModelregen))
-                        bericht.MakeDocument(chartImage, dataGridModellregen, sfd.FileName, m_parameter.DauerAsString, m_parameter.WiederkehrzeitAsString, m_parameter.Intervallbreite, tbGesamtregenHoehe.Text, cmbModellregentyp.Text.ToString());
+                        bericht.MakeDocument(chartImage, dataGridModellregen, sfd.FileName, m_parameter.DauerAsString, m_parameter.WiederkehrzeitAsString, m_parameter.Intervallbreite, tbGesamtregenHoehe.Text, cmbModellregentyp.Text);
 
                     // Opening the file with Process.Start uses the program the shell associates
                     // with PDF files. Errors from that step and from MakeDocument both end in the
@@ -395,7 +395,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
             // Example: a duration of 60 with 12 intervals gives a width of 5, which is in the
             // list. A duration of 90 with 12 intervals gives 7.5, so the message reports 7.5 and
             // the method returns without exporting.
-            double anzahlIntervallDauer = Math.Round(m_parameter.Intervallbreite, 2);
+            double intervallbreite = Math.Round(m_parameter.Intervallbreite, 2);
             if (!AllowedIntervalbreitenForMDExport.Contains(m_parameter.Intervallbreite))
             {
                 MessageBox.Show(string.Format("Die Intervallbreite {0} min ist für einen Export in das MD-Format nicht zulässig. Zulässige Intervallbreiten sind: {1} [min].",
@@ -408,7 +408,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
             // The details dialog gets the rounded width, a title naming the storm type, the
             // suggested path, the time of year of the key, and a flag that is true when the width
             // exceeds 60 min (for example 120 min for one 2 h interval).
-            var dialog = new CreateModelRegenDialog((int)Math.Round(anzahlIntervallDauer), $"Modellregen nach {cmbModellregentyp.Text}", Path.Combine(outputPath, filename), _schluessel.Jahresabschnitt, m_parameter.Intervallbreite > 60) { Owner = this };
+            var dialog = new CreateModelRegenDialog((int)Math.Round(intervallbreite), $"Modellregen nach {cmbModellregentyp.Text}", Path.Combine(outputPath, filename), _schluessel.Jahresabschnitt, m_parameter.Intervallbreite > 60) { Owner = this };
             var dlgResult = dialog.ShowDialog();
 
             if (dlgResult == true)
@@ -444,7 +444,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
 
                     // The MD file gets the comment lines, one per line, and the table's heights in
                     // columns of the interval width from the chosen start time on.
-                    var rw = new ExportRegenMD("KOSTRA-SOLNEREX 2010R", comment, tabelle.Count, tabelle, dialog.StartTime, sfd.FileName, (int)Math.Round(anzahlIntervallDauer));
+                    var rw = new ExportRegenMD("KOSTRA-SOLNEREX 2010R", comment, tabelle.Count, tabelle, dialog.StartTime, sfd.FileName, (int)Math.Round(intervallbreite));
 
                     // Only writing the file is guarded. A failure shows its message and the dialog
                     // stays open.
@@ -603,7 +603,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
             var hwnd = new WindowInteropHelper(this).Handle;
             // Windows shows the context-help button only when the minimize and maximize boxes are
             // absent, so both are removed first.
-            uint windowStyle = (uint)GetWindowLong(hwnd, GWL_STYLE);
+            uint windowStyle = GetWindowLong(hwnd, GWL_STYLE);
             windowStyle &= ~(WS_MINIMIZEBOX | WS_MAXIMIZEBOX);
             SetWindowLong(hwnd, GWL_STYLE, windowStyle);
 
