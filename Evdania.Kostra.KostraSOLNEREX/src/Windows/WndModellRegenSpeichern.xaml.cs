@@ -14,7 +14,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         {
             InitializeComponent();
             tbBemerkung.Text = bemerkung;
-            IInterval = iInterval;
+            Intervallbreite = iInterval;
 
             // Model anlegen 
             viewModel = new CreateModelRegenViewModel(file);
@@ -26,7 +26,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
             dpStart.Value = viewModel.StartDate;
         }
 
-        private int IInterval { get; set; }
+        private int Intervallbreite { get; set; }
         public string Filename
         {
             get { return viewModel.FileName; }
@@ -63,7 +63,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
             dpStart.DataContext = viewModel;
         }
 
-        public static bool CheckTimeMoeglichK(int iIntervall, DateTime dtGelesen, out string message)
+        public static bool CheckTimeMoeglich(int iIntervall, DateTime dtGelesen, out string message)
         {
             message = null;
 
@@ -185,7 +185,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         private void ExecuteOK(object sender, ExecutedRoutedEventArgs args)
         {
             string message;
-            if (! CheckTimeMoeglichK(IInterval, StartTime, out message))
+            if (! CheckTimeMoeglich(Intervallbreite, StartTime, out message))
             {
                 MessageBox.Show(message);
                 return;
@@ -246,9 +246,9 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
             style = style & ~(WS_MAXIMIZEBOX | WS_MINIMIZEBOX);
             SetWindowLong(hwnd, GWL_STYLE, style);
 
-            uint s = GetWindowLong(hwnd, GWL_EXSTYLE);
-            s = s | WS_EX_CONTEXTHELP;
-            SetWindowLong(hwnd, GWL_EXSTYLE, s);
+            uint exStyle = GetWindowLong(hwnd, GWL_EXSTYLE);
+            exStyle = exStyle | WS_EX_CONTEXTHELP;
+            SetWindowLong(hwnd, GWL_EXSTYLE, exStyle);
 
             // Update the window's non-client area to reflect the changes
             SetWindowPos(hwnd, System.IntPtr.Zero, 0, 0, 0, 0, SWP_NOMOVE | SWP_NOSIZE | SWP_NOZORDER | SWP_FRAMECHANGED);
