@@ -223,9 +223,9 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
       // PDF branch.
       if (report is RegenwerteXMLBericht)
       {
-        string Titel = "Niederschlagsspenden nach " + vorschrift;
+        string titel = "Niederschlagsspenden nach " + vorschrift;
         // write KOSTRA part
-        report.Start(Titel);
+        report.Start(titel);
 
         report.StartSection("KOSTRA");
         report.WriteContent("KOSTRA-Datenquelle", "KOSTRA-SOLNEREX");

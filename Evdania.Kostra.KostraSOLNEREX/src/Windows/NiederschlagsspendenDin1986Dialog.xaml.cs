@@ -131,10 +131,10 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         /// </summary>
         private void BindCommandsToEventhandler()
         {
-            CommandBinding cbP = new CommandBinding(ApplicationCommands.Print);
-            cbP.Executed += ExecutePrintModelfile;
-            cbP.CanExecute += CanExecutePrintModelfile;
-            CommandBindings.Add(cbP);
+            CommandBinding cbPrint = new CommandBinding(ApplicationCommands.Print);
+            cbPrint.Executed += ExecutePrintModelfile;
+            cbPrint.CanExecute += CanExecutePrintModelfile;
+            CommandBindings.Add(cbPrint);
 
             CommandBinding cbClose = new CommandBinding(ApplicationCommands.Close);
             cbClose.Executed += ExecuteCloseDialog;
@@ -181,10 +181,10 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         private void CreateRegenspendenTabelle()
         {
             this.tabelle = new RegenwerteTabelle();
-            Tabellenschema s = this.m_schemata.GetSchema(Tabellenschemata.SCHEMA32_NAME);
-            EvdaniaHeaderDescripition descr = s.CreateHeaderDescription();
+            Tabellenschema schema = this.m_schemata.GetSchema(Tabellenschemata.SCHEMA32_NAME);
+            EvdaniaHeaderDescripition descr = schema.CreateHeaderDescription();
             descr.FillTableColumns(this.tabelle);
-            this.tabelle.AddRows(s.GetDauerstufen());
+            this.tabelle.AddRows(schema.GetDauerstufen());
         }
 
         /// <summary>
@@ -277,8 +277,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         /// </summary>
         private void WriteBerechnungTabelle(BasisBericht report)
         {
-            Tabellenschema s = this.m_schemata.GetSchema(Tabellenschemata.SCHEMA32_NAME);
-            EvdaniaHeaderDescripition descr = s.CreateHeaderDescription();
+            Tabellenschema schema = this.m_schemata.GetSchema(Tabellenschemata.SCHEMA32_NAME);
+            EvdaniaHeaderDescripition descr = schema.CreateHeaderDescription();
             report.WriteTable("Daten", descr, this.tabelle);
         }
 
