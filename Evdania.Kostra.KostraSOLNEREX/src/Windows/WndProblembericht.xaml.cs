@@ -144,13 +144,13 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
 
             IntPtr hwnd = new System.Windows.Interop.WindowInteropHelper(this).Handle;
             // Remove the minimize/maximize boxes, then add WS_EX_CONTEXTHELP to the extended window style
-            uint es = GetWindowLong(hwnd, GWL_STYLE);
-            es &= ~(WS_MAXIMIZEBOX | WS_MINIMIZEBOX);
-            SetWindowLong(hwnd, GWL_STYLE, es);
+            uint style = GetWindowLong(hwnd, GWL_STYLE);
+            style &= ~(WS_MAXIMIZEBOX | WS_MINIMIZEBOX);
+            SetWindowLong(hwnd, GWL_STYLE, style);
 
-            es = GetWindowLong(hwnd, GWL_EXSTYLE);
-            es |= WS_EX_CONTEXTHELP;
-            SetWindowLong(hwnd, GWL_EXSTYLE, es);
+            style = GetWindowLong(hwnd, GWL_EXSTYLE);
+            style |= WS_EX_CONTEXTHELP;
+            SetWindowLong(hwnd, GWL_EXSTYLE, style);
 
             // Update the window's non-client area to reflect the changes
             SetWindowPos(hwnd, IntPtr.Zero, 0, 0, 0, 0,
