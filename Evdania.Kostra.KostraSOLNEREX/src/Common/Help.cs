@@ -117,7 +117,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Common
             }
             else
             {
-                StartWebSide(HELPURL);
+                StartWebSite(HELPURL);
             }
         }
         /// <summary>
@@ -138,7 +138,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Common
             }
             else
             {
-                StartWebSide(UrlFromIndex(iIndex.ToString()));
+                StartWebSite(UrlFromIndex(iIndex.ToString()));
             }
         }
         /// <summary>
@@ -198,7 +198,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Common
         /// Startet ein Internet Browser für die Angebengene URL
         /// </summary>
         /// <param name="strURL">Die anzuzeigende Webseite</param>
-        private void StartWebSide( string strURL)
+        private void StartWebSite( string strURL)
         {
             // Hands the address to the shell, which opens it in the default browser; exceptions
             // from Process.Start are not caught here and reach the caller.
@@ -209,14 +209,14 @@ namespace Evdania.Kostra.KostraSOLNEREX.Common
         /// </summary>
         public void StartEvdaniaHomePage()
         {
-            StartWebSide("http://www.evdania.de");
+            StartWebSite("http://www.evdania.de");
         }
         /// <summary>
         /// Start Browser SOLNEREX Homepage
         /// </summary>
         public void StartSOLNEREXHomePage()
         {
-            StartWebSide("http://www.SOLNEREX.de");
+            StartWebSite("http://www.SOLNEREX.de");
         }
 
         #endregion
