@@ -21,7 +21,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Common
         /// <summary>
         /// RestoreWindow Setzt für diese Instanz die gespeicherten Werte für das Hauptfenster
         /// </summary>
-        public static void RestoreMainWindow( Window wnd, double MinWidth, double MinHeigth)
+        public static void RestoreMainWindow( Window wnd, double minWidth, double minHeight)
         {
             try
             {
@@ -31,8 +31,8 @@ namespace Evdania.Kostra.KostraSOLNEREX.Common
                 {
                     // The saved size never goes below the caller's minimum: a stored width of 300
                     // with MinWidth 640 gives 640.
-                    wnd.Width = Math.Max(Settings.Default.MainWndSizeX, MinWidth);
-                    wnd.Height = Math.Max(Settings.Default.MainWndSizeY, MinHeigth);
+                    wnd.Width = Math.Max(Settings.Default.MainWndSizeX, minWidth);
+                    wnd.Height = Math.Max(Settings.Default.MainWndSizeY, minHeight);
                     // A stored coordinate of 0 is taken as unset and the current value is kept, so
                     // a window saved exactly at the left or top edge is not moved there.
                     wnd.Left = Settings.Default.MainWndPosX == 0 ? wnd.Left : Settings.Default.MainWndPosX;
