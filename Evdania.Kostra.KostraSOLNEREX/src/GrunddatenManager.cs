@@ -36,7 +36,7 @@ namespace Evdania.Kostra.KostraSOLNEREX
         /// 
         /// Pro Grundwertzelle wird ein Objekt der Grunddaten angelegt.
         /// </summary>
-        private readonly Data.Grunddaten[,] _grunddaten = new Data.Grunddaten[78, 106];
+        private readonly Data.Grunddaten[,] _grunddaten = new Data.Grunddaten[KostraRasterShape.AnzahlSpalten, KostraRasterShape.AnzahlZeilen];
 
         private GrunddatenManager()
         {
