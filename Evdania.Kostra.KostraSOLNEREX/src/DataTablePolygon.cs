@@ -68,8 +68,7 @@ namespace Evdania.Kostra.KostraSOLNEREX
             {
                 // This is an unboxing cast: the column must hold uint values, and an int column
                 // throws InvalidCastException.
-                uint aUid = (uint)dataRow[OidColumnName];
-                res.Add(aUid);
+                res.Add((uint)dataRow[OidColumnName]);
             }
 
             return res;
