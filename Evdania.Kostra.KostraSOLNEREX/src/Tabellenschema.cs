@@ -270,8 +270,7 @@ namespace Evdania.Kostra.KostraSOLNEREX
 		{
 			// Returns the values in list order as a new list; editing it does not change
 			// Dauerstufen.
-			List<double> dauerStufen = (from Dauerstufe ds in Dauerstufen select ds.Wert).ToList<double>();
-			return dauerStufen;
+			return (from Dauerstufe ds in Dauerstufen select ds.Wert).ToList<double>();
         }
 
         /// <summary>

@@ -229,8 +229,7 @@ namespace Evdania.Kostra.KostraSOLNEREX
         public List<string> GetSchemaNames()
         {
             // Names come in list order, with duplicates included.
-            var names = (from schema in Tabellenschema select schema.Name).ToList<string>();
-            return names;
+            return (from schema in Tabellenschema select schema.Name).ToList<string>();
         }
 
         public Tabellenschema GetSchema(string name)
@@ -238,8 +237,7 @@ namespace Evdania.Kostra.KostraSOLNEREX
             // Exact, case-sensitive match. The first match wins, and null means no layout has that
             // name. Because the built-ins are added first, a settings layout named "Standard 3.1"
             // is never returned here.
-            var schema = (from s in Tabellenschema where s.Name == name select s).FirstOrDefault();
-            return schema;
+            return (from s in Tabellenschema where s.Name == name select s).FirstOrDefault();
         }
 	}
 }
