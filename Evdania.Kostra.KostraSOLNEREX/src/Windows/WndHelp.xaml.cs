@@ -62,19 +62,19 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         {
             // The string must be an absolute URI; a relative path or null makes the Uri
             // constructor throw before the window is shown.
-            wbSample.Source = new Uri(strURI);
+            wbHilfe.Source = new Uri(strURI);
             // Calls the base Window.Show, which returns at once and leaves the window modeless.
             Show();
         }
 
         private void cmdVor_Click(object sender, RoutedEventArgs e)
         {
-            wbSample.GoForward();
+            wbHilfe.GoForward();
         }
 
         private void cmdBack_Click(object sender, RoutedEventArgs e)
         {
-            wbSample.GoBack();
+            wbHilfe.GoBack();
         }
 
         /// <summary>
@@ -84,9 +84,9 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         /// <param name="e">Die Eventargs</param>
         private void BrowseBack_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            // Also false while wbSample is not yet assigned, so the command stays disabled instead
+            // Also false while wbHilfe is not yet assigned, so the command stays disabled instead
             // of failing.
-            e.CanExecute = wbSample != null && wbSample.CanGoBack;
+            e.CanExecute = wbHilfe != null && wbHilfe.CanGoBack;
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         /// <param name="e">Die Eventargs</param>
         private void BrowseBack_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            wbSample.GoBack();
+            wbHilfe.GoBack();
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         /// <param name="e">Die Eventargs</param>
         private void BrowseForward_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            e.CanExecute = wbSample != null && wbSample.CanGoForward;
+            e.CanExecute = wbHilfe != null && wbHilfe.CanGoForward;
         }
 
         /// <summary>
@@ -116,17 +116,17 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
         /// <param name="e">Die Eventargs</param>
         private void BrowseForward_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            wbSample.GoForward();
+            wbHilfe.GoForward();
         }
 
-        private void wbSample_Navigating(object sender, NavigatingCancelEventArgs e)
+        private void wbHilfe_Navigating(object sender, NavigatingCancelEventArgs e)
         {
             //nichts
         }
 
-        private void wbSample_MouseMove(object sender, MouseEventArgs e)
+        private void wbHilfe_MouseMove(object sender, MouseEventArgs e)
         {
-            var document = wbSample.Document;
+            var document = wbHilfe.Document;
         }
 
         private void Window_Closed(object sender, EventArgs e)
