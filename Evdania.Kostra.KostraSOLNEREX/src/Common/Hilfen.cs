@@ -38,12 +38,12 @@ namespace Evdania.Kostra.KostraSOLNEREX.Common
         /// <summary>
         /// Konstruktor, initialisiert die Eigenschaften aufgrund der übergebenen Hilfeart
         /// </summary>
-        /// <param name="stufe">Hilfeart</param>
-        public ComboItemHilfe(EHelptype stufe)
+        /// <param name="hilfeart">Hilfeart</param>
+        public ComboItemHilfe(EHelptype hilfeart)
         {
             // Abschnitt is set only here; Wert and Beschreibung are filled in by the caller
             // afterwards.
-            Abschnitt = stufe;
+            Abschnitt = hilfeart;
         }
 
         /// <summary>
