@@ -421,15 +421,15 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
             System.IntPtr hwnd = new WindowInteropHelper(this).Handle;
 
             // Remove the minimize and maximize buttons
-            uint extendedStyle = GetWindowLong(hwnd, GWL_STYLE);
-            extendedStyle = extendedStyle & ~(WS_MINIMIZEBOX | WS_MAXIMIZEBOX);
-            SetWindowLong(hwnd, GWL_STYLE, extendedStyle);
+            uint style = GetWindowLong(hwnd, GWL_STYLE);
+            style = style & ~(WS_MINIMIZEBOX | WS_MAXIMIZEBOX);
+            SetWindowLong(hwnd, GWL_STYLE, style);
 
             // Get the current extended window style
-            extendedStyle = GetWindowLong(hwnd, GWL_EXSTYLE);
+            style = GetWindowLong(hwnd, GWL_EXSTYLE);
             // Show the context help button
-            extendedStyle = extendedStyle | WS_EX_CONTEXTHELP;
-            SetWindowLong(hwnd, GWL_EXSTYLE, extendedStyle);
+            style = style | WS_EX_CONTEXTHELP;
+            SetWindowLong(hwnd, GWL_EXSTYLE, style);
 
             // Have to call SetWindowPos, or the style won't be applied
             SetWindowPos(hwnd, System.IntPtr.Zero, 0, 0, 0, 0, SWP_NOSIZE | SWP_NOMOVE | SWP_NOZORDER | SWP_FRAMECHANGED);
