@@ -27,7 +27,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.ValidationRules
                 string strPath = value as string;
                 // Null and non-string values both end here, and every failure goes through the
                 // single catch, so the user always sees the same message.
-                if ((value as string) == null) throw new Exception();
+                if (strPath == null) throw new Exception();
                 // Directory.Exists returns false instead of throwing for empty, malformed or
                 // inaccessible paths; a relative path is resolved against the current working
                 // directory.
