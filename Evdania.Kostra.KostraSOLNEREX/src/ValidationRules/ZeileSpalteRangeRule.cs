@@ -53,12 +53,12 @@ namespace Evdania.Kostra.KostraSOLNEREX.ValidationRules
         public override ValidationResult Validate(object value,
             System.Globalization.CultureInfo cultureInfo)
         {
-            int st = 0;
+            int wert = 0;
             try
             {
                 // Parsing uses the current culture, not cultureInfo; non-string values, null and
                 // non-integer text throw and are reported with the exception's message.
-                st = int.Parse((string)value);
+                wert = int.Parse((string)value);
             }
             catch (Exception ex)
             {
@@ -67,7 +67,7 @@ namespace Evdania.Kostra.KostraSOLNEREX.ValidationRules
             }
             // Both bounds are inclusive: with Min 1 and Max 10, "10" passes and "11" fails with
             // the message ending in "1 - 10.".
-            if ((st < Min) || (st > Max))
+            if ((wert < Min) || (wert > Max))
             {
                 return new ValidationResult(false,
                 "Bitte geben Sie einen Wert innerhalb des Bereichs ein: " + Min + " - " + Max + ".");
