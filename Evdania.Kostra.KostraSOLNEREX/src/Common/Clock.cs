@@ -12,9 +12,9 @@ namespace Evdania.Kostra.KostraSOLNEREX.Common
     {
         public Clock()
         {
-            var aTimer = new Timer {Interval = 1000};
-            aTimer.Elapsed += timer_Elapsed;
-            aTimer.Start();
+            var timer = new Timer {Interval = 1000};
+            timer.Elapsed += timer_Elapsed;
+            timer.Start();
         }
 
         private void timer_Elapsed(object sender, ElapsedEventArgs e)
