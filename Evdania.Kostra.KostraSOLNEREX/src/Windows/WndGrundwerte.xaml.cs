@@ -49,9 +49,9 @@ namespace Evdania.Kostra.KostraSOLNEREX.Windows
             bool fehler = false;
             foreach (TextBox txt in gridGrundwerte.Children.OfType<TextBox>())
             {
-                BindingExpression wert = txt.GetBindingExpression(TextBox.TextProperty);
-                if (wert.IsDirty)
-                    wert.UpdateSource();
+                BindingExpression binding = txt.GetBindingExpression(TextBox.TextProperty);
+                if (binding.IsDirty)
+                    binding.UpdateSource();
                 fehler |= Validation.GetHasError(txt);
             }
             if (!fehler)
