@@ -100,10 +100,10 @@ namespace Evdania.Extran.Data.Net
             writer.A(1, " ");
             for (int i = 0; i < intervalleProZeile; i++)
             {
-                double iVal = (double)iterator.Value * Math.Pow((double)10, Math.Abs(DIMENSION));
+                double wert = iterator.Value * Math.Pow(10, Math.Abs(DIMENSION));
                 // Rundung
-                double iFac = Math.Round(iVal, MidpointRounding.AwayFromZero);
-                writer.I(5, (int)iFac);
+                double gerundet = Math.Round(wert, MidpointRounding.AwayFromZero);
+                writer.I(5, (int)gerundet);
                 iterator.Next();
             }
             writer.NextLine();
@@ -114,7 +114,7 @@ namespace Evdania.Extran.Data.Net
             writer.A(5, station);
             WriteDate(writer, 0, 0, 9999, 0, 0);
             writer.A(1, $"E");
-            ((System.IO.TextWriter)writer).Close();
+            writer.Close();
         }
 
         private void WriteDate(FortranWriter datei, int Day, int Month, int Year, int Hour, int Minute)
@@ -150,9 +150,9 @@ namespace Evdania.Extran.Data.Net
                         return 0;
                     if (actNumber <= number)
                     {
-                        double iWert = 0.0;
-                        tabelle.GetWert(actNumber, ref iWert);
-                        return iWert;
+                        double wert = 0.0;
+                        tabelle.GetWert(actNumber, ref wert);
+                        return wert;
                     }
                     return 0;
                 }
