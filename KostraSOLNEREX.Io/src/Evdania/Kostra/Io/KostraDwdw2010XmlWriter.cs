@@ -165,7 +165,7 @@ namespace Evdania.Kostra.Io
 		{
 			// The nesting is the reverse of Daten: return period outside and duration inside,
 			// giving 2 × 4 = 8 D elements, with 1440 and 4320 minutes being one and three days.
-			int[] jaehrlichkeiten = new int[] { 1, (int)EWiederkehrzeit.AlleHundertJahre };
+			int[] jaehrlichkeiten = new int[] { (int)EWiederkehrzeit.Jaehrlich, (int)EWiederkehrzeit.AlleHundertJahre };
 			int[] dauern = new int[] { 15, 60, 1440, 4320 };
 			
 			// Sektion Grunddaten beginnen...
