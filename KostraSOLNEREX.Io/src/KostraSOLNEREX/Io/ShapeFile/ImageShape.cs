@@ -53,9 +53,9 @@ namespace KostraSOLNEREX.Io.ShapeFile
                                 case ShapeType.Polyline:
                                     break;
                                 case ShapeType.Polygon:
-                                    var rectangle = shape as ShapePolygon;
+                                    var polygon = shape as ShapePolygon;
                                     var metadata = shape.GetMetadataNames();
-                                    foreach (var part in rectangle.Parts)
+                                    foreach (var part in polygon.Parts)
                                     {
                                         var polyline = new int[part.Count() * 2];
                                         for (int i = 0; i < part.Count(); i++)

@@ -67,7 +67,7 @@ namespace KostraSOLNEREX.Io.ShapeFile
             {
                 if (this[i].ToString().ToUpper() == s)
                 {
-                    r = (Polygon)this[i];
+                    r = this[i];
                     break;
                 }
             }
