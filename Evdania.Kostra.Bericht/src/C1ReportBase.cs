@@ -13,7 +13,7 @@ namespace Evdania.Kostra.Bericht
 	{
       protected string m_strBemerkung;
       protected GrundSchluessel m_schluessel;
-      protected System.Globalization.CultureInfo c;
+      protected System.Globalization.CultureInfo m_culture;
       protected C1PrintDocument document;
       protected Location m_location;
       protected EKOSTRABerechnungsverfahren m_verfahren;
@@ -53,7 +53,7 @@ namespace Evdania.Kostra.Bericht
           document.PageLayout.PageSettings.LeftMargin = "2.5cm";
           document.Style.Font = new Font(FontString, 7.0f);
           document.EmfType = System.Drawing.Imaging.EmfType.EmfOnly;
-          c = System.Globalization.CultureInfo.CreateSpecificCulture("de-de");
+          m_culture = System.Globalization.CultureInfo.CreateSpecificCulture("de-de");
           m_strBemerkung = strBemerkung;
           m_schluessel = schluessel;
           m_location = location;

@@ -79,11 +79,11 @@ namespace Evdania.Kostra.Bericht
             string value1 = String.Empty;
             string value2 = String.Empty;
 
-            value1 = daten.Regenwerte[3].GetRnForDauer(5).ToString("N1", c);
+            value1 = daten.Regenwerte[3].GetRnForDauer(5).ToString("N1", m_culture);
           
 
           //  n100D5n30 Überflutungsnachweis Dach!
-            value2 = daten.Regenwerte[8].GetRnForDauer(5).ToString("N1", c);
+            value2 = daten.Regenwerte[8].GetRnForDauer(5).ToString("N1", m_culture);
           
 
             CreateRegenDauerBlock("Maßgebende Regendauer 5 Minuten", 
@@ -106,8 +106,8 @@ namespace Evdania.Kostra.Bericht
            
             // hn2D5n1OGrund value1
             // n100D5n30 Überflutungsnachweis Grund
-            value1 = daten.Regenwerte[1].GetRnForDauer(5).ToString("N1", c);
-            value2 = daten.Regenwerte[6].GetRnForDauer(5).ToString("N1", c);
+            value1 = daten.Regenwerte[1].GetRnForDauer(5).ToString("N1", m_culture);
+            value2 = daten.Regenwerte[6].GetRnForDauer(5).ToString("N1", m_culture);
             
 
 
@@ -120,10 +120,10 @@ namespace Evdania.Kostra.Bericht
                                  value2);
 
             // hn2D10n1ODach
-            value1 = daten.Regenwerte[1].GetRnForDauer(10).ToString("N1", c);
+            value1 = daten.Regenwerte[1].GetRnForDauer(10).ToString("N1", m_culture);
           
            // n100D10n30
-            value2 = daten.Regenwerte[6].GetRnForDauer(10).ToString("N1", c);
+            value2 = daten.Regenwerte[6].GetRnForDauer(10).ToString("N1", m_culture);
             
 
             CreateRegenDauerBlock("Maßgebende Regendauer 10 Minuten", 
@@ -136,10 +136,10 @@ namespace Evdania.Kostra.Bericht
 
             // hn2D15n1ODach
 
-            value1 = daten.Regenwerte[1].GetRnForDauer(15).ToString("N1", c);
+            value1 = daten.Regenwerte[1].GetRnForDauer(15).ToString("N1", m_culture);
           
            // n100D15n30
-            value2 = daten.Regenwerte[6].GetRnForDauer(15).ToString("N1", c);
+            value2 = daten.Regenwerte[6].GetRnForDauer(15).ToString("N1", m_culture);
            
 
             CreateRegenDauerBlock("Maßgebende Regendauer 15 Minuten", 
@@ -289,7 +289,7 @@ namespace Evdania.Kostra.Bericht
                 foreach (EWiederkehrzeit key in eNumbers1)
                 {
                     tab.Cells[m1, n1].Text = m_grunddaten.GetKlassenfaktorValueDescription(key, d); //der Faktor
-                    tab.Cells[m1 + 1, n1].Text = m_grunddaten.GetGrundwertEinzel(key, d).ToString("N2", c); // hn [mm]
+                    tab.Cells[m1 + 1, n1].Text = m_grunddaten.GetGrundwertEinzel(key, d).ToString("N2", m_culture); // hn [mm]
                     m1 = m1 + 2;
                 }
                 m1 = 2;
