@@ -34,7 +34,7 @@ namespace Evdania.Kostra.Bericht
       protected LineDef ExtGridLines = new LineDef("0.5pt", System.Drawing.Color.FromArgb(158, 158, 158));
       protected LineDef ExtGridLines2 = new LineDef("0.9pt", System.Drawing.Color.FromArgb(158, 158, 158));
       protected String strColWidth = "9.0mm";
-      protected String strRowHeith = "4.0mm";
+      protected String strRowHeight = "4.0mm";
       protected String strRowHeightJaehr = "8.0mm";
       protected String strFirstColWidth = "14.0mm";
       protected String strPaddingTop = "0.6mm";

@@ -159,7 +159,7 @@ namespace Evdania.Kostra.Bericht
             renderTextSpenden.Style.Padding.Top = strPaddingTop;
             rtRendertabelle.Cells[0, 1].Area.Children.Add(renderTextSpenden);
 
-            rtRendertabelle.Rows[0].Height = strRowHeith;
+            rtRendertabelle.Rows[0].Height = strRowHeight;
 
             //Merge Rows der ersten beiden Zeilen für die linke Spalte(Druradauer...)
             rtRendertabelle.Cells[0, 0].SpanRows = 2;
@@ -213,7 +213,7 @@ namespace Evdania.Kostra.Bericht
             //Zeilen einstellen.
             for (int i = 0; i < daten.Dauern.Count + iStartRow; i++)
             {
-                rtRendertabelle.Rows[i].Height = strRowHeith;
+                rtRendertabelle.Rows[i].Height = strRowHeight;
                 if (rtRendertabelle.Cells[i, 0].Text == "5 min") //Wenn er an der 5min. Reihe ist..
                 {
                     //...zeichne über der Reihe eine Trennlinie
@@ -306,7 +306,7 @@ namespace Evdania.Kostra.Bericht
             renderTextSpenden.Style.Padding.Top = strPaddingTop;
             rtRendertabelle.Cells[0, 1].Area.Children.Add(renderTextSpenden);
 
-            rtRendertabelle.Rows[0].Height = strRowHeith;
+            rtRendertabelle.Rows[0].Height = strRowHeight;
 
             //Merge Rows der ersten beiden Zeilen für die linke Spalte(Druradauer...)
             rtRendertabelle.Cells[0, 0].SpanRows = 2;
@@ -360,7 +360,7 @@ namespace Evdania.Kostra.Bericht
             //Zeilen einstellen.
             for (int i = 0; i < daten.Dauern.Count + iStartRow; i++)
             {
-                rtRendertabelle.Rows[i].Height = strRowHeith;
+                rtRendertabelle.Rows[i].Height = strRowHeight;
                 if (rtRendertabelle.Cells[i, 0].Text == "5 min") //Wenn er an der 5min. Reihe ist..
                 {
                     //...zeichne über der Reihe eine Trennlinie
@@ -458,7 +458,7 @@ namespace Evdania.Kostra.Bericht
             renderTextDauer.Style.Padding.Top = strPaddingTop;
             rtRendertabelle.Cells[0, 1].Area.Children.Add(renderTextDauer);
 
-            rtRendertabelle.Rows[0].Height = strRowHeith;
+            rtRendertabelle.Rows[0].Height = strRowHeight;
 
             //Merge Rows der ersten drei Zeilen für die linke Spalte(Druradauer...)
             rtRendertabelle.Cells[0, 0].SpanRows = 3;
@@ -538,7 +538,7 @@ namespace Evdania.Kostra.Bericht
             //Zeilen einstellen.
             for (int i = 0; i < daten.Dauern.Count + iStartRow; i++)
             {
-                rtRendertabelle.Rows[i].Height = strRowHeith;
+                rtRendertabelle.Rows[i].Height = strRowHeight;
                 if (rtRendertabelle.Cells[i, 0].Text == "5 min") //Wenn er an der 5min. Reihe ist..
                 {
                     //...zeichne über der Reihe eine Trennlinie
