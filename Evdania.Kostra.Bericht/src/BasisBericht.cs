@@ -58,7 +58,7 @@ namespace Evdania.Kostra.Bericht
       protected abstract void StartRow();
       protected abstract void EndRow();
       protected abstract void WriteColumnHeader(EvdaniaColumnDescripition desc);
-      protected abstract void WriteCell(EvdaniaColumnDescripition desc, string content, HorizontalAlignment alignement);
+      protected abstract void WriteCell(EvdaniaColumnDescripition desc, string content, HorizontalAlignment alignment);
       #endregion
       #region abstract construktor
       protected BasisBericht(CultureInfo cultureInfo)
@@ -185,21 +185,21 @@ namespace Evdania.Kostra.Bericht
          return dataGridRow;
       }
 
-      protected static HorizontalAlignment GetAlignement(EvdaniaColumnDescripition columnDescription)
+      protected static HorizontalAlignment GetAlignment(EvdaniaColumnDescripition columnDescription)
       {
-         HorizontalAlignment alignement;
+         HorizontalAlignment alignment;
          if (columnDescription.ColumnType == typeof(double))
          {
-            alignement = System.Windows.HorizontalAlignment.Right;
+            alignment = System.Windows.HorizontalAlignment.Right;
          }
          else
          {
             if (columnDescription.ColumnType == typeof(int))
-               alignement = System.Windows.HorizontalAlignment.Right;
+               alignment = System.Windows.HorizontalAlignment.Right;
             else
-               alignement = System.Windows.HorizontalAlignment.Left;
+               alignment = System.Windows.HorizontalAlignment.Left;
          }
-         return alignement;
+         return alignment;
       }
       protected virtual void WriteRow(EvdaniaHeaderDescripition headerDescription, DataGrid dataGrid, int row)
       {
@@ -219,7 +219,7 @@ namespace Evdania.Kostra.Bericht
                   {
                      DataGridRow dataGridRow = GetDataGridRow(dataGrid, row);
                      TextBlock textBlock = column.GetCellContent((DataGridRow)dataGridRow) as TextBlock;
-                     WriteCell(headerColumnDescription, textBlock.Text, GetAlignement(headerColumnDescription));
+                     WriteCell(headerColumnDescription, textBlock.Text, GetAlignment(headerColumnDescription));
                   }               
                   catch (Exception ex)
                   {

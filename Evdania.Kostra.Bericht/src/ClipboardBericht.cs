@@ -148,7 +148,7 @@ namespace Evdania.Kostra.Bericht
 
         protected override void WriteColumnHeader(EvdaniaColumnDescripition desc)
         {
-            HorizontalAlignment tmpAlignment = BasisBericht.GetAlignement(desc);
+            HorizontalAlignment tmpAlignment = BasisBericht.GetAlignment(desc);
             if (wrapColumnHeader) // wenn bb sind Spaltnennamen zweizeilig
             {
                 string content1, content2;
@@ -174,7 +174,7 @@ namespace Evdania.Kostra.Bericht
         protected override void WriteCell(EvdaniaColumnDescripition desc, String content, HorizontalAlignment alignment)
         {
             bool padLeft, padRight;
-            GetAlignement(alignment, out padLeft, out padRight);
+            GetAlignment(alignment, out padLeft, out padRight);
 
             WriteCellContent(content, desc.Width, padLeft, padRight);        
         }
@@ -282,7 +282,7 @@ namespace Evdania.Kostra.Bericht
         {
             bool padLeft, padRight;
 
-            GetAlignement(alignment, out padLeft, out padRight);
+            GetAlignment(alignment, out padLeft, out padRight);
 
             return CreateFormattedOutput(content, width, padLeft, padRight, paddingChar);
         }
@@ -325,7 +325,7 @@ namespace Evdania.Kostra.Bericht
         /// <param name="alignment">Angabe der Ausrichtung des Inhaltes.</param>
         /// <param name="padLeft">True - bei Ausrichtung des Inhaltes am rechten Rand der Zelle, ansonsten False.</param>
         /// <param name="padRight">True - bei Ausrichtung des Inhaltes am linken Rand der Zelle, ansonsten False.</param>
-        private static void GetAlignement(HorizontalAlignment alignment, out bool padLeft, out bool padRight)
+        private static void GetAlignment(HorizontalAlignment alignment, out bool padLeft, out bool padRight)
         {
             switch (alignment)
             {

@@ -689,11 +689,11 @@ namespace Evdania.Kostra.Bericht
         /// </summary>
         /// <param name="content">Inhalt ist string, der dann geschrieben wird.</param>
         /// <param name="desc">Tabellenbeschreibung mit Spaltenbreite und -inhalt.</param>
-        /// <param name="alignement">Von Kommastellen abhängige Ausrichtung.</param>
+        /// <param name="alignment">Von Kommastellen abhängige Ausrichtung.</param>
         protected override void WriteCell(EvdaniaColumnDescripition desc, string content,
-            System.Windows.HorizontalAlignment alignement)
+            System.Windows.HorizontalAlignment alignment)
         {
-            WriteCell(desc, content, false, alignement);
+            WriteCell(desc, content, false, alignment);
         }
 
         /// <summary>
@@ -702,7 +702,7 @@ namespace Evdania.Kostra.Bericht
         /// <param name="desc">Tabellenbeschreibung mit Spaltenbreite und -inhalt.</param>
         protected override void WriteColumnHeader(EvdaniaColumnDescripition desc)
         {
-            WriteCell(desc, desc.Header, true, GetAlignement(desc));
+            WriteCell(desc, desc.Header, true, GetAlignment(desc));
         }
 
         /// <summary>

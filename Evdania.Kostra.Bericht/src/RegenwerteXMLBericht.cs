@@ -157,7 +157,7 @@ namespace Evdania.Kostra.Bericht
 		/// <param name="desc">Beschreibung der Spalte</param>
 		/// <param name="content">Inhalt der Zelle</param>
 		/// <param name="alignment">horizontales Alignment der Zelle</param>
-		protected override void WriteCell(EvdaniaColumnDescripition desc, string content, HorizontalAlignment alignement)
+		protected override void WriteCell(EvdaniaColumnDescripition desc, string content, HorizontalAlignment alignment)
 		{
             if (this.startrow == true)
             {
