@@ -148,25 +148,25 @@ namespace Evdania.Kostra.Bericht
 
         protected override void WriteColumnHeader(EvdaniaColumnDescripition desc)
         {
-            HorizontalAlignment tmpAlignment = BasisBericht.GetAlignment(desc);
+            HorizontalAlignment alignment = BasisBericht.GetAlignment(desc);
             if (wrapColumnHeader) // wenn bb sind Spaltnennamen zweizeilig
             {
                 string content1, content2;
                 if (Split(desc.Header, ' ', out content1, out content2)) // zweizeilig mit Name
                 {
-                    WriteCell(desc, content1, tmpAlignment);
-                    content2 = CreateFormattedOutput(content2, desc.Width, tmpAlignment, ' ');
+                    WriteCell(desc, content1, alignment);
+                    content2 = CreateFormattedOutput(content2, desc.Width, alignment, ' ');
                 }                
                 else // nur einzeilig 
                 {                  
                     WriteCellContent(" ", desc.Width, false, true); // leere Spalte zu nur einzeiliger            
-                    content2 = CreateFormattedOutput(desc.Header, desc.Width, tmpAlignment, ' ');
+                    content2 = CreateFormattedOutput(desc.Header, desc.Width, alignment, ' ');
                 }
                 lstColumns.Add(content2);
             }
             else
             {
-                WriteCell(desc, desc.Header, tmpAlignment);
+                WriteCell(desc, desc.Header, alignment);
             }
             lstWidths.Add(desc.Width);
         }
@@ -250,14 +250,14 @@ namespace Evdania.Kostra.Bericht
         /// <param name="secondPart">Zweiter Bereich nach dem Trennen.</param>
         private static bool Split(string content, char paddingChar, out string firstPart, out string secondPart)
         {
-            bool isResultTrue = false;
+            bool found = false;
 
             int indexPadding = content.IndexOf(paddingChar);
 
             // Wörter wurden gefunden
             if (indexPadding != -1)
             {
-                isResultTrue = true;
+                found = true;
                 firstPart = content.Substring(0, indexPadding);
                 secondPart = content.Substring(indexPadding + 1);
             }
@@ -267,7 +267,7 @@ namespace Evdania.Kostra.Bericht
                 secondPart = string.Empty;
             }
             
-            return isResultTrue;
+            return found;
         }
 
         /// <summary>
@@ -300,15 +300,15 @@ namespace Evdania.Kostra.Bericht
         {
             string formattedContent;
 
-            int lenghtDelta = width - content.Length;
+            int lengthDelta = width - content.Length;
 
-            if (lenghtDelta < 0)
+            if (lengthDelta < 0)
                 formattedContent = content.Substring(0, width);
-            else if (lenghtDelta == 0)
+            else if (lengthDelta == 0)
                 formattedContent = content;
             else if (padLeft && padRight)
             {
-                int padHalf = lenghtDelta / 2;
+                int padHalf = lengthDelta / 2;
                 formattedContent = content.PadLeft(width - padHalf, paddingChar).PadRight(width, paddingChar);
             }
             else if (padLeft)
