@@ -131,8 +131,7 @@ namespace Evdania.Kostra.Bericht
                {
                   double value = 0.0d;
                   table.ReadValue(row, desc.ColumnName, ref value);
-                  string dummy = value.ToString("N1", CultureInfo);
-                  WriteCell(desc, dummy);
+                  WriteCell(desc, value.ToString("N1", CultureInfo));
                }
                else if (desc.ColumnType == typeof(string))
                {
@@ -218,7 +217,7 @@ namespace Evdania.Kostra.Bericht
                   try
                   {
                      DataGridRow dataGridRow = GetDataGridRow(dataGrid, row);
-                     TextBlock textBlock = column.GetCellContent((DataGridRow)dataGridRow) as TextBlock;
+                     TextBlock textBlock = column.GetCellContent(dataGridRow) as TextBlock;
                      WriteCell(headerColumnDescription, textBlock.Text, GetAlignment(headerColumnDescription));
                   }               
                   catch (Exception ex)
