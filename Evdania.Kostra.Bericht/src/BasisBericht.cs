@@ -91,7 +91,7 @@ namespace Evdania.Kostra.Bericht
       {
          return false;
       }
-      public virtual  void WriteBitmap(string name, WriteableBitmap bmp, double width, double heigth)
+      public virtual  void WriteBitmap(string name, WriteableBitmap bmp, double width, double height)
       {
       }
 

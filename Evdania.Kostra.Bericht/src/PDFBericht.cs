@@ -371,10 +371,10 @@ namespace Evdania.Kostra.Bericht
         {
             double remainingSpace = rectPage.Bottom - rect.Y;
 
-            const double MAX_HEIGTH = 360d;
+            const double MAX_HEIGHT = 360d;
 
-            double childHeigth = Math.Min(MAX_HEIGTH, height);
-            double childHeightPlusMargin = childHeigth + 40;
+            double childHeight = Math.Min(MAX_HEIGHT, height);
+            double childHeightPlusMargin = childHeight + 40;
 
             if (!this.FitsOnPage(childHeightPlusMargin))
             {
@@ -387,16 +387,16 @@ namespace Evdania.Kostra.Bericht
                 rect = PdfUtils.Offset(rect, 0, 20);
                 
                 double childWidth = width;
-                if (Math.Abs(childHeigth - MAX_HEIGTH) < 1.0)
+                if (Math.Abs(childHeight - MAX_HEIGHT) < 1.0)
                 {
-                    childWidth *= MAX_HEIGTH / height;
+                    childWidth *= MAX_HEIGHT / height;
                 }
 
                 Rect rcImg = new Rect(rect.X, rect.Y,
-                        Math.Min(rect.Width, childWidth), childHeigth);
+                        Math.Min(rect.Width, childWidth), childHeight);
                 this.pdfDocument.DrawImage(bmp, rcImg);
 
-                rect = PdfUtils.Offset(rect, 0, childHeigth + 20);
+                rect = PdfUtils.Offset(rect, 0, childHeight + 20);
             }
             else
             {
@@ -616,16 +616,16 @@ namespace Evdania.Kostra.Bericht
             PartDescription desc = this.partDescriptions[Part.Table];
             this.rectRow.Height = desc.Size.Height + 1.3 * desc.Margin;
             
-            double heigth = 0;
+            double height = 0;
 
             foreach (EvdaniaColumnDescripition header in headerDescription)
             {
-                heigth = Math.Max(pdfDocument.MeasureString(header.Header
-                    , desc.Font, desc.GetWidth(header.Width)).Height, heigth);
+                height = Math.Max(pdfDocument.MeasureString(header.Header
+                    , desc.Font, desc.GetWidth(header.Width)).Height, height);
             }
             
             this.rectHeader = rect;
-            this.rectHeader.Height = heigth + 1.3 * desc.Margin;
+            this.rectHeader.Height = height + 1.3 * desc.Margin;
 
         }
 
@@ -733,10 +733,10 @@ namespace Evdania.Kostra.Bericht
         /// Fügt in die Zeile einen leeren Abstand ein. Hier wird ebenfalls ein Zeilenumbruch vorgenommen falls
         /// notwendig.
         /// </summary>
-        /// <param name="heigth"></param>
-        public void WriteSpace(double heigth)
+        /// <param name="height"></param>
+        public void WriteSpace(double height)
         {
-            rect = pdfDocument.RenderSpace(rectPage, rect, heigth);
+            rect = pdfDocument.RenderSpace(rectPage, rect, height);
         }
 
         /// <summary>
@@ -952,11 +952,11 @@ namespace Evdania.Kostra.Bericht
         /// Prüft auf dem Raum auf der Seite. Falls kein Platz mehr vorhanden ist, muss der Zeilenumbruch vorgenommen werden 
         /// (z.B. mit 'NewPage').
         /// </summary>
-        /// <param name="heigth"></param>
+        /// <param name="height"></param>
         /// <returns></returns>
-        private bool FitsOnPage(double heigth)
+        private bool FitsOnPage(double height)
         {
-            return rect.Y + heigth <= rectPage.Bottom;
+            return rect.Y + height <= rectPage.Bottom;
         }
 
         /// <summary>
@@ -992,17 +992,17 @@ namespace Evdania.Kostra.Bericht
         /// <param name="pdf"></param>
         /// <param name="rcPage"></param>
         /// <param name="rc"></param>
-        /// <param name="spaceHeigth"></param>
+        /// <param name="spaceHeight"></param>
         /// <returns></returns>
         public static System.Windows.Rect RenderSpace(this C1PdfDocument pdf, System.Windows.Rect rcPage
-            , System.Windows.Rect rc, double spaceHeigth)
+            , System.Windows.Rect rc, double spaceHeight)
         {
-            if (rc.Y + spaceHeigth > rcPage.Bottom)
+            if (rc.Y + spaceHeight > rcPage.Bottom)
             {
                 pdf.NewPage();
                 rc.Y = rcPage.Top;
             }
-            return Offset(rc, 0, spaceHeigth);
+            return Offset(rc, 0, spaceHeight);
         }
 
         /// <summary>
