@@ -927,9 +927,9 @@ namespace Evdania.Kostra.Bericht
                         StringFormat fmt = new StringFormat();
                         fmt.Alignment = alignment;
 
-                        double divEighth = tableDesc.GetWidth(1);
+                        double charWidth = tableDesc.GetWidth(1);
 
-                        r = PdfUtils.Inflate(r, -divEighth, -tableDesc.Margin);
+                        r = PdfUtils.Inflate(r, -charWidth, -tableDesc.Margin);
 
                         this.pdfDocument.DrawString(content, tableDesc.Font, tableDesc.Color, r, fmt);
                     }
