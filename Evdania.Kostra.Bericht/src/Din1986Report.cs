@@ -169,46 +169,46 @@ namespace Evdania.Kostra.Bericht
             document.Body.Children.Add(title);            
            
 
-            RenderTable t = new RenderTable();
-            t.Style.Font = FontUeberschrift3;
-            t.Style.GridLines.All = LineDef.Empty;
-            t.Width = Unit.Auto;
-            t.ColumnSizingMode = TableSizingModeEnum.Auto;
-            t.RowSizingMode = TableSizingModeEnum.Auto;
+            RenderTable tab = new RenderTable();
+            tab.Style.Font = FontUeberschrift3;
+            tab.Style.GridLines.All = LineDef.Empty;
+            tab.Width = Unit.Auto;
+            tab.ColumnSizingMode = TableSizingModeEnum.Auto;
+            tab.RowSizingMode = TableSizingModeEnum.Auto;
 
-            t.Cols[0].Width = "33.5mm";
-            t.Cols[1].Width = "7.0mm";
-            t.Cols[2].Width = "2.0mm";
-            t.Cols[3].Width = "13.0mm";
-            t.Cols[4].Width = "65.0mm";
+            tab.Cols[0].Width = "33.5mm";
+            tab.Cols[1].Width = "7.0mm";
+            tab.Cols[2].Width = "2.0mm";
+            tab.Cols[3].Width = "13.0mm";
+            tab.Cols[4].Width = "65.0mm";
 
             for (int i = 0; i < 4; i++)
             {
-                t.Rows[i].Height = "4.0mm";
+                tab.Rows[i].Height = "4.0mm";
             }
 
 
-            t.Cells[0, 0].Text = strDescr1;
-            t.Cells[0, 1].RenderObject = new RenderRichText(strDescDauerWKZ1);
-            t.Cells[0, 2].Text = "=";
+            tab.Cells[0, 0].Text = strDescr1;
+            tab.Cells[0, 1].RenderObject = new RenderRichText(strDescDauerWKZ1);
+            tab.Cells[0, 2].Text = "=";
 
-            TableCell cell = t.Cells[0, 3];
+            TableCell cell = tab.Cells[0, 3];
             cell.Text = strValue1;
             cell.CellStyle.Padding.Left = "2mm";
 
-            t.Cells[0, 4].Text = m_Unit;
+            tab.Cells[0, 4].Text = m_Unit;
 
-            t.Cells[1, 0].Text = strDescr2;
-            t.Cells[1, 1].RenderObject = new RenderRichText(strDescDauerWKZ2);
-            t.Cells[1, 2].Text = "=";
+            tab.Cells[1, 0].Text = strDescr2;
+            tab.Cells[1, 1].RenderObject = new RenderRichText(strDescDauerWKZ2);
+            tab.Cells[1, 2].Text = "=";
 
-            TableCell cell2 = t.Cells[1, 3];
+            TableCell cell2 = tab.Cells[1, 3];
             cell2.Text = strValue2;
             cell2.CellStyle.Padding.Left = "2mm";
 
-            t.Cells[1, 4].Text = m_Unit;
+            tab.Cells[1, 4].Text = m_Unit;
 
-            document.Body.Children.Add(t);
+            document.Body.Children.Add(tab);
         }
 
         private void CreateGrunddaten()
@@ -262,38 +262,38 @@ namespace Evdania.Kostra.Bericht
             tab.Cells[1, 2].Text = "15 min";
             tab.Cells[1, 3].Text = "60 min";
 
-            TableCell m = tab.Cells[2, 0];
-            m.SpanRows = 2;
-            m.Text = "1 a";
+            TableCell cellEinJahr = tab.Cells[2, 0];
+            cellEinJahr.SpanRows = 2;
+            cellEinJahr.Text = "1 a";
 
-            TableCell h = tab.Cells[4, 0];
-            h.SpanRows = 2;
-            h.Text = "100 a";
+            TableCell cellHundertJahre = tab.Cells[4, 0];
+            cellHundertJahre.SpanRows = 2;
+            cellHundertJahre.Text = "100 a";
 
             tab.Cells[4, 1].Text = tab.Cells[2, 1].Text = "Faktor [-]";
             tab.Cells[5, 1].Text = tab.Cells[3, 1].Text = "hN [mm]";
 
-            EWiederkehrzeit[] eNumbers1 = new EWiederkehrzeit[] { EWiederkehrzeit.Jaehrlich, EWiederkehrzeit.AlleHundertJahre };
+            EWiederkehrzeit[] wiederkehrzeiten = new EWiederkehrzeit[] { EWiederkehrzeit.Jaehrlich, EWiederkehrzeit.AlleHundertJahre };
 
-            int[] numbers = new int[] { 15, 60 };
+            int[] dauerstufen = new int[] { 15, 60 };
 
 
 
-            int m1 = 2;
-            int n1 = 2;
+            int zeile = 2;
+            int spalte = 2;
 
             // Dauerstufen
-            foreach (int d in numbers)
+            foreach (int dauer in dauerstufen)
             {
                 // Wiederkehrzeit 
-                foreach (EWiederkehrzeit key in eNumbers1)
+                foreach (EWiederkehrzeit wiederkehrzeit in wiederkehrzeiten)
                 {
-                    tab.Cells[m1, n1].Text = m_grunddaten.GetKlassenfaktorValueDescription(key, d); //der Faktor
-                    tab.Cells[m1 + 1, n1].Text = m_grunddaten.GetGrundwertEinzel(key, d).ToString("N2", m_culture); // hn [mm]
-                    m1 = m1 + 2;
+                    tab.Cells[zeile, spalte].Text = m_grunddaten.GetKlassenfaktorValueDescription(wiederkehrzeit, dauer); //der Faktor
+                    tab.Cells[zeile + 1, spalte].Text = m_grunddaten.GetGrundwertEinzel(wiederkehrzeit, dauer).ToString("N2", m_culture); // hn [mm]
+                    zeile = zeile + 2;
                 }
-                m1 = 2;
-                n1 = n1 + 1;
+                zeile = 2;
+                spalte = spalte + 1;
             }                
 
 
