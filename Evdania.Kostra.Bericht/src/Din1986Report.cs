@@ -18,7 +18,7 @@ namespace Evdania.Kostra.Bericht
         /// Das Symbol l/(s*ha).
         /// </summary>
         private const string m_Unit = "l / (s · ha)";
-        protected System.Drawing.Font FontDings = new Font(FontString, 10, FontStyle.Bold);
+        protected System.Drawing.Font FontUeberschrift3Fett = new Font(FontString, 10, FontStyle.Bold);
 
         #region Konstruktor
 
@@ -61,7 +61,7 @@ namespace Evdania.Kostra.Bericht
         private void CreateDachBemerkung()
         {
             RenderRichText text = new RenderRichText(@"{\rtf1\ansi\ansicpg1252\deff0\deflang1031{\fonttbl{\f0\fnil\fcharset0 Arial;}{\f1\fnil\fcharset0 Calibri;}}{\*\generator Msftedit 5.41.21.2510;}\viewkind4\uc1\pard\sa200\sl276\slmult1\lang7\super\fs20 1\lang1031 )\nosupersub  \lang7 Nach DIN 1986-100:2016-12 werden die Berechnungsregenspenden f\'fcr die obere Klassengrenze berechnet.\f1\fs22\par}");
-            text.Style.Font = FontDings;
+            text.Style.Font = FontUeberschrift3Fett;
             text.Style.Spacing.Top = "0.5cm";
             text.Width = "parent";
            
@@ -163,7 +163,7 @@ namespace Evdania.Kostra.Bericht
             title.Style.Font = FontUeberschrift3;
             title.Style.Spacing.Bottom = "0.2cm";
             title.Width = "parent";
-            title.Style.Font = FontDings;
+            title.Style.Font = FontUeberschrift3Fett;
 
             title.Text = strTitel;
             document.Body.Children.Add(title);            
