@@ -12,7 +12,7 @@ namespace Evdania.Kostra.Bericht
 {
     public class ModelRegenReport : C1ReportBase
     {
-        private Grunddaten _mGrunddaten;
+        private Grunddaten m_grunddaten;
         private String dauer;
         private String wkz;
         private double dauerPerInterval;
@@ -24,7 +24,7 @@ namespace Evdania.Kostra.Bericht
                            EKOSTRABerechnungsverfahren verfahren)
             : base(schluessel, location, strBemerkung, verfahren)
         {
-            _mGrunddaten = grunddaten;
+            m_grunddaten = grunddaten;
         }
 
         #region Methoden
@@ -205,7 +205,7 @@ namespace Evdania.Kostra.Bericht
                        }
                        else if (j == 2)
                        {
-                           cell.Text = (feld.Ende).ToString();
+                           cell.Text = feld.Ende.ToString();
                        }
                        else if (j == 3)
                        {
