@@ -176,8 +176,8 @@ namespace Evdania.Kostra.Bericht
 
             for (int i = 0; i < daten.Dauern.Count; i++)
             {
-                double t = daten.Dauern[i];
-                rtRendertabelle.Cells[i + iStartRow, 0].Text = DauerstufenManager.GetBeschreibung(t);
+                double dauer = daten.Dauern[i];
+                rtRendertabelle.Cells[i + iStartRow, 0].Text = DauerstufenManager.GetBeschreibung(dauer);
                 rtRendertabelle.Cells[i + iStartRow, 0].Style.BackColor = System.Drawing.Color.White;
                 rtRendertabelle.Cells[i + iStartRow, 0].Style.TextAlignVert = C1.C1Preview.AlignVertEnum.Center;
                 rtRendertabelle.Cells[i + iStartRow, 0].Style.TextAlignHorz = C1.C1Preview.AlignHorzEnum.Center;
@@ -196,7 +196,7 @@ namespace Evdania.Kostra.Bericht
                         tc.Area.Children.Add(rt);
                     }
                     rtRendertabelle.Cells[i + iStartRow, j + iStartCol].Text =
-                        regenWerte.GetRnForDauer(t).ToString("N1", this.m_ci);
+                        regenWerte.GetRnForDauer(dauer).ToString("N1", this.m_ci);
                 }
             }
             //Kolumnen einstellen.
@@ -323,8 +323,8 @@ namespace Evdania.Kostra.Bericht
 
             for (int i = 0; i < daten.Dauern.Count; i++)
             {
-                double t = daten.Dauern[i];
-                rtRendertabelle.Cells[i + iStartRow, 0].Text = DauerstufenManager.GetBeschreibung(t);
+                double dauer = daten.Dauern[i];
+                rtRendertabelle.Cells[i + iStartRow, 0].Text = DauerstufenManager.GetBeschreibung(dauer);
                 rtRendertabelle.Cells[i + iStartRow, 0].Style.BackColor = System.Drawing.Color.White;
                 rtRendertabelle.Cells[i + iStartRow, 0].Style.TextAlignVert = C1.C1Preview.AlignVertEnum.Center;
                 rtRendertabelle.Cells[i + iStartRow, 0].Style.TextAlignHorz = C1.C1Preview.AlignHorzEnum.Center;
@@ -343,7 +343,7 @@ namespace Evdania.Kostra.Bericht
                         tc.Area.Children.Add(rt);
                     }
                     rtRendertabelle.Cells[i + iStartRow, j + iStartCol].Text =
-                        regenWerte.GetHnForDauer(t).ToString("N1", this.m_ci);
+                        regenWerte.GetHnForDauer(dauer).ToString("N1", this.m_ci);
                 }
             }
             //Kolumnen einstellen.
@@ -475,8 +475,8 @@ namespace Evdania.Kostra.Bericht
 
             for (int i = 0; i < daten.Dauern.Count; i++)
             {
-                double t = daten.Dauern[i];
-                rtRendertabelle.Cells[i + iStartRow, 0].Text = DauerstufenManager.GetBeschreibung(t);
+                double dauer = daten.Dauern[i];
+                rtRendertabelle.Cells[i + iStartRow, 0].Text = DauerstufenManager.GetBeschreibung(dauer);
                 rtRendertabelle.Cells[i + iStartRow, 0].Style.BackColor = System.Drawing.Color.White;
                 rtRendertabelle.Cells[i + iStartRow, 0].Style.TextAlignVert = C1.C1Preview.AlignVertEnum.Center;
                 rtRendertabelle.Cells[i + iStartRow, 0].Style.TextAlignHorz = C1.C1Preview.AlignHorzEnum.Center;
@@ -511,11 +511,11 @@ namespace Evdania.Kostra.Bericht
 
                     //Die RN-Werte von HN-Werte unterscheiden durch eine andere Hintergrundfarbe
                     C1.C1Preview.TableCell tchN = rtRendertabelle.Cells[i + iStartRow, j * 2 + iStartCol];
-                    tchN.Text = regenWerte.GetHnForDauer(t).ToString("N1", this.m_ci);
+                    tchN.Text = regenWerte.GetHnForDauer(dauer).ToString("N1", this.m_ci);
 
 
                     C1.C1Preview.TableCell tcrN = rtRendertabelle.Cells[i + iStartRow, j * 2 + 1 + iStartCol];
-                    tcrN.Text = regenWerte.GetRnForDauer(t).ToString("N1", this.m_ci);
+                    tcrN.Text = regenWerte.GetRnForDauer(dauer).ToString("N1", this.m_ci);
 
                     tcrN.CellStyle.Padding.Right = tchN.CellStyle.Padding.Right = strPaddingValueCell;
                     tchN.Style.TextAlignVert = tcrN.Style.TextAlignVert = C1.C1Preview.AlignVertEnum.Center;
