@@ -300,11 +300,11 @@ namespace Evdania.Kostra.Bericht
             rtRendertabelle.Style.TextAlignVert = C1.C1Preview.AlignVertEnum.Center;
 
             // Der Text in Zelle 0,1 "Niederschlagshöhen hN [mm] je Wiederkehrintervall T [a]"
-            C1.C1Preview.RenderText renderTextSpenden = new C1.C1Preview.RenderText(
+            C1.C1Preview.RenderText renderTextHoehen = new C1.C1Preview.RenderText(
                 "Niederschlagshöhen hN [mm] je Wiederkehrintervall T [a]",
                 C1.C1Preview.AlignHorzEnum.Center);
-            renderTextSpenden.Style.Padding.Top = strPaddingTop;
-            rtRendertabelle.Cells[0, 1].Area.Children.Add(renderTextSpenden);
+            renderTextHoehen.Style.Padding.Top = strPaddingTop;
+            rtRendertabelle.Cells[0, 1].Area.Children.Add(renderTextHoehen);
 
             rtRendertabelle.Rows[0].Height = strRowHeight;
 
@@ -452,26 +452,26 @@ namespace Evdania.Kostra.Bericht
             rtRendertabelle.Cells[0, 1].CellStyle.BackColor = HeadColor;
             rtRendertabelle.Cells[0, 1].Style.TextAlignVert = C1.C1Preview.AlignVertEnum.Center;
             rtRendertabelle.Cells[0, 1].Style.TextAlignHorz = C1.C1Preview.AlignHorzEnum.Center;
-            C1.C1Preview.RenderText renderTextDauer = new C1.C1Preview.RenderText(
+            C1.C1Preview.RenderText renderTextWiederkehr = new C1.C1Preview.RenderText(
                 "Wiederkehrintervall T [a]",
                 C1.C1Preview.AlignHorzEnum.Center);
-            renderTextDauer.Style.Padding.Top = strPaddingTop;
-            rtRendertabelle.Cells[0, 1].Area.Children.Add(renderTextDauer);
+            renderTextWiederkehr.Style.Padding.Top = strPaddingTop;
+            rtRendertabelle.Cells[0, 1].Area.Children.Add(renderTextWiederkehr);
 
             rtRendertabelle.Rows[0].Height = strRowHeight;
 
             //Merge Rows der ersten drei Zeilen für die linke Spalte(Druradauer...)
             rtRendertabelle.Cells[0, 0].SpanRows = 3;
             rtRendertabelle.Cells[0, 0].CellStyle.BackColor = HeadColor;
-            C1.C1Preview.RenderText renderText = new C1.C1Preview.RenderText(
+            C1.C1Preview.RenderText renderTextDauer = new C1.C1Preview.RenderText(
                 "Dauerstufe",
                 C1.C1Preview.AlignHorzEnum.Center);
-            renderText.Style.TextAlignVert = C1.C1Preview.AlignVertEnum.Bottom;
-            rtRendertabelle.Cells[0, 0].Area.Children.Add(renderText);
+            renderTextDauer.Style.TextAlignVert = C1.C1Preview.AlignVertEnum.Bottom;
+            rtRendertabelle.Cells[0, 0].Area.Children.Add(renderTextDauer);
 
             //Breite der ersten Spalte
             rtRendertabelle.Cols[0].Width = strFirstColWidth;
-            renderText.Style.Padding.Top = strPaddingTop;
+            renderTextDauer.Style.Padding.Top = strPaddingTop;
 
             for (int i = 0; i < daten.Dauern.Count; i++)
             {
