@@ -654,20 +654,20 @@ namespace Evdania.Kostra.Bericht
             rtBerichtVergl.Cells[2, 1].Text = rtBerichtVergl.Cells[4, 1].Text = "Faktor [-]";
             rtBerichtVergl.Cells[3, 1].Text = rtBerichtVergl.Cells[5, 1].Text = "[mm]";
 
-            EWiederkehrzeit[] vJ = {EWiederkehrzeit.Jaehrlich, EWiederkehrzeit.AlleHundertJahre};
-            int[] vD = {15, 60, 1440, 4320};
+            EWiederkehrzeit[] wiederkehrzeiten = {EWiederkehrzeit.Jaehrlich, EWiederkehrzeit.AlleHundertJahre};
+            int[] dauerstufen = {15, 60, 1440, 4320};
 
-            int cy = 2, cx = 2;
-            foreach (var d in vD)
+            int zeile = 2, spalte = 2;
+            foreach (var dauer in dauerstufen)
             {
-                foreach (var j in vJ)
+                foreach (var wiederkehrzeit in wiederkehrzeiten)
                 {
-                    rtBerichtVergl.Cells[cy, cx].Text = this.m_grunddaten.GetKlassenfaktorValueDescription(j, d);
-                    rtBerichtVergl.Cells[cy + 1, cx].Text = this.m_grunddaten.GetGrundwertEinzel(j, d).ToString("N2", m_ci);
-                    cy += 2;
+                    rtBerichtVergl.Cells[zeile, spalte].Text = this.m_grunddaten.GetKlassenfaktorValueDescription(wiederkehrzeit, dauer);
+                    rtBerichtVergl.Cells[zeile + 1, spalte].Text = this.m_grunddaten.GetGrundwertEinzel(wiederkehrzeit, dauer).ToString("N2", m_ci);
+                    zeile += 2;
                 }
-                cy = 2;
-                cx += 1;
+                zeile = 2;
+                spalte += 1;
             }
             for (int y = 0; y < 6; y++)
             {
