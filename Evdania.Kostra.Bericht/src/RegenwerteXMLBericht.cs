@@ -46,13 +46,13 @@ namespace Evdania.Kostra.Bericht
                 {
                     if (i == 0)
                     {
-                        string[] date = ((string)row[i]).Split(' ');
-                        int nr = Int32.Parse(date[0]);
-                        if(date[1] == "h")
+                        string[] dauer = ((string)row[i]).Split(' ');
+                        int minuten = Int32.Parse(dauer[0]);
+                        if(dauer[1] == "h")
                         {
-                            nr *= 60;
+                            minuten *= 60;
                         }
-                        XmlWriter.WriteAttributeString("dauer", nr.ToString());
+                        XmlWriter.WriteAttributeString("dauer", minuten.ToString());
                         XmlWriter.WriteAttributeString("einheit", "min");
                     }
                     else
